@@ -1,0 +1,18 @@
+using UnityEngine;
+using Brametor.Common.Locale.API;
+
+namespace Brametor.Common.Locale.Impl
+{
+	public static class CultureLocaleHelperFactory
+	{
+		/// <summary>
+		/// Always returns the Android helper. Its getters return null on other platforms.
+		/// </summary>
+		public static ICultureLocaleHelper Make ()
+		{
+			ICultureLocaleHelper result = null;
+			result = new AndroidCultureLocaleHelper ();
+			return result;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Brametor.Common.UniqueIdentifier.API
+{
+    public interface IUniqueIdentifierProvider
+    {
+        /// <summary>
+        /// The identifier is exposed as a plain string.
+        /// </summary>
+        string UniqueIdentifier { get; }
+    }
+}

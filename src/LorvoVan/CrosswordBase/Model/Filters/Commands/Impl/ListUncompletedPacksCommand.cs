@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using LorvoVan.CrosswordBase.Model.Commands.API;
+using LorvoVan.CrosswordBase.Model.Packs.Metadata.API;
+using UnityEngine;
+
+namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
+{
+	public class ListUncompletedPacksCommand : ListPacksCommandBase
+	{
+		private readonly IList<IPackMetadata> userPacks;
+		private readonly IList<IPackMetadata> iapPacks;
+
+		public ListUncompletedPacksCommand(IList<IPackMetadata> userPacks, IList<IPackMetadata> iapPacks)
+		{
+			this.userPacks = Validate(userPacks);
+			this.iapPacks = Validate(iapPacks);
+		}
+		
+		public override IList<IPackMetadata> Do()
+		{
+			// Packs matched by FilterFillProgressPacksCommand(1, 99), ordered by fill progress,
+			// highest first.
+			var notStartedPacks = new FilterFillProgressPacksCommand(1, 99)
+				.Do(userPacks);
+			// Packs matched by FilterFillProgressPacksCommand(0, 0). They go after the first group
+			// and keep their own order.
+			List<IPackMetadata> inProgressPacks = new FilterFillProgressPacksCommand(0, 0)
+				.Do(userPacks);
+
+			var sortedNotStartedPacks = new SortPacksByFillProgressDescendingCommand()
+				.Do(notStartedPacks);
+			List<IPackMetadata> sortedInProgressPacks = new SortPacksByNumberDescendingCommand()
+				.Do(inProgressPacks);
+			// Purchasable packs are not filtered by progress, so every one of them is listed.
+			List<IPackMetadata> sortedIapPacks = new SortPacksByNumberDescendingCommand()
+				.Do(iapPacks);
+
+			// The order of concatenation sets the result order: the (1, 99) group, then the (0, 0)
+			// group, then the IAP packs.
+			List<IPackMetadata> sortedNotIapPacks = new List<IPackMetadata>(sortedNotStartedPacks);
+			sortedNotIapPacks.AddRange(sortedInProgressPacks);
+			sortedNotIapPacks.AddRange(sortedIapPacks);
+			
+			return sortedNotIapPacks;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace LorvoVan.CrosswordBase.Scenes.API
+{
+    /// <summary>
+    /// Scenes the game moves between.
+    /// </summary>
+    public enum CrosswordScene
+    {
+        MainMenu,
+        PackMenu,
+        Gameplay
+    }
+}

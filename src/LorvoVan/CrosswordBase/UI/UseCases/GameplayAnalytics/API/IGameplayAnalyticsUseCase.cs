@@ -1,0 +1,22 @@
+using Brametor.Common.UI.Buttons;
+using Brametor.Common.UseCases.Base.API;
+using LorvoVan.CrosswordBase.UI.Scenes.CrosswordGameplay;
+using LorvoVan.CrosswordBase.UI.UseCases.API;
+using LorvoVan.CrosswordBase.UseCases.API;
+
+namespace LorvoVan.CrosswordBase.UI.UseCases.GameplayAnalytics.API {
+
+    /// <summary>
+    /// Records gameplay analytics for a puzzle.
+    /// </summary>
+    public interface IGameplayAnalyticsUseCase : IUseCaseInputPort {
+
+        /// <summary>
+        /// Called when a puzzle starts; completion is logged separately.
+        /// </summary>
+        void LogPuzzleStarted(PuzzleGameplayInfo puzzleInfo);
+        void LogPuzzleCompleted(PuzzleGameplayInfo puzzleInfo);
+
+    }
+
+}
