@@ -6,7 +6,6 @@ using UnityEngine;
 using Brametor.Common.UI.HUDs.API;
 using Brametor.Common.UI.HUDs.Impl;
 using System.Collections;
-using Brametor.Common.Pooling.API;
 using Brametor.Common.Scenes;
 using Brametor.Common.Settings.API;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Brametor.Common.WebBrowser.API;
 
 namespace Brametor.Common.WebBrowser.Impl
 {

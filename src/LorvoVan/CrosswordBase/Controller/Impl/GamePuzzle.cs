@@ -16,7 +16,6 @@ using LorvoVan.CrosswordBase.Model.UserData.API.Cells;
 using LorvoVan.CrosswordBase.Model.UserData.Impl.Cells;
 using LorvoVan.CrosswordBase.Controller.API.Clue;
 using UnityEngine;
-using Brametor.Common.Stores.API;
 using System.Linq;
 
 namespace LorvoVan.CrosswordBase.Controller.Impl

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using LorvoVan.CrosswordBase.Controller.API;
-using LorvoVan.CrosswordBase.Model.ProfileData.API;
 using LorvoVan.CrosswordBase.Controller.Impl.Entries;
 using LorvoVan.CrosswordBase.Controller.Impl.Cells;
 using LorvoVan.CrosswordBase.Model.UserData.API.Cells;

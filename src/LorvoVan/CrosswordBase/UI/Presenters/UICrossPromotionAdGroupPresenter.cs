@@ -1,7 +1,6 @@
 using System;
 using Brametor.Common.App;
 using Brametor.Common.CrossPromotion.API;
-using Brametor.Common.Debug.Logger;
 using Brametor.Common.UI.Presenters.Base.Impl;
 using Brametor.Common.UseCases.CrossPromotion.API;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Brametor.Common.Debug.Logger;
 using Brametor.Common.UI.Presenters.Base.Impl;
 using Brametor.Common.UseCases.CrossPromotion.API;
 using Brametor.Common.Utils;

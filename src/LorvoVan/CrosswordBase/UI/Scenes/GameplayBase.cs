@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using QuaneLio.Common.Components;
 using Brametor.Common.App;
-using Brametor.Common.Components.Enums;
 using Brametor.Common.Install.API;
 using Brametor.Common.Lifecycle.API;
 using Brametor.Common.Settings.API;
@@ -45,7 +43,6 @@ using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 
-using SceneManager = QuaneLio.Common.Components.SceneManager;
 
 using IPuzzleFilledIncorrectlyUseCaseOutputPort = LorvoVan.CrosswordBase.UI.UseCases.GameFilledIncorrectly.Impl.IPuzzleFilledIncorrectlyUseCaseOutputPort;
 

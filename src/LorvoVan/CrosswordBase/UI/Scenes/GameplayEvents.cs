@@ -1,10 +1,5 @@
 using System;
-using LorvoVan.CrosswordBase.UI.Scenes.CrosswordGameplay;
-using LorvoVan.CrosswordBase.UI.UseCases.DisplayMetadata.API;
-using LorvoVan.CrosswordBase.UI.UseCases.ShowSource.Impl;
 using LorvoVan.CrosswordBase.UseCases.LookUp.API;
-using LorvoVan.CrosswordBase.UseCases.SolvePuzzle.API;
-using LorvoVan.Utils.AppFramework.UseCases;
 
 namespace LorvoVan.CrosswordBase.UI.Scenes {
     /// <summary>

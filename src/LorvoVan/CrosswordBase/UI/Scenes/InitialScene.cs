@@ -1,10 +1,6 @@
 using UnityEngine;
-using BrametorUtils;
 using LorvoVan.CrosswordBase.Context;
 using LorvoVan.CrosswordBase.Scenes.API;
-using LorvoVan.CrosswordBase.UI.State;
-using LorvoVan.CrosswordBase.UI.Views;
-using InControl;
 
 namespace LorvoVan.CrosswordBase.UI.Scenes {
 	public class InitialScene : MonoBehaviour {

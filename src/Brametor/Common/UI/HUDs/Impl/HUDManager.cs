@@ -1,10 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Brametor.Common.File.Impl;
-using Brametor.Common.Http.Impl;
-using Brametor.Common.Scenes.API;
-using Brametor.Common.UI.Help.Impl;
 using Brametor.Common.UI.HUDs.API;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Brametor.Common.Extensions;
 using Brametor.Common.Utils;
 using LorvoVan.CrosswordBase.Controller.Index.API;
 using LorvoVan.CrosswordBase.Controller.UseCases.API;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Brametor.Common.Persistence.API;
 using Brametor.Common.Persistence.Impl;
-using Brametor.Common.Stores.API;
 
 using LorvoVan.CrosswordBase.Model.Packs.Index.API;
 using LorvoVan.CrosswordBase.Model.Packs.Index.Impl;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Brametor.Common.Collections;
 using LorvoVan.CrosswordBase.Model.Entities.API;
 using LorvoVan.CrosswordBase.Model.Entities.Entries.API;
 

@@ -1,5 +1,4 @@
 using System;
-using Brametor.Common.Model.Time;
 using LorvoVan.CrosswordBase.Model.Metadata.API;
 
 namespace LorvoVan.CrosswordBase.Model.Metadata.Impl

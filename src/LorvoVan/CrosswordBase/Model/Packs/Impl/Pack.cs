@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Brametor.Common.Utils;
 using LorvoVan.CrosswordBase.Model.Entities.API;
-using Brametor.Common.Model.Loading;
 using LorvoVan.CrosswordBase.Model.Packs.API;
 
 namespace LorvoVan.CrosswordBase.Model.Packs.Impl

@@ -1,5 +1,3 @@
-using Brametor.Common.Model.Bundles;
-using Brametor.Common.Model.Entities.API;
 using Brametor.Common.Purchasing.API;
 using LorvoVan.CrosswordBase.Model.Helpers.API;
 using LorvoVan.CrosswordBase.Model.Packs.API;

@@ -1,6 +1,4 @@
 using System;
-using Brametor.Common.Domain;
-using Brametor.Common.Extensions;
 using Brametor.Common.Utils;
 using LorvoVan.CrosswordBase.Controller.API.Cells;
 using LorvoVan.CrosswordBase.Model.Entities.API;

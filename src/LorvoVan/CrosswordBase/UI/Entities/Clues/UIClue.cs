@@ -1,7 +1,6 @@
 using System;
 using LorvoVan.CrosswordBase.Controller.API;
 using LorvoVan.CrosswordBase.Controller.API.Clue;
-using LorvoVan.CrosswordBase.Controller.Entities.Cells;
 using LorvoVan.CrosswordBase.Model.Entities.API;
 using LorvoVan.CrosswordBase.UI.Appearance;
 using LorvoVan.CrosswordBase.UI.Entities.Cells;

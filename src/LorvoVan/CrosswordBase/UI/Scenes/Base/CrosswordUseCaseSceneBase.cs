@@ -10,7 +10,6 @@ using LorvoVan.CrosswordBase.UI.HUDs;
 using Brametor.Common.Analytics.API;
 using LorvoVan.CrosswordBase.UI.UseCases.GameplayAnalytics.API;
 using Brametor.Common.UseCases.CrossPromotion.API;
-using Brametor.Common.UI.Presenters.Base.API;
 using QuaneLio.Common.Context;
 
 namespace LorvoVan.CrosswordBase.UI.Scenes.Base

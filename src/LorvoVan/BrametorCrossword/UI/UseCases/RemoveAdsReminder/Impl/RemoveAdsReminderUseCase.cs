@@ -1,5 +1,4 @@
 using Brametor.Common.Ads.API;
-using Brametor.Common.Log;
 using Brametor.Common.Purchasing.API;
 using Brametor.Common.Utils;
 using LorvoVan.CrosswordBase.Purchasing.API.Products;

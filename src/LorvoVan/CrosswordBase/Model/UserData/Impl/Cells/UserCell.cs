@@ -1,4 +1,3 @@
-using Brametor.Common.Model.Entities.API;
 using LorvoVan.CrosswordBase.Model.Entities.API;
 using LorvoVan.CrosswordBase.Model.UserData.API.Cells;
 

@@ -9,7 +9,6 @@ using LorvoVan.CrosswordBase.Model.UserData.API;
 using LorvoVan.CrosswordBase.Model.UserData.Impl.Serialization;
 using LorvoVan.CrosswordBase.Model.UserData.API.Storage;
 using Brametor.Common.Persistence.API;
-using LorvoVan.CrosswordBase.Model.Persistence.API;
 
 namespace LorvoVan.CrosswordBase.Model.UserData.Impl.Storage
 {

@@ -1,8 +1,5 @@
-using Brametor.Common.UI.Buttons;
 using Brametor.Common.UseCases.Base.API;
-using LorvoVan.CrosswordBase.UI.Scenes.CrosswordGameplay;
 using LorvoVan.CrosswordBase.UI.UseCases.API;
-using LorvoVan.CrosswordBase.UseCases.API;
 
 namespace LorvoVan.CrosswordBase.UI.UseCases.GameplayAnalytics.API {
 

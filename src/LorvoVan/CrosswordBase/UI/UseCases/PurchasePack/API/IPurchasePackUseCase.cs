@@ -1,5 +1,4 @@
 using Brametor.Common.Purchasing.API;
-using Brametor.Common.UI.Buttons;
 using Brametor.Common.UseCases.Base.API;
 using LorvoVan.CrosswordBase.Model.Packs.Metadata.API;
 using LorvoVan.CrosswordBase.UI.UseCases.API;

@@ -1,6 +1,5 @@
 using System;
 using Brametor.Common.Purchasing.API;
-using Brametor.Common.UI.Buttons;
 using Brametor.Common.UseCases.Base.API;
 using LorvoVan.CrosswordBase.UI.UseCases.API;
 

@@ -1,4 +1,3 @@
-using Brametor.Common.UI.Buttons;
 using Brametor.Common.UseCases.Base.API;
 using LorvoVan.CrosswordBase.UI.UseCases.API;
 

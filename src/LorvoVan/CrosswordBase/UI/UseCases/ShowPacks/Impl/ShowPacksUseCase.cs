@@ -15,7 +15,6 @@ using LorvoVan.CrosswordBase.UI.UseCases.ShowPacks.API;
 using LorvoVan.CrosswordBase.Model.Packs.Index.API;
 using LorvoVan.CrosswordBase.Model.Filters.API;
 using LorvoVan.CrosswordBase.Model.API;
-using LorvoVan.CrosswordBase.Model.Packs.Extra.API;
 using LorvoVan.CrosswordBase.Model.Filters.Commands.Impl;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using Brametor.Common.UI.Buttons;
 using Brametor.Common.UseCases.Base.API;
 
 namespace LorvoVan.CrosswordBase.UI.UseCases.SuggestCrossword.API {

@@ -1,0 +1,24 @@
+using System;
+using Brametor.Common.UniqueIdentifier.API;
+using UnityEngine;
+
+namespace Brametor.Common.UniqueIdentifier.Impl
+{
+    /// <summary>
+    /// An identifier made on the first run of this install and kept in PlayerPrefs.
+    /// </summary>
+    public class UniqueIdentifierProvider : IUniqueIdentifierProvider
+    {
+        private const string kUniqueIdentifierKey = "com.brametor.common.UniqueIdentifier";
+
+        public string UniqueIdentifier
+        {
+            get
+            {
+                if (!PlayerPrefs.HasKey(kUniqueIdentifierKey))
+                    PlayerPrefs.SetString(kUniqueIdentifierKey, Guid.NewGuid().ToString("N"));
+                return PlayerPrefs.GetString(kUniqueIdentifierKey);
+            }
+        }
+    }
+}
