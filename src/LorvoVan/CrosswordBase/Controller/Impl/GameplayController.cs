@@ -149,9 +149,11 @@ namespace LorvoVan.CrosswordBase.Controller.Impl {
         }
 
         public void NavigateToPreviousLetter() {
+            DoNavigateToPreviousCellCommand();
         }
 
         public void NavigateToNextLetter() {
+            DoNavigateToNextCellCommand();
         }
 
         public virtual void SetLetter(char letter) {

@@ -3,6 +3,7 @@ using LorvoVan.CrosswordBase.Controller.Index.API;
 using LorvoVan.CrosswordBase.Controller.UseCases.API;
 using LorvoVan.CrosswordBase.Model.Helpers.Impl;
 using LorvoVan.CrosswordBase.Model.Packs.Index.API;
+using LorvoVan.CrosswordBase.Model.Packs.Index.Impl;
 using LorvoVan.CrosswordBase.Controller.API;
 using LorvoVan.CrosswordBase.Model.Authors.API;
 using LorvoVan.CrosswordBase.Model.Filters.API;

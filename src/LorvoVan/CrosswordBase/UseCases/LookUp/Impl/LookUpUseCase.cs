@@ -20,7 +20,7 @@ using Brametor.Common.Analytics.API;
 using Brametor.Common.Audio.API;
 
 namespace LorvoVan.CrosswordBase.UseCases.LookUp.Impl {
-	public abstract class LookUpUseCase : ILookUpUseCase {
+	public abstract class LookUpUseCase : ILookUpUseCase, ILookUpUseCaseEvents {
 
 		private ILookUpSource _userPreferredLookUpSource;
 

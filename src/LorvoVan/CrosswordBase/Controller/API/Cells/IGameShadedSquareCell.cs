@@ -1,0 +1,9 @@
+namespace LorvoVan.CrosswordBase.Controller.API.Cells
+{
+    /// <summary>
+    /// A blocked square of the game grid.
+    /// </summary>
+    public interface IGameShadedSquareCell : IGameCell
+    {
+    }
+}
