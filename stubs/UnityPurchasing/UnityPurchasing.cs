@@ -1,0 +1,216 @@
+// Stand-in for Unity IAP (UnityEngine.Purchasing), a billing service: it initializes with the products the game
+// configures and answers every purchase unpaid (OnPurchaseFailed), with no receipts. Only a test's own call to
+// UnityPurchasing.ApprovePurchaseForTest makes a purchase succeed; nothing else can.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Purchasing
+{
+	public enum ProductType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription
+	}
+
+	public enum PurchaseProcessingResult
+	{
+		Complete,
+		Pending
+	}
+
+	public enum InitializationFailureReason
+	{
+		PurchasingUnavailable,
+		NoProductsAvailable,
+		AppNotKnown
+	}
+
+	public enum PurchaseFailureReason
+	{
+		PurchasingUnavailable,
+		ExistingPurchasePending,
+		ProductUnavailable,
+		SignatureInvalid,
+		UserCancelled,
+		PaymentDeclined,
+		DuplicateTransaction,
+		Unknown
+	}
+
+	public enum AndroidStore
+	{
+		GooglePlay
+	}
+
+	public interface IPurchasingModule
+	{
+	}
+
+	public interface IExtensionProvider
+	{
+	}
+
+	public interface IStoreListener
+	{
+		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+
+		void OnInitializeFailed(InitializationFailureReason error);
+
+		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+
+		void OnPurchaseFailed(Product i, PurchaseFailureReason p);
+	}
+
+	public interface IStoreController
+	{
+		ProductCollection products { get; }
+
+		void InitiatePurchase(string productId);
+	}
+
+	public class StandardPurchasingModule : IPurchasingModule
+	{
+		public static StandardPurchasingModule Instance(AndroidStore store)
+		{
+			return new StandardPurchasingModule();
+		}
+	}
+
+	public class ConfigurationBuilder
+	{
+		internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
+
+		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+		{
+			return new ConfigurationBuilder();
+		}
+
+		public ConfigurationBuilder AddProduct(string id, ProductType type)
+		{
+			definitions.Add(new ProductDefinition(id, type));
+			return this;
+		}
+	}
+
+	public class ProductDefinition
+	{
+		public ProductDefinition(string id, ProductType type)
+		{
+			storeSpecificId = id;
+			this.type = type;
+		}
+
+		public string storeSpecificId { get; }
+
+		public ProductType type { get; }
+	}
+
+	public class ProductMetadata
+	{
+		public string localizedPriceString { get; internal set; }
+
+		public string localizedTitle { get; internal set; }
+
+		public string localizedDescription { get; internal set; }
+
+		public decimal localizedPrice { get; internal set; }
+
+		public string isoCurrencyCode { get; internal set; }
+	}
+
+	public class Product
+	{
+		internal Product(ProductDefinition definition)
+		{
+			this.definition = definition;
+			metadata = new ProductMetadata
+			{
+				localizedPrice = 1.99m,
+				localizedPriceString = "$1.99",
+				isoCurrencyCode = "USD",
+				localizedTitle = definition.storeSpecificId,
+				localizedDescription = string.Empty
+			};
+		}
+
+		public ProductDefinition definition { get; }
+
+		public ProductMetadata metadata { get; }
+
+		public bool hasReceipt { get; internal set; }
+
+		public string transactionID { get; internal set; }
+	}
+
+	public class ProductCollection
+	{
+		internal ProductCollection(Product[] all)
+		{
+			this.all = all;
+		}
+
+		public Product[] all { get; }
+	}
+
+	public class PurchaseEventArgs
+	{
+		internal PurchaseEventArgs(Product purchasedProduct)
+		{
+			this.purchasedProduct = purchasedProduct;
+		}
+
+		public Product purchasedProduct { get; }
+	}
+
+	public static class UnityPurchasing
+	{
+		private static StoreController store;
+
+		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+		{
+			Console.WriteLine("[UnityIAP] Initialize " + string.Join(", ", builder.definitions.Select(d => d.storeSpecificId)));
+			store = new StoreController(listener, builder.definitions.Select(d => new Product(d)).ToArray());
+			listener.OnInitialized(store, new ExtensionProvider());
+		}
+
+		/// <summary>For tests only: the pending purchase of the product is paid and handed to ProcessPurchase.</summary>
+		public static bool ApprovePurchaseForTest(string productId)
+		{
+			Product product = store?.products.all.FirstOrDefault(p => p.definition.storeSpecificId == productId);
+			if (product == null)
+			{
+				return false;
+			}
+			product.hasReceipt = true;
+			product.transactionID = Guid.NewGuid().ToString("N");
+			store.listener.ProcessPurchase(new PurchaseEventArgs(product));
+			return true;
+		}
+
+		private class ExtensionProvider : IExtensionProvider
+		{
+		}
+
+		private class StoreController : IStoreController
+		{
+			internal readonly IStoreListener listener;
+
+			public StoreController(IStoreListener listener, Product[] all)
+			{
+				this.listener = listener;
+				products = new ProductCollection(all);
+			}
+
+			public ProductCollection products { get; }
+
+			public void InitiatePurchase(string productId)
+			{
+				Product product = products.all.FirstOrDefault(p => p.definition.storeSpecificId == productId);
+				Console.WriteLine("[UnityIAP] InitiatePurchase " + productId + ": unpaid");
+				listener.OnPurchaseFailed(product, product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined);
+			}
+		}
+	}
+}
