@@ -62,6 +62,22 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Waits on unscaled time, so it goes on while Time.timeScale is 0.</summary>
+	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
+	{
+		private readonly float until;
+
+		public WaitForSecondsRealtime(float time)
+		{
+			until = Time.realtimeSinceStartup + time;
+		}
+
+		public override bool keepWaiting
+		{
+			get { return Time.realtimeSinceStartup < until; }
+		}
+	}
+
 	public sealed class WaitWhile : CustomYieldInstruction
 	{
 		private readonly Func<bool> predicate;

@@ -24,6 +24,11 @@ namespace UnityEngine
 			get { return Player.unscaledTime; }
 		}
 
+		public static float unscaledDeltaTime
+		{
+			get { return Player.unscaledDeltaTime; }
+		}
+
 		public static float realtimeSinceStartup
 		{
 			get { return Player.unscaledTime; }

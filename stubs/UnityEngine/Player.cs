@@ -33,7 +33,7 @@ namespace UnityEngine
 		private static string dataPath;
 		internal static bool creatingAsset;
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		internal static float time, unscaledTime, deltaTime, timeScale = 1f;
+		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f;
 		internal static int frameCount;
 
 		/// <summary>The device's storage: PlayerPrefs, persistentDataPath and temporaryCachePath live under it.</summary>
@@ -103,6 +103,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			unscaledTime += seconds;
+			unscaledDeltaTime = seconds;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
 			keysDown.Clear();
@@ -177,7 +178,7 @@ namespace UnityEngine
 			sceneOps.Clear();
 			timers.Clear();
 			pendingKeys.Clear();
-			time = unscaledTime = deltaTime = 0f;
+			time = unscaledTime = deltaTime = unscaledDeltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
 			QuitRequested = false;

@@ -1,4 +1,5 @@
-// Stand-in for Unity's WWW: a real HTTP GET, run in the background while the game polls isDone.
+// Stand-in for Unity's WWW: a real HTTP GET, run in the background while the game polls isDone. An S3 address is
+// sent to the local S3 stand-in named by the environment variable CROSSWORD_S3_URL, never to the internet.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -10,11 +11,18 @@ namespace UnityEngine
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		private readonly Task<(string text, string error)> request;
 
+		private const string S3Address = "https://s3.amazonaws.com/";
+
 		public WWW(string url)
 		{
 			this.url = url;
 			Console.WriteLine("[WWW] GET " + url);
-			request = Get(url);
+			string s3 = Environment.GetEnvironmentVariable("CROSSWORD_S3_URL");
+			if (url.StartsWith(S3Address, StringComparison.Ordinal))
+			{
+				url = string.IsNullOrEmpty(s3) ? null : s3.TrimEnd('/') + "/" + url.Substring(S3Address.Length);
+			}
+			request = url == null ? System.Threading.Tasks.Task.FromResult((string.Empty, "CROSSWORD_S3_URL is not set")) : Get(url);
 		}
 
 		private static async Task<(string, string)> Get(string url)

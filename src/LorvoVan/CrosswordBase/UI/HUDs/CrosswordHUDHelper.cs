@@ -22,7 +22,7 @@ namespace LorvoVan.CrosswordBase.UI.HUDs
         /// </summary>
         protected override HUDSetup MakeHUDSetup(UIRoot uiRoot)
         {
-            return new HUDSetup(){ ScreenSize = Common.UI.Impl.NGUIHelper.GetScreenSize(uiRoot) };
+            return new HUDSetup(){ ScreenSize = Brametor.Common.UI.Impl.NGUIHelper.GetScreenSize(uiRoot) };
         }
 
         /// <summary>

@@ -37,7 +37,6 @@ using LorvoVan.CrosswordBase.UseCases.LookUp.API;
 using LorvoVan.CrosswordBase.UseCases.LookUp.Impl;
 using LorvoVan.CrosswordBase.UseCases.ManageGameplayAppearance.Impl;
 using LorvoVan.CrosswordBase.UseCases.UserAnalytics.API;
-using LorvoVan.CrosswordBase.Utils.API;
 using Brametor.Common.UI;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

@@ -88,7 +88,7 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Widgets
 			if (!mainContainerBoundsInitialized)
 			{
 				mainContainerBoundsInitialized = true;
-				Common.Utils.MainThreadHelper.InvokeOnMainThread(HandleMainContainerBoundsInitialized);
+				Brametor.Common.Utils.MainThreadHelper.InvokeOnMainThread(HandleMainContainerBoundsInitialized);
 			}
 		}
 
