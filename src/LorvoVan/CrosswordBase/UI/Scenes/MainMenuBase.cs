@@ -362,7 +362,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes
         public void OnBtRemoveAdsClicked()
         {
             // Called after the button tap action is finished
-            removeAdsUseCase.NotifyRemoveAdsButtonClicked(DEBUG_ignorePreconditions: false /* We want to make sure the ads get removed ok */);
+            removeAdsUseCase.NotifyRemoveAdsButtonClicked(skipConfirmation: false /* We want to make sure the ads get removed ok */);
         }
         
         #region Analytics

@@ -3,7 +3,7 @@ using System;
 namespace Brametor.Common.Ads.API.Fullscreen {
 
 	public class FullscreenAdShowOptions : AdShowOptions {
-		public FullscreenAdShowOptions(String tag, bool soundsEnabled) : base(tag, soundsEnabled) {
+		public FullscreenAdShowOptions(String screenName, bool soundEnabled) : base(screenName, soundEnabled) {
 		}
 	}
 

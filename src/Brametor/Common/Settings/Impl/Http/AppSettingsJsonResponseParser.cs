@@ -26,7 +26,7 @@ namespace Brametor.Common.Settings.Impl.Http
         {
             // For a platform other than iOS or Android, both platform lists stay null, and Parse
             // then falls to its catch and returns "{}".
-            if (platform == Platform.iOS)
+            if (platform == Platform.IOS)
             {
                 this.platformsToAdd = new List<string>() { "ios" };
                 this.platformsToIgnore = new List<string>() { "android" };

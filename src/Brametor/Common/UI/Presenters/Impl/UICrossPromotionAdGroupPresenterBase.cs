@@ -2,6 +2,7 @@ using System;
 using Brametor.Common.CrossPromotion.API;
 using Brametor.Common.UI.Presenters.Base.Impl;
 using Brametor.Common.UseCases.CrossPromotion.API;
+using LorvoVan.CrosswordBase.UI.Presenters;
 using UnityEngine;
 
 namespace Brametor.Common.UI.Presenters.Impl

@@ -1,0 +1,9 @@
+namespace Brametor.Common.AWS.API
+{
+    /// <summary>
+    /// Access to the AWS services.
+    /// </summary>
+    public interface IAWSManager
+    {
+    }
+}
