@@ -21,4 +21,10 @@ namespace LorvoVan.CrosswordBase.UseCases.GameClosedInterstitial.API {
 
     }
 
+    /// <summary>
+    /// Shows an interstitial when a game is closed, completed or abandoned.
+    /// </summary>
+    public interface IGameClosedInterstitialUseCase : IUseCaseInputPort, IGameClosedInterstitialUseCaseEvents {
+    }
+
 }

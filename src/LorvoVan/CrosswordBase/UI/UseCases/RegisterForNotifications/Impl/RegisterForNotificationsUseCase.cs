@@ -47,6 +47,33 @@ namespace LorvoVan.CrosswordBase.UI.UseCases.RegisterForNotifications.Impl {
             }
         }
 
+        /// <summary>
+        /// With the player's agreement already given, enables notifications at once; otherwise asks
+        /// through the output port first, and counts the question. Then calls onFinished.
+        /// </summary>
+        public void RegisterForNotifications(bool userAgreed, System.Action onFinished) {
+            if (userAgreed) {
+                EnableNotifications();
+                onFinished.InvokeSafely();
+                return;
+            }
+            AskedUserToEnableNotifications++;
+            outputPort.AskForNotificationsPermissions(() => {
+                EnableNotifications();
+                onFinished.InvokeSafely();
+            }, () => onFinished.InvokeSafely());
+        }
+
+        private void EnableNotifications() {
+            UserEnabledNotifications = true;
+            // The device is registered once; later enables only renew the subscription.
+            if (!registerForRemoteNotificationsInvoked) {
+                registerForRemoteNotificationsInvoked = true;
+                remoteNotificationManager.RegisterForRemoteNotifications();
+            }
+            remoteNotificationManager.SetSubscription(UserEnabledNotifications);
+        }
+
         public void UnregisterForNotifications() {
             UserEnabledNotifications = false;
             // The stored flag is set first and then passed on, so local state and the subscription

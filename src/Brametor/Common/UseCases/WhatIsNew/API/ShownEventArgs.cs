@@ -1,0 +1,8 @@
+using System;
+
+namespace Brametor.Common.UseCases.WhatIsNew.API
+{
+    public class ShownEventArgs : EventArgs
+    {
+    }
+}
