@@ -26,8 +26,10 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		/// <summary>The events of the clip this animator plays (set where the prefab is built).</summary>
+		/// <summary>The events of the clip this animator plays when its object is enabled (set where the prefab is
+		/// built), and again when a bool parameter changes unless boolEvents, the clip of a bool set true, has some.</summary>
 		public List<AnimationEvent> clipEvents = new List<AnimationEvent>();
+		public List<AnimationEvent> boolEvents = new List<AnimationEvent>();
 
 		private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		private int playback;
@@ -42,18 +44,18 @@ namespace UnityEngine
 			if (GetBool(name) != value)
 			{
 				bools[name] = value;
-				Replay();
+				Replay(value && boolEvents.Count > 0 ? boolEvents : clipEvents);
 			}
 		}
 
 		public void Play(string stateName)
 		{
-			Replay();
+			Replay(clipEvents);
 		}
 
 		private void OnEnable()
 		{
-			Replay();
+			Replay(clipEvents);
 		}
 
 		private void OnDisable()
@@ -61,10 +63,10 @@ namespace UnityEngine
 			playback++;
 		}
 
-		private void Replay()
+		private void Replay(List<AnimationEvent> events)
 		{
 			int current = ++playback;
-			foreach (AnimationEvent e in clipEvents)
+			foreach (AnimationEvent e in events)
 			{
 				AnimationEvent fired = e;
 				Player.After(this, e.time, () =>

@@ -239,7 +239,7 @@ namespace UnityEngine
 
 		public static void LogException(Exception exception)
 		{
-			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace);
+			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace, exception.StackTrace);
 		}
 
 		private static void Write(LogType type, string message, string stackTrace)

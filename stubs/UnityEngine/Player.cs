@@ -58,6 +58,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The live objects of the loaded scenes, in creation order.</summary>
+		public static IEnumerable<GameObject> SceneObjects
+		{
+			get { return objects.FindAll(go => !go.destroyed); }
+		}
+
 		/// <summary>Makes a prefab: an object outside the scenes that gets no messages until it is instantiated.</summary>
 		public static GameObject NewPrefab(string name, GameObject parent = null)
 		{

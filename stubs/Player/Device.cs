@@ -1,0 +1,297 @@
+// Part of the Unity player stand-in: the phone. It launches the game (the start scene, as Unity does), runs frames
+// on the clock, turns typed commands into the taps and keys a device would send, and prints what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Brametor.Common.UI.HUDs.Impl;
+using LorvoVan.CrosswordBase.UI.Components;
+using LorvoVan.CrosswordBase.UI.Entities.Cells;
+using LorvoVan.CrosswordBase.UI.Entities.Widgets;
+using LorvoVan.CrosswordBase.UI.Scenes;
+using UnityEngine;
+
+namespace CrosswordPlayer
+{
+	public class Device
+	{
+		/// <summary>Game time that runs after each command, so its animations and callbacks can play out.</summary>
+		public const float SettleSeconds = 1f;
+
+		public const string Help =
+			"tap HANDLER [true|false] | pack ID|TITLE|NUMBER | puzzle TITLE|NUMBER | cell ROW COL | clue across|down | " +
+			"type LETTERS | toggle FIELD [on|off] | back | menu | wait SECONDS | pause | resume | screen | quit";
+
+		/// <summary>Loads the start scene and lets the game run until its first screen settles.</summary>
+		public void Launch(float seconds = 5f)
+		{
+			Player.SceneLoader = Scenes.Load;
+			Player.LoadFirstScene(Scenes.Start);
+			Player.Run(seconds);
+		}
+
+		/// <summary>Runs one typed command; false when the player should stop.</summary>
+		public bool Execute(string line)
+		{
+			string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#", StringComparison.Ordinal))
+			{
+				return true;
+			}
+			string argument = string.Join(" ", words.Skip(1));
+			switch (words[0].ToLowerInvariant())
+			{
+				case "quit":
+					Player.SendQuit();
+					return false;
+				case "wait":
+					float seconds;
+					if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					{
+						return Say("wait takes a number of seconds");
+					}
+					Player.Run(seconds);
+					return true;
+				case "screen":
+					Console.Write(Screen());
+					return true;
+				case "pause":
+					Player.SetPaused(true);
+					return true;
+				case "resume":
+					Player.SetPaused(false);
+					break;
+				case "back":
+					Player.PressKey(KeyCode.Escape);
+					break;
+				case "menu":
+					Player.PressKey(KeyCode.Menu);
+					break;
+				case "tap":
+					Tap(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : null);
+					break;
+				case "pack":
+					TapThumbnail<UIPackThumbnail>(argument, t => new[] { t.PackMetadata.PackId, t.PackMetadata.Title, t.PackMetadata.Number.ToString() });
+					break;
+				case "puzzle":
+					TapThumbnail<UIPuzzleThumbnail>(argument, t => new[] { t.PuzzleMetadata.PuzzleId, t.PuzzleMetadata.Title, t.PuzzleMetadata.PuzzleNumber.ToString() });
+					break;
+				case "cell":
+					TapCell(words);
+					break;
+				case "clue":
+					TapClue(argument);
+					break;
+				case "type":
+					foreach (char letter in argument.ToUpperInvariant().Where(char.IsLetter))
+					{
+						TypeLetter(letter);
+					}
+					break;
+				case "toggle":
+					Toggle(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : null);
+					break;
+				case "help":
+					return Say(Help);
+				default:
+					return Say("unknown command '" + words[0] + "': " + Help);
+			}
+			Player.Run(SettleSeconds);
+			return !Player.QuitRequested;
+		}
+
+		private static bool Say(string message)
+		{
+			Console.WriteLine("[Player] " + message);
+			return true;
+		}
+
+		/// <summary>The active components of the scenes, the newest HUD first, as a tap would reach them.</summary>
+		private static List<MonoBehaviour> Reachable()
+		{
+			var all = Player.SceneObjects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<MonoBehaviour>()).ToList();
+			all.Reverse();
+			return all.Where(b => b is HUD).Concat(all.Where(b => !(b is HUD))).ToList();
+		}
+
+		private static void Tap(string handler, string argument)
+		{
+			foreach (MonoBehaviour target in Reachable())
+			{
+				MethodInfo method = target.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance);
+				if (method == null || method.GetParameters().Length > 1)
+				{
+					continue;
+				}
+				object[] args = null;
+				if (method.GetParameters().Length == 1)
+				{
+					Type type = method.GetParameters()[0].ParameterType;
+					args = new[] { type == typeof(bool) ? (object)(argument != "false") : type == typeof(GameObject) ? (object)target.gameObject : null };
+				}
+				Say("tap " + target.GetType().Name + "." + handler);
+				Invoke(() => method.Invoke(target, args));
+				return;
+			}
+			Say("nothing on the screen handles '" + handler + "'");
+		}
+
+		private static void TapThumbnail<T>(string name, Func<T, string[]> names) where T : UIThumbnailBase
+		{
+			T thumbnail = Reachable().OfType<T>().FirstOrDefault(t => names(t).Any(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase)));
+			if (thumbnail == null)
+			{
+				Say("no " + typeof(T).Name + " '" + name + "' on the screen");
+				return;
+			}
+			Invoke(thumbnail.HandleTap);
+		}
+
+		private static void TapCell(string[] words)
+		{
+			int row, column;
+			if (words.Length < 3 || !int.TryParse(words[1], out row) || !int.TryParse(words[2], out column))
+			{
+				Say("cell takes a row and a column");
+				return;
+			}
+			UIWhiteSquareCell cell = Reachable().OfType<UIWhiteSquareCell>().FirstOrDefault(c => c.Row == row && c.Column == column);
+			if (cell == null)
+			{
+				Say("no white cell at " + row + " " + column);
+				return;
+			}
+			Invoke(cell.HandleTap);
+		}
+
+		private static void TapClue(string which)
+		{
+			GameplayBase gameplay = Reachable().OfType<GameplayBase>().FirstOrDefault();
+			if (gameplay == null || which != "across" && which != "down")
+			{
+				Say("clue takes across or down, during a game");
+				return;
+			}
+			Invoke((which == "across" ? gameplay.UIBigAcrossClue : gameplay.UIBigDownClue).HandleTap);
+		}
+
+		private static void TypeLetter(char letter)
+		{
+			UIKeyboardButton key = Reachable().OfType<UIKeyboardButton>()
+				.FirstOrDefault(k => k.GetComponentsInChildren<UILabel>().Any(l => l.text == letter.ToString()));
+			if (key == null)
+			{
+				Say("no key '" + letter + "' on the screen");
+				return;
+			}
+			Invoke(key.HandleClick);
+			Player.Frame();
+		}
+
+		private static void Toggle(string fieldName, string state)
+		{
+			foreach (MonoBehaviour owner in Reachable())
+			{
+				FieldInfo field = owner.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.Instance);
+				if (field != null && field.GetValue(owner) is UIToggle toggle && toggle.gameObject.activeInHierarchy)
+				{
+					Invoke(() => toggle.value = state == null ? !toggle.value : state == "on");
+					Say(fieldName + " = " + (toggle.value ? "on" : "off"));
+					return;
+				}
+			}
+			Say("no toggle '" + fieldName + "' on the screen");
+		}
+
+		private static void Invoke(Action action)
+		{
+			try
+			{
+				action();
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+			}
+		}
+
+		/// <summary>The active labels and toggles, in screen order, and the board during a game.</summary>
+		public static string Screen()
+		{
+			var text = new StringBuilder("---- screen ----\n");
+			foreach (GameObject go in Player.SceneObjects.Where(go => go.activeInHierarchy && go.transform.parent == null))
+			{
+				Describe(go, text);
+			}
+			GameplayBase gameplay = Reachable().OfType<GameplayBase>().FirstOrDefault();
+			if (gameplay != null)
+			{
+				Board(gameplay, text);
+			}
+			return text.Append("----------------\n").ToString();
+		}
+
+		private static void Describe(GameObject go, StringBuilder text)
+		{
+			if (!go.activeSelf)
+			{
+				return;
+			}
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && !string.IsNullOrEmpty(label.text))
+			{
+				text.Append(Path(go)).Append(": ").Append(label.text.Replace("\n", " | ")).Append('\n');
+			}
+			UIToggle toggle = go.GetComponent<UIToggle>();
+			if (toggle != null)
+			{
+				text.Append(Path(go)).Append(": [").Append(toggle.value ? "x" : " ").Append("]\n");
+			}
+			foreach (Transform child in go.transform)
+			{
+				Describe(child.gameObject, text);
+			}
+		}
+
+		private static string Path(GameObject go)
+		{
+			Transform parent = go.transform.parent;
+			return parent == null ? go.name : parent.name + "/" + go.name;
+		}
+
+		private static void Board(GameplayBase gameplay, StringBuilder text)
+		{
+			List<UIWhiteSquareCell> cells = gameplay.UIWhiteSquareCells.Where(c => c != null && c.gameObject.activeInHierarchy).ToList();
+			if (cells.Count == 0)
+			{
+				return;
+			}
+			int rows = cells.Max(c => c.Row) + 1, columns = cells.Max(c => c.Column) + 1;
+			var board = new char[rows, columns];
+			for (int r = 0; r < rows; r++)
+			{
+				for (int c = 0; c < columns; c++)
+				{
+					board[r, c] = '#';
+				}
+			}
+			foreach (UIWhiteSquareCell cell in cells)
+			{
+				string letter = cell.LbLetter.text;
+				board[cell.Row, cell.Column] = string.IsNullOrEmpty(letter) || letter == " " ? '.' : letter[0];
+			}
+			text.Append("board:\n");
+			for (int r = 0; r < rows; r++)
+			{
+				text.Append("  ");
+				for (int c = 0; c < columns; c++)
+				{
+					text.Append(board[r, c]).Append(' ');
+				}
+				text.Append('\n');
+			}
+		}
+	}
+}
