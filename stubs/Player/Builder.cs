@@ -267,6 +267,10 @@ namespace CrosswordPlayer
 			}
 			WireHandlers(owner);
 			Anchor(owner);
+			if (owner is RCUIAskUserRatingOrFeedbackPresenter presenter)
+			{
+				presenter.LbPositiveMessage.transform.SetParent(presenter.PositiveFeedbackContainer.transform, false);
+			}
 		}
 
 		/// <summary>An embedded widget's prefab starts with an empty main container, which its Init sizes; a paged
@@ -294,7 +298,10 @@ namespace CrosswordPlayer
 			}
 			if (type == null)
 			{
-				return NewObject(fieldName, owner.gameObject);
+				// A bare object is a container that the game shows when it needs it.
+				GameObject container = NewObject(fieldName, owner.gameObject);
+				container.SetActive(false);
+				return container;
 			}
 			if (fieldName.EndsWith("Prefab", StringComparison.Ordinal))
 			{

@@ -239,6 +239,10 @@ namespace CrosswordPlayer
 			{
 				return;
 			}
+			if (go.GetComponent<UIKeyboardButton>() != null)
+			{
+				return;
+			}
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && !string.IsNullOrEmpty(label.text))
 			{
