@@ -217,7 +217,7 @@ namespace CrosswordPlayer
 			}
 		}
 
-		/// <summary>The active labels and toggles, in screen order, and the board during a game.</summary>
+		/// <summary>The active labels, toggles and buttons, in screen order, and the board during a game.</summary>
 		public static string Screen()
 		{
 			var text = new StringBuilder("---- screen ----\n");
@@ -252,6 +252,10 @@ namespace CrosswordPlayer
 			if (toggle != null)
 			{
 				text.Append(Path(go)).Append(": [").Append(toggle.value ? "x" : " ").Append("]\n");
+			}
+			else if (go.GetComponent<UIButton>() != null || go.name.StartsWith("Bt", StringComparison.Ordinal))
+			{
+				text.Append(Path(go)).Append(": (button)\n");
 			}
 			foreach (Transform child in go.transform)
 			{

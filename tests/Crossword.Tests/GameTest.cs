@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Linq;
+using LorvoVan.CrosswordBase.Context;
+using S3Server;
+using UnityEngine;
+
+namespace Crossword.Tests
+{
+	/// <summary>A fresh phone running the game on the player stand-in, with the local S3 stand-in and the
+	/// console captured.</summary>
+	public abstract class GameTest : Device
+	{
+		protected readonly CrosswordPlayer.Device Phone = new CrosswordPlayer.Device();
+		protected readonly StringWriter Output = new StringWriter();
+		private readonly TextWriter console = Console.Out;
+
+		static GameTest()
+		{
+			Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", LocalS3.Start(LocalS3.Root));
+		}
+
+		protected GameTest()
+		{
+			Console.SetOut(Output);
+			Application.OpenedURLs.Clear();
+		}
+
+		public override void Dispose()
+		{
+			Console.SetOut(console);
+			base.Dispose();
+		}
+
+		/// <summary>Starts the app and runs the given commands, as typed into the player.</summary>
+		protected void Play(params string[] commands)
+		{
+			if (Find<CrosswordContextBase>() == null)
+			{
+				Phone.Launch();
+			}
+			foreach (string command in commands)
+			{
+				Phone.Execute(command);
+			}
+		}
+
+		protected static T Find<T>() where T : Component
+		{
+			return Player.SceneObjects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
+		}
+
+		protected static CrosswordContextBase Context
+		{
+			get { return Find<CrosswordContextBase>(); }
+		}
+
+		protected static string Screen
+		{
+			get { return CrosswordPlayer.Device.Screen(); }
+		}
+	}
+}
