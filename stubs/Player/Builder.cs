@@ -100,6 +100,9 @@ namespace CrosswordPlayer
 		/// <summary>Prefabs that are instantiated active; the others wait inactive until the game shows them.</summary>
 		private static readonly HashSet<string> ActivePrefabs = new HashSet<string> { "CrosswordContextPrefab" };
 
+		/// <summary>Scene objects that wait inactive until the game shows them.</summary>
+		private static readonly HashSet<string> HiddenObjects = new HashSet<string> { "PuzzleCompletedPresenter" };
+
 		/// <summary>Tweens whose onFinished calls a handler of the component that holds them.</summary>
 		private static readonly Dictionary<string, string> TweenHandlers = new Dictionary<string, string>
 		{
@@ -321,6 +324,7 @@ namespace CrosswordPlayer
 			}
 			GameObject go = NewObject(fieldName, owner.gameObject);
 			Add(go, type);
+			go.SetActive(!HiddenObjects.Contains(fieldName));
 			return go;
 		}
 

@@ -235,13 +235,20 @@ namespace CrosswordPlayer
 
 		private static void Describe(GameObject go, StringBuilder text)
 		{
-			if (!go.activeSelf)
+			UIWidget widget = go.GetComponent<UIWidget>();
+			UIPanel panel = go.GetComponent<UIPanel>();
+			if (!go.activeSelf || widget != null && widget.alpha <= 0.01f || panel != null && panel.alpha <= 0.01f)
 			{
 				return;
 			}
 			if (go.GetComponent<UIKeyboardButton>() != null)
 			{
 				return;
+			}
+			HUD hud = go.GetComponent<HUD>();
+			if (hud != null)
+			{
+				text.Append("(").Append(hud.GetType().Name).Append(")\n");
 			}
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && !string.IsNullOrEmpty(label.text))
