@@ -28,6 +28,7 @@ namespace Amazon.S3
 			System.Threading.Tasks.Task<AmazonServiceResult<GetObjectRequest, GetObjectResponse>> download = string.IsNullOrEmpty(baseAddress)
 				? System.Threading.Tasks.Task.FromResult(Failure(request, new InvalidOperationException(BaseAddressVariable + " is not set, so S3 object " + request.BucketName + "/" + request.Key + " cannot be read")))
 				: Get(baseAddress.TrimEnd('/') + "/" + Escape(request.BucketName) + "/" + Escape(request.Key), request);
+			UnityEngine.Player.WaitForBeforeNextFrame(download);
 			new global::Task(Deliver(download, callback));
 		}
 

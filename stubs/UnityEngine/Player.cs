@@ -26,6 +26,7 @@ namespace UnityEngine
 		private static readonly List<Object> destroyQueue = new List<Object>();
 		private static readonly List<AsyncOperation> sceneOps = new List<AsyncOperation>();
 		private static readonly List<GameObject> created = new List<GameObject>();
+		private static readonly List<System.Threading.Tasks.Task> network = new List<System.Threading.Tasks.Task>();
 		private static readonly List<(Component owner, float due, Action action)> timers = new List<(Component, float, Action)>();
 		private static readonly HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
 		private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -104,9 +105,26 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Network work the next frame waits for, so requests to this machine answer within a frame however
+		/// fast the frames run.</summary>
+		public static void WaitForBeforeNextFrame(System.Threading.Tasks.Task work)
+		{
+			lock (network)
+			{
+				network.Add(work);
+			}
+		}
+
 		/// <summary>One frame: scene loads, Start, Update, coroutines, end-of-frame coroutines, destroys.</summary>
 		public static void Frame(float seconds = 1f / 30f)
 		{
+			System.Threading.Tasks.Task[] pending;
+			lock (network)
+			{
+				pending = network.ToArray();
+				network.Clear();
+			}
+			System.Threading.Tasks.Task.WaitAll(pending, TimeSpan.FromSeconds(30));
 			frameCount++;
 			unscaledTime += seconds;
 			unscaledDeltaTime = seconds;

@@ -23,6 +23,7 @@ namespace UnityEngine
 				url = string.IsNullOrEmpty(s3) ? null : s3.TrimEnd('/') + "/" + url.Substring(S3Address.Length);
 			}
 			request = url == null ? System.Threading.Tasks.Task.FromResult((string.Empty, "CROSSWORD_S3_URL is not set")) : Get(url);
+			Player.WaitForBeforeNextFrame(request);
 		}
 
 		private static async Task<(string, string)> Get(string url)

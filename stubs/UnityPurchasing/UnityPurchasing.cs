@@ -1,7 +1,8 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), a billing service: it initializes with the products the game
-// configures and answers every purchase unpaid (OnPurchaseFailed), with no receipts. Only a test's own call to
-// UnityPurchasing.ApprovePurchaseForTest makes a purchase succeed; nothing else can.
+// configures and answers every purchase unpaid (OnPurchaseFailed) on the next frame, with no receipts. Only a test's
+// own call to UnityPurchasing.ApprovePurchaseForTest, made while a purchase waits for its answer, makes it succeed.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -175,16 +176,19 @@ namespace UnityEngine.Purchasing
 			listener.OnInitialized(store, new ExtensionProvider());
 		}
 
-		/// <summary>For tests only: the pending purchase of the product is paid and handed to ProcessPurchase.</summary>
+		/// <summary>For tests only: the purchase of the product that waits for its answer is paid and handed to
+		/// ProcessPurchase. False when no such purchase waits.</summary>
 		public static bool ApprovePurchaseForTest(string productId)
 		{
-			Product product = store?.products.all.FirstOrDefault(p => p.definition.storeSpecificId == productId);
-			if (product == null)
+			Product product = store?.pending;
+			if (product == null || product.definition.storeSpecificId != productId)
 			{
 				return false;
 			}
+			store.pending = null;
 			product.hasReceipt = true;
 			product.transactionID = Guid.NewGuid().ToString("N");
+			Console.WriteLine("[UnityIAP] purchase of " + productId + " approved by a test");
 			store.listener.ProcessPurchase(new PurchaseEventArgs(product));
 			return true;
 		}
@@ -196,6 +200,7 @@ namespace UnityEngine.Purchasing
 		private class StoreController : IStoreController
 		{
 			internal readonly IStoreListener listener;
+			internal Product pending;
 
 			public StoreController(IStoreListener listener, Product[] all)
 			{
@@ -208,8 +213,20 @@ namespace UnityEngine.Purchasing
 			public void InitiatePurchase(string productId)
 			{
 				Product product = products.all.FirstOrDefault(p => p.definition.storeSpecificId == productId);
-				Console.WriteLine("[UnityIAP] InitiatePurchase " + productId + ": unpaid");
-				listener.OnPurchaseFailed(product, product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined);
+				Console.WriteLine("[UnityIAP] InitiatePurchase " + productId);
+				pending = product;
+				new Task(AnswerUnpaid(product));
+			}
+
+			private IEnumerator AnswerUnpaid(Product product)
+			{
+				yield return null;
+				if (product == null || pending == product)
+				{
+					pending = null;
+					Console.WriteLine("[UnityIAP] purchase of " + (product == null ? "an unknown product" : product.definition.storeSpecificId) + " failed: unpaid");
+					listener.OnPurchaseFailed(product, product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined);
+				}
 			}
 		}
 	}
