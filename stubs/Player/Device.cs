@@ -260,7 +260,7 @@ namespace CrosswordPlayer
 			{
 				text.Append(Path(go)).Append(": [").Append(toggle.value ? "x" : " ").Append("]\n");
 			}
-			else if (go.GetComponent<UIButton>() != null || go.name.StartsWith("Bt", StringComparison.Ordinal))
+			else if (go.GetComponent<UIButton>() != null || go.name.StartsWith("Bt", StringComparison.Ordinal) && widget != null)
 			{
 				text.Append(Path(go)).Append(": (button)\n");
 			}

@@ -1,7 +1,7 @@
 // Stand-in for Unity's Java bridge (AndroidJavaClass, AndroidJavaObject) on a plain Android phone: the calls the
 // game makes get the answers such a phone gives (its activity, package manager, package info of installed apps,
-// default locale, display rotation and configuration); anything else, or an app that is not installed, throws as
-// the Java side would.
+// default locale, display rotation and configuration), and the sound switches of the ad networks' Java SDKs do
+// nothing; anything else, or an app that is not installed, throws as the Java side would.
 using System;
 using System.Collections.Generic;
 
@@ -110,6 +110,12 @@ namespace UnityEngine
 					return "en";
 				case "java.util.Locale.getCountry":
 					return "US";
+				case "com.google.android.gms.ads.MobileAds.setAppMuted":
+				case "com.vungle.publisher.VunglePub.setSoundEnabled":
+					return null;
+				case "com.vungle.publisher.VunglePub.getInstance":
+				case "com.vungle.publisher.VunglePub.getGlobalAdConfig":
+					return new AndroidJavaObject("com.vungle.publisher.VunglePub");
 			}
 			throw new AndroidJavaException("java.lang.NoSuchMethodError: " + method);
 		}

@@ -45,6 +45,20 @@ namespace Crossword.Tests
 			}
 		}
 
+		/// <summary>The answers of the bundled puzzles, typed from the first cell on.</summary>
+		protected const string Pets = "CATBEEAO", Sky = "SUNDOTOI";
+
+		/// <summary>Opens a bundled puzzle from the main menu, closes the first-time walkthrough and solves it.</summary>
+		protected void Solve(string pack, string puzzle, string answers)
+		{
+			Play("pack " + pack, "puzzle " + puzzle, "wait 6");
+			if (Find<LorvoVan.CrosswordBase.UI.HUDs.WalkthroughHUD>() != null)
+			{
+				Play("tap Dismiss");
+			}
+			Play("type " + answers, "wait 4");
+		}
+
 		protected static T Find<T>() where T : Component
 		{
 			return Player.SceneObjects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
