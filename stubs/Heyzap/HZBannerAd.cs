@@ -19,6 +19,11 @@ namespace Heyzap
 
 		private static AdDisplayListener listener;
 		private static bool loaded;
+
+		static HZBannerAd()
+		{
+			Player.Restarted += () => loaded = false;
+		}
 		private static Rect dimensions;
 
 		public static void SetDisplayListener(AdDisplayListener displayListener)

@@ -78,6 +78,7 @@ namespace Heyzap
 			this.name = name;
 			this.incentivized = incentivized;
 			All.Add(this);
+			Player.Restarted += () => fetched = Showing = false;
 		}
 
 		internal bool Showing { get; private set; }

@@ -184,6 +184,9 @@ namespace UnityEngine
 			Broadcast("OnApplicationQuit", null);
 		}
 
+		/// <summary>Raised by Reset, so stand-ins of SDKs that keep state drop it as a new process would.</summary>
+		public static event Action Restarted;
+
 		/// <summary>Destroys every object and resets the clock, for a fresh launch in the same process.</summary>
 		public static void Reset()
 		{
@@ -207,6 +210,7 @@ namespace UnityEngine
 			frameCount = 0;
 			QuitRequested = false;
 			PlayerPrefs.Load();
+			Restarted?.Invoke();
 		}
 
 		private static void Broadcast(string message, object arg)

@@ -24,6 +24,8 @@ namespace Crossword.Tests
 		{
 			Console.SetOut(Output);
 			Application.OpenedURLs.Clear();
+			// A new process starts with the game's statics cleared.
+			QuaneLio.Common.Context.GameContext.IsApplicationQuitting = false;
 		}
 
 		public override void Dispose()
