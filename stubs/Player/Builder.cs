@@ -103,6 +103,13 @@ namespace CrosswordPlayer
 		/// <summary>Scene objects that wait inactive until the game shows them.</summary>
 		private static readonly HashSet<string> HiddenObjects = new HashSet<string> { "PuzzleCompletedPresenter" };
 
+		/// <summary>Components that a placeholder carries besides its own, by field name.</summary>
+		private static readonly Dictionary<string, Type> Extras = new Dictionary<string, Type>
+		{
+			{ "EmptyPacksContainerCompleted", typeof(TweenAlpha) },
+			{ "EmptyPacksContainerAllOrUncompleted", typeof(TweenAlpha) },
+		};
+
 		/// <summary>Tweens whose onFinished calls a handler of the component that holds them.</summary>
 		private static readonly Dictionary<string, string> TweenHandlers = new Dictionary<string, string>
 		{
@@ -115,9 +122,6 @@ namespace CrosswordPlayer
 		/// <summary>Toggles whose onChange calls a handler of the component that holds them, with the toggle.</summary>
 		private static readonly Dictionary<string, string> ToggleHandlers = new Dictionary<string, string>
 		{
-			{ "TgAll", "HandleToggleFilterTapped" },
-			{ "TgCompleted", "HandleToggleFilterTapped" },
-			{ "TgUncompleted", "HandleToggleFilterTapped" },
 			{ "TgAssistance", "HandleToggleAssistanceChanged" },
 			{ "TgShowErrors", "HandleToggleShowErrorsChanged" },
 			{ "TgNotifications", "HandleToggleNotificationsValueChanged" },
@@ -353,7 +357,13 @@ namespace CrosswordPlayer
 				}
 				return one;
 			}
-			return Add(NewObject(fieldName, owner.gameObject), type);
+			Component placeholder = Add(NewObject(fieldName, owner.gameObject), type);
+			Type extra;
+			if (Extras.TryGetValue(fieldName, out extra))
+			{
+				Configure(placeholder.gameObject.AddComponent(extra));
+			}
+			return placeholder;
 		}
 
 		private Array Pool(Component owner, string fieldName, Type elementType)

@@ -21,7 +21,7 @@ namespace CrosswordPlayer
 		public const float SettleSeconds = 1f;
 
 		public const string Help =
-			"tap HANDLER [true|false] | pack ID|TITLE|NUMBER | puzzle TITLE|NUMBER | cell ROW COL | clue across|down | " +
+			"tap HANDLER [true|false|FIELD] | pack ID|TITLE|NUMBER | puzzle TITLE|NUMBER | cell ROW COL | clue across|down | " +
 			"type LETTERS | toggle FIELD [on|off] | back | menu | wait SECONDS | pause | resume | screen | quit";
 
 		/// <summary>Loads the start scene and lets the game run until its first screen settles.</summary>
@@ -129,7 +129,8 @@ namespace CrosswordPlayer
 				if (method.GetParameters().Length == 1)
 				{
 					Type type = method.GetParameters()[0].ParameterType;
-					args = new[] { type == typeof(bool) ? (object)(argument != "false") : type == typeof(GameObject) ? (object)target.gameObject : null };
+					FieldInfo named = argument == null ? null : target.GetType().GetField(argument, BindingFlags.Public | BindingFlags.Instance);
+					args = new[] { type == typeof(bool) ? (object)(argument != "false") : named != null ? named.GetValue(target) : type == typeof(GameObject) ? (object)target.gameObject : null };
 				}
 				Say("tap " + target.GetType().Name + "." + handler);
 				Invoke(() => method.Invoke(target, args));

@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
@@ -190,7 +191,8 @@ namespace UnityEngine
 		/// <summary>Destroys every object and resets the clock, for a fresh launch in the same process.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray())
+			// The newest objects go first: the scene's, then those kept across scenes, such as the game's context.
+			foreach (GameObject go in objects.ToArray().Reverse())
 			{
 				if (go.transform.parent == null)
 				{

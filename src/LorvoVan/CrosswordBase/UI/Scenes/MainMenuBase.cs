@@ -202,9 +202,8 @@ namespace LorvoVan.CrosswordBase.UI.Scenes
         private void HandleTappedPack(object sender, UIUserPackEventArgs e)
         {
             var packMeta = e.PackMetadata;
-            // When the diamond alert applies, the flow goes alert, then highlight, then
-            // TryPurchasePack. TryPurchasePack does nothing for a pack with no product, so a free
-            // pack tapped here is not opened.
+            // When the diamond alert applies, the flow goes alert, then highlight, then the tap
+            // is handled again, now without the alert: a free pack opens, a paid one is offered.
             if (showDiamondPackShapesAlertUseCase.ShouldShowAlert(packMeta))
             {
                 // Show alert for "Diamond" pack and shapes
@@ -214,7 +213,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes
                     HighlightDiamondPacks(() =>
                     {
                         // Continue as usual
-                        TryPurchasePack(packMeta);
+                        HandleTappedPack(sender, e);
                     });
                 });               
             }
