@@ -180,7 +180,7 @@ namespace CrosswordPlayer
 		private Component Add(GameObject go, Type type)
 		{
 			Component component = go.GetComponent(type) ?? go.AddComponent(Concrete(type));
-			Configure(component);
+			Configure(component, go.name);
 			Wire(component);
 			return component;
 		}
@@ -203,7 +203,7 @@ namespace CrosswordPlayer
 		}
 
 		/// <summary>What a blank object of each engine or NGUI type needs to behave as the game expects.</summary>
-		private void Configure(Component component)
+		private void Configure(Component component, string fieldName = null)
 		{
 			if (component is UIWidget widget)
 			{
@@ -219,6 +219,13 @@ namespace CrosswordPlayer
 			{
 				tween.enabled = false;
 				tween.duration = 0.3f;
+			}
+			if (component is TweenAlpha fade)
+			{
+				// A fade shows its widget forward and hides it in reverse; a fade-out the other way round.
+				bool fadeOut = fieldName != null && fieldName.Contains("FadeOut");
+				fade.from = fadeOut ? 1f : 0f;
+				fade.to = fadeOut ? 0f : 1f;
 			}
 			if (component is UIRoot root)
 			{
@@ -341,10 +348,15 @@ namespace CrosswordPlayer
 				Clips(owner, animator);
 				return animator;
 			}
-			if (type == typeof(BoxCollider) || type == typeof(AudioSource) || owner is UIToggle)
+			if (type == typeof(BoxCollider) || type == typeof(AudioSource) || owner is UIToggle || fieldName == "TweenAlpha")
 			{
+				if (fieldName == "TweenAlpha" && owner.GetComponent<UIPanel>() == null)
+				{
+					// A widget set's own fade works on the panel that holds it.
+					Configure(owner.gameObject.AddComponent<UIPanel>());
+				}
 				Component same = owner.gameObject.GetComponent(type) ?? owner.gameObject.AddComponent(type);
-				Configure(same);
+				Configure(same, fieldName);
 				return same;
 			}
 			if (type == typeof(UIRoot) || type.Name.EndsWith("Appearance", StringComparison.Ordinal))
