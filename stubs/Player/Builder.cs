@@ -110,6 +110,22 @@ namespace CrosswordPlayer
 			{ "EmptyPacksContainerAllOrUncompleted", typeof(TweenAlpha) },
 		};
 
+		/// <summary>Placeholders that sit inside another placeholder of their owner, by field name.</summary>
+		private static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
+		{
+			{ "LbPositiveMessage", "PositiveFeedbackContainer" },
+			{ "LbTime", "TimerContainer" },
+		};
+
+		/// <summary>Tweens that animate another placeholder of their owner, by field name.</summary>
+		private static readonly Dictionary<string, string> TweenTargets = new Dictionary<string, string>
+		{
+			{ "TimerTweenAlpha", "TimerContainer" },
+			{ "LineOverlayAnimation", "LineOverlay" },
+			{ "LbPointsTweenScale", "LbPoints" },
+			{ "SpProgressTweenFill", "SpProgressFill" },
+		};
+
 		/// <summary>Tweens whose onFinished calls a handler of the component that holds them.</summary>
 		private static readonly Dictionary<string, string> TweenHandlers = new Dictionary<string, string>
 		{
@@ -281,9 +297,14 @@ namespace CrosswordPlayer
 			}
 			WireHandlers(owner);
 			Anchor(owner);
-			if (owner is RCUIAskUserRatingOrFeedbackPresenter presenter)
+			foreach (KeyValuePair<string, string> child in Parents)
 			{
-				presenter.LbPositiveMessage.transform.SetParent(presenter.PositiveFeedbackContainer.transform, false);
+				FieldInfo field = owner.GetType().GetField(child.Key), container = owner.GetType().GetField(child.Value);
+				if (field != null && container != null)
+				{
+					GameObject parent = container.GetValue(owner) is Component c ? c.gameObject : (GameObject)container.GetValue(owner);
+					((Component)field.GetValue(owner)).transform.SetParent(parent.transform, false);
+				}
 			}
 		}
 
@@ -347,6 +368,18 @@ namespace CrosswordPlayer
 				Animator animator = owner.gameObject.GetComponent<Animator>() ?? owner.gameObject.AddComponent<Animator>();
 				Clips(owner, animator);
 				return animator;
+			}
+			string targetName;
+			if (TweenTargets.TryGetValue(fieldName, out targetName))
+			{
+				FieldInfo target = owner.GetType().GetField(targetName);
+				if (target.GetValue(owner) == null)
+				{
+					target.SetValue(owner, ComponentField(owner, targetName, target.FieldType));
+				}
+				Component tween = ((Component)target.GetValue(owner)).gameObject.AddComponent(type);
+				Configure(tween, fieldName);
+				return tween;
 			}
 			if (type == typeof(BoxCollider) || type == typeof(AudioSource) || owner is UIToggle || fieldName == "TweenAlpha")
 			{

@@ -295,10 +295,17 @@ namespace CrosswordPlayer
 			}
 			foreach (UIWhiteSquareCell cell in cells)
 			{
-				string letter = cell.LbLetter.text;
+				string letter = cell.LbLetter.gameObject.activeSelf ? cell.LbLetter.text : null;
 				board[cell.Row, cell.Column] = string.IsNullOrEmpty(letter) || letter == " " ? '.' : letter[0];
 			}
-			text.Append("board:\n");
+			UIWhiteSquareCell selected = cells.FirstOrDefault(c => c.SpHighlightOverlay.color.Equals(c.Appearance.SelectedAcross) || c.SpHighlightOverlay.color.Equals(c.Appearance.SelectedDown));
+			text.Append("board:");
+			if (selected != null)
+			{
+				text.Append(" (selected ").Append(selected.Row).Append(' ').Append(selected.Column)
+					.Append(selected.SpHighlightOverlay.color.Equals(selected.Appearance.SelectedAcross) ? " across)" : " down)");
+			}
+			text.Append('\n');
 			for (int r = 0; r < rows; r++)
 			{
 				text.Append("  ");

@@ -58,7 +58,7 @@ namespace Crossword.Tests
 			{
 				Play("tap Dismiss");
 			}
-			Play("type " + answers, "wait 4");
+			Play("type " + answers, "wait 8");
 		}
 
 		protected static T Find<T>() where T : Component

@@ -659,10 +659,10 @@ namespace LorvoVan.CrosswordBase.Controller.Impl {
             UpdateIncorrectCellCount(puzzleFillState2);
             UpdateCompletedEntriesCount();
             cellLetterUpdateCount++;
-            // Once the puzzle is complete the method returns early, so the filled-incorrectly
-            // check and the periodic progress notification are skipped for that update; completion
-            // is handled by its own coroutine.
-            if (CheckGameCompleted(puzzleFillState2)) {
+            // Once the puzzle of a running game is complete the method returns early, so the
+            // filled-incorrectly check and the periodic progress notification are skipped for that
+            // update; completion is handled by its own coroutine, once per game.
+            if (gameStarted && CheckGameCompleted(puzzleFillState2)) {
                 // HandleGameCompleted is an iterator, so nothing in it runs until the Task drives
                 // it; it waits for the output port's completion handling before persisting the
                 // completed data.

@@ -489,11 +489,12 @@ namespace LorvoVan.CrosswordBase.UI.Presenters
 		}
 		
 		/// <summary>
-		/// Waits 1.75 s after the box appears before revealing the buttons.
+		/// Waits 1.75 s after the box appears before showing the points, which then reveal the
+		/// buttons.
 		/// </summary>
 		public void HandleBoxShown()
 		{
-			PerformAction(HandlePointsShown, 1.75f);
+			PerformAction(ShowPoints, 1.75f);
 		}
 		
 		public void HandleBtMenuClicked()
