@@ -15,9 +15,9 @@ namespace Brametor.Common.CrossPromotion.Impl
 	{
 		/// <summary>
 		/// Static, so every provider instance shares it. Later picks avoid the last index shown,
-		/// even when that index came from a different provider's list.
+		/// even when that index came from a different provider's list; -1 means none shown yet.
 		/// </summary>
-		private static int prevCrossPromotionAdIndex = 0;
+		private static int prevCrossPromotionAdIndex = -1;
 		private readonly ISystemLanguageProvider systemLanguageProvider;
 		private readonly IList<ICrossPromotionAd> availableCrossPromotionAds;
 

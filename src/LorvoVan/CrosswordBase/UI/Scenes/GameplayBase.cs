@@ -715,6 +715,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
             GameplayController.GameStarted += HandleGameStarted;
 
             GameplayController.EntryCompleted += HandleEntryCompleted;
+            lastCompletedEntriesCount = GameplayController.CompletedEntriesCount;
             GameplayController.CompletedEntriesCountChanged += HandleCompletedEntriesCountChanged;
             GameplayController.IncorrectCellCountChanged += HandleIncorrectCellCountChanged;
 
@@ -1051,8 +1052,19 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
             GameplayController.HandleGamePaused();
         }
 
+        private int lastCompletedEntriesCount;
+
         private void HandleCompletedEntriesCountChanged(object sender, EventArgs e)
         {
+            // Only a count that grows means an entry was completed; a word broken or cleared
+            // lowers it and raises nothing.
+            var entryCompleted = GameplayController.CompletedEntriesCount > lastCompletedEntriesCount;
+            lastCompletedEntriesCount = GameplayController.CompletedEntriesCount;
+            if (!entryCompleted)
+            {
+                return;
+            }
+
             // The flag is true only when every entry is complete, for example 42 of 42.
             var allEntriesCompleted = GameplayController.CompletedEntriesCount == GameplayController.EntriesCount;
 
