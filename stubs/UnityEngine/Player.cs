@@ -36,6 +36,7 @@ namespace UnityEngine
 		internal static bool creatingAsset;
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f;
+		private static bool paused;
 		internal static int frameCount;
 
 		/// <summary>The device's storage: PlayerPrefs, persistentDataPath and temporaryCachePath live under it.</summary>
@@ -97,9 +98,15 @@ namespace UnityEngine
 			pendingKeys.Add(key);
 		}
 
-		/// <summary>Runs frames of the given length until the clock has advanced by the given seconds.</summary>
+		/// <summary>Runs frames of the given length until the clock has advanced by the given seconds; while the app is
+		/// in the background only the real-time clock advances, with no frames.</summary>
 		public static void Run(float seconds, float frameSeconds = 1f / 30f)
 		{
+			if (paused)
+			{
+				unscaledTime += seconds;
+				return;
+			}
 			for (float done = 0f; done < seconds - 1e-6f; done += frameSeconds)
 			{
 				Frame(Math.Min(frameSeconds, seconds - done));
@@ -176,6 +183,7 @@ namespace UnityEngine
 		/// <summary>Sends OnApplicationPause to every script, as when the app goes to or leaves the background.</summary>
 		public static void SetPaused(bool paused)
 		{
+			Player.paused = paused;
 			Broadcast("OnApplicationPause", paused);
 		}
 
@@ -211,6 +219,7 @@ namespace UnityEngine
 			timeScale = 1f;
 			frameCount = 0;
 			QuitRequested = false;
+			paused = false;
 			PlayerPrefs.Load();
 			Restarted?.Invoke();
 		}

@@ -59,18 +59,5 @@ namespace Crossword.Tests
 			Assert.True(Context.AdsManager.State.IsAdsRemoved);
 			Assert.DoesNotContain("ShowWithOptions", Output.ToString());
 		}
-
-		[Fact]
-		public void AnalyticsReachEachServiceWithSnakeCaseKeys()
-		{
-			Play();
-
-			Context.Analytics.LogEvent("PuzzleSolved", new Dictionary<string, object> { { "PuzzleId", "p1" } });
-			Context.Analytics.SetUserTag("AdFree", "true");
-
-			Assert.Contains("[UnityAnalytics] puzzleSolved {puzzle_id=p1}", Output.ToString());
-			Assert.Contains("[GoogleAnalytics] LogEvent(\"Custom\", \"PuzzleSolved\", \"PuzzleId=p1\", 0)", Output.ToString());
-			Assert.Contains("[OneSignal] SendTag(", Output.ToString());
-		}
 	}
 }

@@ -9,17 +9,26 @@ namespace Crossword.Tests
 {
 	public class LifecycleTests : Device
 	{
-		[Fact]
-		public void CronStartsWithTheAppAndReportsADayPassedSinceTheLastRun()
+		private static int[] Ticks(DateTime lastRun, Action when)
 		{
-			PlayerPrefsHelper.SetLong(CronManager.PlayerPrefsKeyDateTimeNow, DateTime.Now.AddDays(-1).Ticks);
+			PlayerPrefsHelper.SetLong(CronManager.PlayerPrefsKeyDateTimeNow, lastRun.Ticks);
 			var cron = new AppCronManager(AppLifecycleManager.Make(), new CronManager());
-			int days = 0;
-			cron.DayChanged += (sender, e) => days++;
+			var ticks = new int[2];
+			cron.MinuteChanged += (sender, e) => ticks[0]++;
+			cron.DayChanged += (sender, e) => ticks[1]++;
+			when();
+			return ticks;
+		}
 
-			Player.Frame();
+		[Fact]
+		public void CronReportsTheDaysAndMinutesPassedSinceTheLastRunAtStartAndResume()
+		{
+			int[] atStart = Ticks(DateTime.Now.AddDays(-1), () => Player.Frame());
+			DateTime twoMinutesAgo = DateTime.Now.AddMinutes(-2);
+			int[] atResume = Ticks(twoMinutesAgo, () => { Player.SetPaused(true); Player.SetPaused(false); });
 
-			Assert.Equal(1, days);
+			Assert.Equal(1, atStart[1]);
+			Assert.Equal(new[] { 1, twoMinutesAgo.Day == DateTime.Now.Day ? 0 : 1 }, atResume);
 			Assert.Equal(DateTime.Now.Date, new DateTime(PlayerPrefsHelper.GetLong(CronManager.PlayerPrefsKeyDateTimeNow)).Date);
 		}
 	}

@@ -36,14 +36,14 @@ namespace Crossword.Tests
 			Solve("1", "1", Pets);
 			Play("tap HandleBtNegativeClicked", "tap HandleBtNegativeClicked", "tap HandleBtNextClicked", "wait 6", "type " + Sky, "wait 8");
 			var ads = Find<UICrossPromotionAdGroupPresenter>();
-			bool shown = ads.CrossPromotionAdMahjong.GetComponent<UICrossPromotionAdPresenter>().CrossPromotionAd.activeSelf
-				|| ads.CrossPromotionAdSolitaire.GetComponent<UICrossPromotionAdPresenter>().CrossPromotionAd.activeSelf;
+			var shown = new[] { ads.CrossPromotionAdMahjong, ads.CrossPromotionAdSolitaire }.Select(ad => ad.GetComponent<UICrossPromotionAdPresenter>()).Where(ad => ad.CrossPromotionAd.activeSelf).ToList();
 
-			Play("tap HandleCrossPromotionAdClicked");
+			// The tap reaches the ad that shows.
+			shown.Single().HandleCrossPromotionAdClicked();
+			Play("wait 1");
 			string opened = Application.OpenedURLs.LastOrDefault();
 			Play("tap HandleBtViewPuzzleClicked");
 
-			Assert.True(shown);
 			Assert.StartsWith("market://details?id=", opened);
 			Assert.False(ads.CrossPromotionAdMahjong.GetComponent<UICrossPromotionAdPresenter>().CrossPromotionAd.activeSelf
 				|| ads.CrossPromotionAdSolitaire.GetComponent<UICrossPromotionAdPresenter>().CrossPromotionAd.activeSelf);

@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Brametor.Common.Utils;
+using LorvoVan.CrosswordBase.Model.Filters.API;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Crossword.Tests
+{
+	public class AppJobsTests : GameTest
+	{
+		private const string CachedAppSettings = "mobi.lorvovan.common.appsettings.serializedAppSettings";
+		private const string StarterPack = "mobi.lorvovan.crossword.en.free.us.starterpack";
+
+		private int Count(string text)
+		{
+			return Regex.Matches(Output.ToString(), Regex.Escape(text)).Count;
+		}
+
+		private static string Mutable(string file)
+		{
+			return Path.Combine(Application.persistentDataPath, "Mutable", file);
+		}
+
+		[Fact]
+		public void AnalyticsOfAPlayReachEachService()
+		{
+			Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtLookupClicked", "wait 2", "tap OnBtRevealAllClicked", "tap HandleBt1Clicked", "wait 8");
+			var products = Context.GameManager.UserProductsManager;
+			products.PurchaseProduct(products.PackProducts.Single(), "test", null, null);
+			UnityPurchasing.ApprovePurchaseForTest("pack_004");
+			Play("wait 1");
+
+			string log = Output.ToString();
+			Assert.Contains("[UnityAnalytics] screen.gameplay {}", log);
+			Assert.Contains("[GoogleAnalytics] LogScreen(\"Screen.Gameplay\")", log);
+			Assert.Contains("[UnityAnalytics] puzzleStarted {pack_id=pack-001, puzzle_id=pack-001-1, puzzle_number=1}", log);
+			Assert.Contains("[UnityAnalytics] itemUsed.LookUp {source_id=onelook.com}", log);
+			Assert.Contains("[UnityAnalytics] puzzleCompleted {pack_id=pack-001, puzzle_id=pack-001-1", log);
+			Assert.Contains("[UnityAnalytics] puzzleCompletedItems {used_look_up=1, used_reveal_letter=0, used_reveal_word=0, used_reveal_all=1", log);
+			Assert.Contains("[OneSignal] SendTag(\"puzzles_completed\", \"1-5\")", log);
+			Assert.Contains("[UnityAnalytics] transaction.completed {product_id=pack_004", log);
+			Assert.Contains("[GoogleAnalytics] LogTransaction(", log);
+		}
+
+		[Fact]
+		public void CachedAppSettingsDriveTheFeaturesWhenTheServerIsGone()
+		{
+			Play();
+			string cached = PlayerPrefs.GetString(CachedAppSettings);
+			Player.Reset();
+			PlayerPrefs.SetString(CachedAppSettings, cached.Replace("http://www.onelook.com/", "http://lookup.example/"));
+			string server = Environment.GetEnvironmentVariable("CROSSWORD_S3_URL");
+			Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", "http://127.0.0.1:9");
+			try
+			{
+				Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtLookupClicked", "wait 2");
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", server);
+			}
+
+			Assert.Equal("http://lookup.example/reverse-dictionary.shtml?s=???:Feline%20pet", Application.OpenedURLs.Single());
+		}
+
+		[Fact]
+		public void PauseStopsTheClockResumeFetchesTheSettingsAndQuitStopsTheCron()
+		{
+			Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "wait 3", "pause", "wait 30", "resume", "wait 2", "pause");
+			int time = Context.GameManager.LoadUserGame(Context.GameManager.LoadAcrossPuzzle(Context.GameManager.CurrentGame.PuzzleMetadata)).TotalMilliseconds;
+			var cron = Context.Cron;
+			bool cronRan = cron.IsRunnig;
+
+			Play("resume", "quit");
+
+			Assert.InRange(time, 4000, 10000);
+			Assert.Equal(3, Count("[WWW] GET https://s3.amazonaws.com/files.studio.example/crossword/live/settings/v1/app_settings.json"));
+			Assert.True(cronRan);
+			Assert.False(cron.IsRunnig);
+		}
+
+		[Fact]
+		public void FirstInstallDateIsKeptByLaterLaunches()
+		{
+			Play();
+			var first = Context.CurrentInstallation;
+			Player.Reset();
+			Play();
+
+			Assert.True(first.IsNewInstall);
+			Assert.False(Context.CurrentInstallation.IsNewInstall);
+			Assert.Equal(first.UTCInstallDate.Ticks, Context.CurrentInstallation.UTCInstallDate.Ticks);
+		}
+
+		[Fact]
+		public void MigrationStepsRunOnceOnTheOlderVersionsData()
+		{
+			Play();
+			Player.Reset();
+			// The older version kept its packs under store ids, with no index and no migration flags.
+			File.WriteAllText(Mutable("PackMetadatas/" + StarterPack + ".txt"), File.ReadAllText(Mutable("PackMetadatas/pack-001.txt"))
+				.Replace("\"pack-001\"", "\"" + StarterPack + "\"").Replace("Warm Up", "Starter Pack").Replace("\"locked\":false", "\"locked\":true"));
+			File.WriteAllText(Mutable("Users/DefaultUserId.txt"), File.ReadAllText(Mutable("Users/DefaultUserId.txt"))
+				.Replace("\"pack_ids\":[", "\"pack_ids\":[\"" + StarterPack + "\",").Replace("\"show_packs_filter\":1", "\"show_packs_filter\":0"));
+			File.Delete(Mutable("packIndex.json"));
+			foreach (string version in new[] { "", ".1.1.9", ".1.2.2", ".1.2.3", ".1.2.8" })
+			{
+				PlayerPrefs.DeleteKey("mobi.lorvovan.crossword.packMigrationKey" + version);
+			}
+
+			Play();
+			var starter = Context.GameManager.GetIndexPacksUseCase.GetPack(StarterPack);
+			var filter = Context.GameManager.LocalUserManager.CurrentUser.ShowPacksFilter;
+			Context.GameManager.LocalUserManager.CurrentUser.ShowPacksFilter = ShowPacksFilter.All;
+			Context.GameManager.LocalUserManager.Save();
+			Player.Reset();
+			Play();
+
+			Assert.Equal("T. Blake, Vol. 1", starter.Title);
+			Assert.Equal("13x13", starter.Size);
+			Assert.True(starter.PuzzleMetadatas.All(p => !p.Locked));
+			Assert.Equal(ShowPacksFilter.Uncompleted, filter);
+			Assert.Equal(ShowPacksFilter.All, Context.GameManager.LocalUserManager.CurrentUser.ShowPacksFilter);
+		}
+	}
+}
