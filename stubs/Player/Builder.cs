@@ -101,7 +101,7 @@ namespace CrosswordPlayer
 		private static readonly HashSet<string> ActivePrefabs = new HashSet<string> { "CrosswordContextPrefab" };
 
 		/// <summary>Scene objects that wait inactive until the game shows them.</summary>
-		private static readonly HashSet<string> HiddenObjects = new HashSet<string> { "PuzzleCompletedPresenter", "BtRemoveAds" };
+		private static readonly HashSet<string> HiddenObjects = new HashSet<string> { "PuzzleCompletedPresenter", "BtRemoveAds", "BtSuggestCrossword" };
 
 		/// <summary>Components that a placeholder carries besides its own, by field name.</summary>
 		private static readonly Dictionary<string, Type> Extras = new Dictionary<string, Type>

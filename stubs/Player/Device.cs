@@ -21,7 +21,7 @@ namespace CrosswordPlayer
 		public const float SettleSeconds = 1f;
 
 		public const string Help =
-			"tap HANDLER [true|false|FIELD] | pack ID|TITLE|NUMBER | puzzle TITLE|NUMBER | cell ROW COL | clue across|down | " +
+			"tap HANDLER [true|false|FIELD|LABEL] | pack ID|TITLE|NUMBER | puzzle TITLE|NUMBER | cell ROW COL | clue across|down | " +
 			"type LETTERS | toggle FIELD [on|off] | back | menu | wait SECONDS | pause | resume | screen | quit";
 
 		/// <summary>Loads the start scene and lets the game run until its first screen settles.</summary>
@@ -121,12 +121,18 @@ namespace CrosswordPlayer
 			foreach (MonoBehaviour target in Reachable())
 			{
 				MethodInfo method = target.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance);
-				if (method == null || method.GetParameters().Length > 1)
+				bool labelledToggle = method != null && method.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(bool), typeof(string) });
+				if (method == null || (method.GetParameters().Length > 1 && !labelledToggle))
 				{
 					continue;
 				}
 				object[] args = null;
-				if (method.GetParameters().Length == 1)
+				if (labelledToggle)
+				{
+					// A toggle of a group, turned on, hands over its label.
+					args = new object[] { true, argument };
+				}
+				else if (method.GetParameters().Length == 1)
 				{
 					Type type = method.GetParameters()[0].ParameterType;
 					FieldInfo named = argument == null ? null : target.GetType().GetField(argument, BindingFlags.Public | BindingFlags.Instance);

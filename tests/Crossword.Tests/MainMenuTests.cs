@@ -1,3 +1,4 @@
+using System.Linq;
 using LorvoVan.CrosswordBase.Model.Metadata.Impl;
 using LorvoVan.CrosswordBase.UI.Scenes;
 using UnityEngine;
@@ -85,6 +86,47 @@ namespace Crossword.Tests
 
 			Assert.Contains("LbMessage: The pack could not be purchased.", Screen);
 			Assert.DoesNotContain("pack-004", Context.GameManager.LocalUserManager.CurrentUser.PackIds);
+		}
+
+		[Fact]
+		public void BoughtPackBouncesWhenTheNextPackListShows()
+		{
+			Solve("1", "1", Pets);
+			Play("tap HandleBtMenuClicked", "wait 3", "back", "wait 4", "pack Garden");
+			Find<Brametor.Common.UI.HUDs.Impl.CloseButtonHUD>().HandleBtCloseClicked();
+			// The purchase is approved in the frame after the diamond alert closes and the pack is offered.
+			bool approved = false;
+			for (int frame = 0; frame < 300 && !approved; frame++)
+			{
+				Player.Frame();
+				approved = UnityEngine.Purchasing.UnityPurchasing.ApprovePurchaseForTest("pack_004");
+			}
+
+			Play("wait 2", "tap HandleCurrentFilterButtonTapped", "tap HandleToggleFilterTapped TgAll", "wait 4");
+
+			Assert.True(approved);
+			Assert.Equal(1f, Player.SceneObjects.Select(go => go.GetComponent<LorvoVan.CrosswordBase.UI.Entities.Widgets.UIPackThumbnail>())
+				.Single(thumbnail => thumbnail != null && thumbnail.PackMetadata.PackId == "pack-004").ContentsBounce.tweenFactor);
+		}
+
+		[Fact]
+		public void SuggestionAfterACompletedPuzzleIsLoggedAndTheButtonGoes()
+		{
+			Play();
+			bool shownBeforeAGame = Find<LorvoVan.BrametorCrossword.UI.Scenes.MainMenu>().BtSuggestCrossword.activeInHierarchy;
+			Solve("1", "1", Pets);
+			Play("tap HandleBtMenuClicked", "wait 3", "back", "wait 4");
+			bool shownAfterAGame = Find<LorvoVan.BrametorCrossword.UI.Scenes.MainMenu>().BtSuggestCrossword.activeInHierarchy;
+
+			// The other-author choice is left blank.
+			Play("tap OnBtSuggestCrosswordClicked", "tap HandleToggleSizeValueChanged 15x15", "tap HandleToggleDifficultyValueChanged Hard",
+				"toggle OtherAuthorToggle on", "tap HandleBtSubmitClicked", "wait 3", "pack 1", "back", "wait 4");
+
+			Assert.False(shownBeforeAGame);
+			Assert.True(shownAfterAGame);
+			Assert.Contains("[UnityAnalytics] userCrosswordSuggestion {size=15x15, difficulty=Hard, author=other, device=phone}", Output.ToString());
+			Assert.Null(Find<LorvoVan.CrosswordBase.UI.HUDs.SuggestPuzzleHUD>());
+			Assert.False(Find<LorvoVan.BrametorCrossword.UI.Scenes.MainMenu>().BtSuggestCrossword.activeInHierarchy);
 		}
 
 		[Fact]

@@ -89,6 +89,8 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Widgets
 
 				if (this.RequiresScrollbar) {
 					StartCoroutine(ShowScrollBar ());
+				} else {
+					HandleWidgetShown ();
 				}
 			}
 		}

@@ -80,7 +80,14 @@ namespace LorvoVan.BrametorCrossword.UI.UseCases.SuggestCrossword.Impl
                 // counter keeps rising even after that.
                 bool shouldBeAvailableToUser = (((buttonShownCount <= 25) && (suggestedCount <= 0)));
 
-                outputPort.ShowSuggestCrosswordButton(shouldBeAvailableToUser);
+                if (shouldBeAvailableToUser)
+                {
+                    outputPort.ShowSuggestCrosswordButton(true);
+                }
+                else
+                {
+                    HideButton();
+                }
                 PlayerPrefsHelper.SetLong(buttonShownCountKey, ++buttonShownCount);
             }
         }
