@@ -146,24 +146,25 @@ namespace Crossword.Tests
 		}
 
 		[Fact]
-		public void PackListsAreFilteredAndSortedByProgress()
+		public void PackListsAreFilteredByCompletionAndSortedByProgress()
 		{
+			// Pack 8 is full but has wrong letters, so it is not completed.
 			var packs = new List<IPackMetadata>
 			{
-				Pack(1, 0), Pack(2, 100), Pack(3, 40), Pack(4, 0), Pack(5, 90), Pack(6, 100)
+				Pack(1, 0), Pack(2, 100, true), Pack(3, 40), Pack(4, 0), Pack(5, 90), Pack(6, 100, true), Pack(8, 100)
 			};
 			var paid = new List<IPackMetadata> { Pack(7, 0) };
 
 			var uncompleted = new ListUncompletedPacksCommand(packs, paid).Do().Select(p => p.Number);
 			var completed = new ListCompletedPacksCommand(packs).Do().Select(p => p.Number);
 
-			Assert.Equal(new[] { 5, 3, 4, 1, 7 }, uncompleted);
+			Assert.Equal(new[] { 8, 5, 3, 4, 1, 7 }, uncompleted);
 			Assert.Equal(new[] { 6, 2 }, completed);
 		}
 
-		private static IPackMetadata Pack(int number, int fillProgress)
+		private static IPackMetadata Pack(int number, int fillProgress, bool completed = false)
 		{
-			return new PackMetadata { PackId = "pack-" + number, Number = number, FillProgress = fillProgress };
+			return new PackMetadata { PackId = "pack-" + number, Number = number, FillProgress = fillProgress, Completed = completed };
 		}
 	}
 }

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using LorvoVan.CrosswordBase.Model.Commands.API;
 using LorvoVan.CrosswordBase.Model.Packs.Metadata.API;
 
 namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
 {
     /// <summary>
-    /// Only packs with progress exactly 100, sorted by number.
+    /// Only completed packs, sorted by number.
     /// </summary>
     public class ListCompletedPacksCommand : ListPacksCommandBase
     {
@@ -20,7 +21,7 @@ namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
 
         public override IList<IPackMetadata> Do()
         {
-            var completedSrcPacks = new FilterFillProgressPacksCommand(100, 100).Do(srcPacks);
+            var completedSrcPacks = srcPacks.Where(pack => pack.Completed).ToList();
             var ret = new SortPacksByNumberDescendingCommand(false).Do(completedSrcPacks);
 
             return ret;

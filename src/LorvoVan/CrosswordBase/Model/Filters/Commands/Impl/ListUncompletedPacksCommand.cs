@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using LorvoVan.CrosswordBase.Model.Commands.API;
 using LorvoVan.CrosswordBase.Model.Packs.Metadata.API;
 using UnityEngine;
@@ -18,10 +19,10 @@ namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
 		
 		public override IList<IPackMetadata> Do()
 		{
-			// Packs matched by FilterFillProgressPacksCommand(1, 99), ordered by fill progress,
-			// highest first.
-			var notStartedPacks = new FilterFillProgressPacksCommand(1, 99)
-				.Do(userPacks);
+			// Started packs that are not completed (a full grid with wrong letters is not),
+			// ordered by fill progress, highest first.
+			var notStartedPacks = new FilterFillProgressPacksCommand(1, 100)
+				.Do(userPacks).Where(pack => !pack.Completed).ToList();
 			// Packs matched by FilterFillProgressPacksCommand(0, 0). They go after the first group
 			// and keep their own order.
 			List<IPackMetadata> inProgressPacks = new FilterFillProgressPacksCommand(0, 0)
@@ -35,7 +36,7 @@ namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
 			List<IPackMetadata> sortedIapPacks = new SortPacksByNumberDescendingCommand()
 				.Do(iapPacks);
 
-			// The order of concatenation sets the result order: the (1, 99) group, then the (0, 0)
+			// The order of concatenation sets the result order: the started group, then the (0, 0)
 			// group, then the IAP packs.
 			List<IPackMetadata> sortedNotIapPacks = new List<IPackMetadata>(sortedNotStartedPacks);
 			sortedNotIapPacks.AddRange(sortedInProgressPacks);
