@@ -146,19 +146,24 @@ namespace Crossword.Tests
 		}
 
 		[Fact]
-		public void AboutShowsTheVersionAndOpensItsLinks()
+		public void AboutShowsTheVersionOpensItsLinksAndTurnsOnNotifications()
 		{
 			Play("tap OnBtAboutClicked");
 			string about = Screen;
 
-			Play("tap HandleBtContactClicked", "tap HandleBtPrivacyClicked", "tap HandleBtFacebookClicked", "tap HandleBtTwitterClicked", "tap HandleBtCreditsClicked");
+			Play("tap HandleBtContactClicked", "tap HandleBtPrivacyClicked", "tap HandleBtFacebookClicked", "tap HandleBtTwitterClicked", "tap HandleBtCreditsClicked",
+				"tap HandleBtNotificationsClicked", "toggle TgNotifications on");
+			bool credits = Find<LorvoVan.CrosswordBase.UI.HUDs.AboutHUD>().CreditsContainer.gameObject.activeInHierarchy;
+			Play(System.Linq.Enumerable.Repeat("tap HandleEasterEggTap", 18).ToArray());
 
 			Assert.Contains("AboutHUD/LbVersion: Version 1.0", about);
 			Assert.Equal(4, Application.OpenedURLs.Count);
 			Assert.StartsWith("mailto:", Application.OpenedURLs[0]);
 			Assert.Contains("facebook", Application.OpenedURLs[2]);
 			Assert.Contains("twitter", Application.OpenedURLs[3]);
-			Assert.True(Find<LorvoVan.CrosswordBase.UI.HUDs.AboutHUD>().CreditsContainer.gameObject.activeInHierarchy);
+			Assert.True(credits);
+			Assert.Contains("[OneSignal] RegisterForPushNotifications", Output.ToString());
+			Assert.Contains("[OneSignal] SendTag(\"debug\", \"true\")", Output.ToString());
 		}
 
 		[Fact]
