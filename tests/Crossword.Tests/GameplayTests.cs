@@ -173,6 +173,23 @@ namespace Crossword.Tests
 		}
 
 		[Fact]
+		public void ClockCountsThePlayedTime()
+		{
+			OpenPets();
+			Play("pause");
+			int start = SavedTime();
+
+			Play("resume", "wait 59", "pause");
+
+			Assert.InRange(SavedTime() - start, 59800, 60200);
+		}
+
+		private static int SavedTime()
+		{
+			return Context.GameManager.LoadUserGame(Context.GameManager.LoadAcrossPuzzle(Context.GameManager.CurrentGame.PuzzleMetadata)).TotalMilliseconds;
+		}
+
+		[Fact]
 		public void LeavingKeepsTheLettersSelectionAndTimeForTheNextStart()
 		{
 			OpenPets();
