@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Brametor.Common.Utils;
 using UnityEngine;
 using Xunit;
@@ -10,11 +9,6 @@ namespace Crossword.Tests
 	public class AdsJobsTests : GameTest
 	{
 		private const string VignetteLastShown = "com.lorvovan.common.advertising.strategy.Vignette.AdPresentTime";
-
-		private int Count(string text)
-		{
-			return Regex.Matches(Output.ToString(), Regex.Escape(text)).Count;
-		}
 
 		[Fact]
 		public void VignetteAndInterstitialFollowACompletedEntryButNotABrokenOne()

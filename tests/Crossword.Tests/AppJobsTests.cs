@@ -1,7 +1,5 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Brametor.Common.Utils;
 using LorvoVan.CrosswordBase.Model.Filters.API;
 using UnityEngine;
@@ -14,11 +12,6 @@ namespace Crossword.Tests
 	{
 		private const string CachedAppSettings = "mobi.lorvovan.common.appsettings.serializedAppSettings";
 		private const string StarterPack = "mobi.lorvovan.crossword.en.free.us.starterpack";
-
-		private int Count(string text)
-		{
-			return Regex.Matches(Output.ToString(), Regex.Escape(text)).Count;
-		}
 
 		private static string Mutable(string file)
 		{
@@ -53,16 +46,7 @@ namespace Crossword.Tests
 			string cached = PlayerPrefs.GetString(CachedAppSettings);
 			Player.Reset();
 			PlayerPrefs.SetString(CachedAppSettings, cached.Replace("http://www.onelook.com/", "http://lookup.example/"));
-			string server = Environment.GetEnvironmentVariable("CROSSWORD_S3_URL");
-			Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", "http://127.0.0.1:9");
-			try
-			{
-				Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtLookupClicked", "wait 2");
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", server);
-			}
+			PlayWithoutServer("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtLookupClicked", "wait 2");
 
 			Assert.Equal("http://lookup.example/reverse-dictionary.shtml?s=???:Feline%20pet", Application.OpenedURLs.Single());
 		}
@@ -71,7 +55,7 @@ namespace Crossword.Tests
 		public void PauseStopsTheClockResumeFetchesTheSettingsAndQuitStopsTheCron()
 		{
 			Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "wait 3", "pause", "wait 30", "resume", "wait 2", "pause");
-			int time = Context.GameManager.LoadUserGame(Context.GameManager.LoadAcrossPuzzle(Context.GameManager.CurrentGame.PuzzleMetadata)).TotalMilliseconds;
+			int time = SavedTime();
 			var cron = Context.Cron;
 			bool cronRan = cron.IsRunnig;
 

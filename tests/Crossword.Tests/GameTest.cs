@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using LorvoVan.CrosswordBase.Context;
 using S3Server;
 using UnityEngine;
@@ -45,6 +46,33 @@ namespace Crossword.Tests
 			{
 				Phone.Execute(command);
 			}
+		}
+
+		/// <summary>Launches the game and runs the commands with the S3 and settings server out of reach.</summary>
+		protected void PlayWithoutServer(params string[] commands)
+		{
+			string server = Environment.GetEnvironmentVariable("CROSSWORD_S3_URL");
+			Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", "http://127.0.0.1:9");
+			try
+			{
+				Play(commands);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", server);
+			}
+		}
+
+		/// <summary>How many times the output holds the text.</summary>
+		protected int Count(string text)
+		{
+			return Regex.Matches(Output.ToString(), Regex.Escape(text)).Count;
+		}
+
+		/// <summary>The play time saved for the current game.</summary>
+		protected static int SavedTime()
+		{
+			return Context.GameManager.LoadUserGame(Context.GameManager.LoadAcrossPuzzle(Context.GameManager.CurrentGame.PuzzleMetadata)).TotalMilliseconds;
 		}
 
 		/// <summary>The answers of the bundled puzzles, typed from the first cell on.</summary>

@@ -184,24 +184,19 @@ namespace Crossword.Tests
 			Assert.InRange(SavedTime() - start, 59800, 60200);
 		}
 
-		private static int SavedTime()
-		{
-			return Context.GameManager.LoadUserGame(Context.GameManager.LoadAcrossPuzzle(Context.GameManager.CurrentGame.PuzzleMetadata)).TotalMilliseconds;
-		}
-
 		[Fact]
 		public void LeavingKeepsTheLettersSelectionAndTimeForTheNextStart()
 		{
 			OpenPets();
 			Play("type CA", "wait 5", "pause");
-			int time = Context.GameManager.LoadUserGame(Context.GameManager.LoadAcrossPuzzle(Context.GameManager.CurrentGame.PuzzleMetadata)).TotalMilliseconds;
+			int time = SavedTime();
 			Player.Reset();
 
 			Play("pack 1", "puzzle 1", "wait 6");
 
 			Assert.Contains("board: (selected 0 2 across)\n  C A . \n", Screen);
 			Assert.True(time >= 5000);
-			Assert.True(Context.GameManager.LoadUserGame(Context.GameManager.LoadAcrossPuzzle(Context.GameManager.CurrentGame.PuzzleMetadata)).TotalMilliseconds >= time);
+			Assert.True(SavedTime() >= time);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brametor.Common.Settings.Impl;
@@ -22,21 +21,12 @@ namespace Crossword.Tests
 			Play();
 			IList<string> fetched = Context.AppSettingsListener.GetProductsIds();
 			bool phoneUseCase = Context.AppSettingsListener.IsUseCaseEnabled("show_vignette_ads");
-			string server = Environment.GetEnvironmentVariable("CROSSWORD_S3_URL");
 			Player.Reset();
-			Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", "http://127.0.0.1:9");
-			try
-			{
-				Play();
+			PlayWithoutServer();
 
-				Assert.Equal(new[] { RemoveAds, "pack_004" }, fetched);
-				Assert.True(phoneUseCase);
-				Assert.Equal(fetched, Context.AppSettingsListener.GetProductsIds());
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("CROSSWORD_S3_URL", server);
-			}
+			Assert.Equal(new[] { RemoveAds, "pack_004" }, fetched);
+			Assert.True(phoneUseCase);
+			Assert.Equal(fetched, Context.AppSettingsListener.GetProductsIds());
 		}
 
 		[Fact]
