@@ -3,6 +3,9 @@
 // Fetch -> "available"; ShowWithOptions -> "show", then "hide" 3 s later ("failed" when nothing is fetched).
 using System;
 
+// The player stand-in reads which ad is on screen: a fullscreen ad covers the game and takes its touches.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("CrosswordPlayer")]
+
 namespace Heyzap
 {
 	public class HZShowOptions

@@ -100,8 +100,25 @@ namespace CrosswordPlayer
 		/// <summary>Prefabs that are instantiated active; the others wait inactive until the game shows them.</summary>
 		private static readonly HashSet<string> ActivePrefabs = new HashSet<string> { "CrosswordContextPrefab" };
 
-		/// <summary>Scene objects that wait inactive until the game shows them.</summary>
-		private static readonly HashSet<string> HiddenObjects = new HashSet<string> { "PuzzleCompletedPresenter", "BtRemoveAds", "BtSuggestCrossword" };
+		/// <summary>Scene objects that wait inactive until the game shows them, by field name (or holder.field): the
+		/// state marks, and the objects that the code sets active only on a condition.</summary>
+		private static readonly HashSet<string> HiddenObjects = new HashSet<string>
+		{
+			"PuzzleCompletedPresenter", "BtRemoveAds", "BtSuggestCrossword", "FilterWalkthroughContainer",
+			"EmptyPacksContainerCompleted", "EmptyPacksContainerAllOrUncompleted", "IconSquare", "IconDiamond",
+			"SpNewContainer", "SpCheckmark", "SpBuyContainer", "SpProgressContainer", "ShapeSquare", "ShapeDiamond",
+			"Checkmark", "ProgressContainer", "CompletedNumberCorner", "UIPuzzleThumbnail.LbTime",
+			"NotificationsContainer", "CreditsContainer", "AssistancePanel", "AssistanceOverlay", "SpCellStateAnimationOverlay",
+			"CluesContainer", "ControlButtonsContainer", "BtKeyMenu", "BtKeyDelete",
+		};
+
+		/// <summary>The hidden objects that are state marks: the screen print shows them when they are shown.</summary>
+		public static readonly HashSet<string> Marks = new HashSet<string>
+		{
+			"FilterWalkthroughContainer", "EmptyPacksContainerCompleted", "EmptyPacksContainerAllOrUncompleted", "IconSquare",
+			"IconDiamond", "SpNewContainer", "SpCheckmark", "SpBuyContainer", "ShapeSquare", "ShapeDiamond", "Checkmark",
+			"CompletedNumberCorner", "CrossPromotionAd",
+		};
 
 		/// <summary>Components that a placeholder carries besides its own, by field name.</summary>
 		private static readonly Dictionary<string, Type> Extras = new Dictionary<string, Type>
@@ -111,10 +128,16 @@ namespace CrosswordPlayer
 		};
 
 		/// <summary>Placeholders that sit inside another placeholder of their owner, by field name.</summary>
-		private static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
+		private static readonly (string child, string parent)[] Parents =
 		{
-			{ "LbPositiveMessage", "PositiveFeedbackContainer" },
-			{ "LbTime", "TimerContainer" },
+			("LbPositiveMessage", "PositiveFeedbackContainer"),
+			("LbTime", "TimerContainer"),
+			("TgNotifications", "NotificationsContainer"),
+			("IntroLbPuzzleTitle", "IntroContainer"),
+			("LbBtClearErrors", "BtClearErrors"),
+			("SpProgressFill", "SpProgressContainer"),
+			("SpProgressFill", "ProgressContainer"),
+			("LbBuyPrice", "SpBuyContainer"),
 		};
 
 		/// <summary>Tweens that animate another placeholder of their owner, by field name.</summary>
@@ -124,6 +147,7 @@ namespace CrosswordPlayer
 			{ "LineOverlayAnimation", "LineOverlay" },
 			{ "LbPointsTweenScale", "LbPoints" },
 			{ "SpProgressTweenFill", "SpProgressFill" },
+			{ "BtSuggestCrosswordAnim", "BtSuggestCrossword" },
 		};
 
 		/// <summary>Tweens whose onFinished calls a handler of the component that holds them.</summary>
@@ -280,6 +304,11 @@ namespace CrosswordPlayer
 				{
 					var blank = (UnityEngine.Object)Activator.CreateInstance(type);
 					blank.name = field.Name;
+					if (blank is AudioClip sound)
+					{
+						// A blank second of sound.
+						sound.length = 1f;
+					}
 					field.SetValue(owner, blank);
 				}
 				else if (typeof(Component).IsAssignableFrom(type) && ObjectFields.ContainsKey(field.Name))
@@ -297,9 +326,9 @@ namespace CrosswordPlayer
 			}
 			WireHandlers(owner);
 			Anchor(owner);
-			foreach (KeyValuePair<string, string> child in Parents)
+			foreach (var child in Parents)
 			{
-				FieldInfo field = owner.GetType().GetField(child.Key), container = owner.GetType().GetField(child.Value);
+				FieldInfo field = owner.GetType().GetField(child.child), container = owner.GetType().GetField(child.parent);
 				if (field != null && container != null)
 				{
 					GameObject parent = container.GetValue(owner) is Component c ? c.gameObject : (GameObject)container.GetValue(owner);
@@ -356,7 +385,7 @@ namespace CrosswordPlayer
 			}
 			GameObject go = NewObject(fieldName, owner.gameObject);
 			Add(go, type);
-			go.SetActive(!HiddenObjects.Contains(fieldName));
+			go.SetActive(!Hidden(owner, fieldName));
 			return go;
 		}
 
@@ -377,7 +406,8 @@ namespace CrosswordPlayer
 				{
 					target.SetValue(owner, ComponentField(owner, targetName, target.FieldType));
 				}
-				Component tween = ((Component)target.GetValue(owner)).gameObject.AddComponent(type);
+				object animated = target.GetValue(owner);
+				Component tween = (animated as GameObject ?? ((Component)animated).gameObject).AddComponent(type);
 				Configure(tween, fieldName);
 				return tween;
 			}
@@ -408,7 +438,7 @@ namespace CrosswordPlayer
 			{
 				Configure(placeholder.gameObject.AddComponent(extra));
 			}
-			placeholder.gameObject.SetActive(!HiddenObjects.Contains(fieldName));
+			placeholder.gameObject.SetActive(!Hidden(owner, fieldName));
 			return placeholder;
 		}
 
@@ -471,6 +501,11 @@ namespace CrosswordPlayer
 			}
 			var button = key.AddComponent<UIKeyboardButton>();
 			button.OnClick = new EventDelegate(target, handler) { parameter = key };
+		}
+
+		private static bool Hidden(Component owner, string fieldName)
+		{
+			return HiddenObjects.Contains(fieldName) || HiddenObjects.Contains(owner.GetType().Name + "." + fieldName);
 		}
 
 		private static bool HasMethod(Component owner, string name)

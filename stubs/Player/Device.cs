@@ -6,9 +6,11 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using Brametor.Common.UI.HUDs.Impl;
 using LorvoVan.CrosswordBase.UI.Components;
 using LorvoVan.CrosswordBase.UI.Entities.Cells;
+using LorvoVan.CrosswordBase.UI.Entities.Clues;
 using LorvoVan.CrosswordBase.UI.Entities.Widgets;
 using LorvoVan.CrosswordBase.UI.Scenes;
 using UnityEngine;
@@ -41,6 +43,12 @@ namespace CrosswordPlayer
 				return true;
 			}
 			string argument = string.Join(" ", words.Skip(1));
+			if (Touches.Contains(words[0].ToLowerInvariant()) && AdShowing)
+			{
+				Say("a fullscreen ad covers the screen: only the back key reaches it");
+				Player.Run(SettleSeconds);
+				return true;
+			}
 			switch (words[0].ToLowerInvariant())
 			{
 				case "quit":
@@ -85,6 +93,14 @@ namespace CrosswordPlayer
 					TapClue(argument);
 					break;
 				case "type":
+					UIInput input = Reachable().OfType<UIInput>().FirstOrDefault(i => i.isSelected);
+					if (input != null)
+					{
+						// A selected text field takes the phone's own keyboard.
+						input.value += argument;
+						Say(input.name + " = '" + input.value + "'");
+						break;
+					}
 					foreach (char letter in argument.ToUpperInvariant().Where(char.IsLetter))
 					{
 						TypeLetter(letter);
@@ -108,12 +124,72 @@ namespace CrosswordPlayer
 			return true;
 		}
 
-		/// <summary>The active components of the scenes, the newest HUD first, as a tap would reach them.</summary>
+		/// <summary>The commands that touch the screen or press the menu key.</summary>
+		private static readonly HashSet<string> Touches = new HashSet<string> { "tap", "pack", "puzzle", "cell", "clue", "type", "toggle", "menu" };
+
+		private static bool AdShowing
+		{
+			get { return Heyzap.HZFullscreenAd.All.Exists(ad => ad.Showing); }
+		}
+
+		/// <summary>The components that a touch reaches, the newest HUD first: those on the screen and, while a HUD's
+		/// overlay takes the taps, only those of that HUD and of the HUDs above it.</summary>
 		private static List<MonoBehaviour> Reachable()
 		{
-			var all = Player.SceneObjects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<MonoBehaviour>()).ToList();
+			var all = Player.SceneObjects.Where(Visible).SelectMany(go => go.GetComponents<MonoBehaviour>()).ToList();
+			List<HUD> huds = all.OfType<HUD>().Where(h => !h.WasDismissed).ToList();
+			Func<HUD, (int, int)> height = h => (h.Panel.depth, huds.IndexOf(h));
+			HUD top = huds.Where(h => Visible(h.ScreenOverlay.gameObject)).OrderBy(height).LastOrDefault();
+			if (top != null)
+			{
+				all = all.Where(b => HolderOf(b) is HUD hud && huds.Contains(hud) && height(hud).CompareTo(height(top)) >= 0).ToList();
+			}
 			all.Reverse();
 			return all.Where(b => b is HUD).Concat(all.Where(b => !(b is HUD))).ToList();
+		}
+
+		private static HUD HolderOf(Component component)
+		{
+			for (Transform t = component.transform; t != null; t = t.parent)
+			{
+				HUD hud = t.GetComponent<HUD>();
+				if (hud != null)
+				{
+					return hud;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>On the screen: active, and neither the object nor a parent faded out.</summary>
+		private static bool Visible(GameObject go)
+		{
+			if (go == null || !go.activeInHierarchy)
+			{
+				return false;
+			}
+			for (Transform t = go.transform; t != null; t = t.parent)
+			{
+				UIWidget widget = t.GetComponent<UIWidget>();
+				UIPanel panel = t.GetComponent<UIPanel>();
+				if (widget != null && widget.alpha <= 0.01f || panel != null && panel.alpha <= 0.01f)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>The control that the prefab wires to a handler: the holder's field that the handler names
+		/// (OnBtAboutClicked: BtAbout), or the longest one that begins that name; null when there is none.</summary>
+		private static GameObject Control(MonoBehaviour target, string handler)
+		{
+			string name = Regex.Replace(handler, "^(On|Handle)|(Clicked|Tapped|Tap|ValueChanged|Changed)$", string.Empty);
+			FieldInfo field = target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
+				.Where(f => name.StartsWith(f.Name, StringComparison.Ordinal) && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
+				.OrderByDescending(f => f.Name.Length).FirstOrDefault();
+			object control = field == null ? null : field.GetValue(target);
+			return control is Component c ? c.gameObject : control as GameObject;
 		}
 
 		private static void Tap(string handler, string argument)
@@ -137,6 +213,11 @@ namespace CrosswordPlayer
 					Type type = method.GetParameters()[0].ParameterType;
 					FieldInfo named = argument == null ? null : target.GetType().GetField(argument, BindingFlags.Public | BindingFlags.Instance);
 					args = new[] { type == typeof(bool) ? (object)(argument != "false") : named != null ? named.GetValue(target) : type == typeof(GameObject) ? (object)target.gameObject : null };
+				}
+				GameObject control = Control(target, handler);
+				if (control != null && !Visible(control) || args != null && args[0] is Component tapped && !Visible(tapped.gameObject))
+				{
+					continue;
 				}
 				Say("tap " + target.GetType().Name + "." + handler);
 				Invoke(() => method.Invoke(target, args));
@@ -181,7 +262,13 @@ namespace CrosswordPlayer
 				Say("clue takes across or down, during a game");
 				return;
 			}
-			Invoke((which == "across" ? gameplay.UIBigAcrossClue : gameplay.UIBigDownClue).HandleTap);
+			UIClue clue = which == "across" ? gameplay.UIBigAcrossClue : gameplay.UIBigDownClue;
+			if (!Visible(clue.gameObject))
+			{
+				Say("no " + which + " clue on the screen");
+				return;
+			}
+			Invoke(clue.HandleTap);
 		}
 
 		private static void TypeLetter(char letter)
@@ -202,7 +289,7 @@ namespace CrosswordPlayer
 			foreach (MonoBehaviour owner in Reachable())
 			{
 				FieldInfo field = owner.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.Instance);
-				if (field != null && field.GetValue(owner) is UIToggle toggle && toggle.gameObject.activeInHierarchy)
+				if (field != null && field.GetValue(owner) is UIToggle toggle && Visible(toggle.gameObject))
 				{
 					Invoke(() => toggle.value = state == null ? !toggle.value : state == "on");
 					Say(fieldName + " = " + (toggle.value ? "on" : "off"));
@@ -267,9 +354,17 @@ namespace CrosswordPlayer
 			{
 				text.Append(Path(go)).Append(": [").Append(toggle.value ? "x" : " ").Append("]\n");
 			}
-			else if (go.GetComponent<UIButton>() != null || go.name.StartsWith("Bt", StringComparison.Ordinal) && widget != null)
+			else if (go.GetComponent<UIButton>() != null || go.name.StartsWith("Bt", StringComparison.Ordinal))
 			{
 				text.Append(Path(go)).Append(": (button)\n");
+			}
+			else if (Builder.Marks.Contains(go.name))
+			{
+				text.Append(Path(go)).Append(": (shown)\n");
+			}
+			else if (widget is UIBasicSprite bar && go.name.EndsWith("ProgressFill", StringComparison.Ordinal))
+			{
+				text.Append(Path(go)).Append(": ").Append(Mathf.RoundToInt(bar.fillAmount * 100)).Append("% filled\n");
 			}
 			foreach (Transform child in go.transform)
 			{

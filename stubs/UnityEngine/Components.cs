@@ -92,21 +92,29 @@ namespace UnityEngine
 		public bool loop;
 		public bool mute;
 
-		public bool isPlaying { get; private set; }
+		private bool playing;
+		private float endsAt;
+
+		/// <summary>True from Play until the clip's length has passed on the clock, or for good when it loops.</summary>
+		public bool isPlaying
+		{
+			get { return playing && (loop || Player.unscaledTime < endsAt); }
+		}
 
 		public void Play()
 		{
-			isPlaying = clip != null;
+			playing = clip != null;
+			endsAt = Player.unscaledTime + (clip != null ? clip.length : 0f);
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
+			playing = false;
 		}
 
 		public void Pause()
 		{
-			isPlaying = false;
+			playing = false;
 		}
 
 		public void PlayOneShot(AudioClip oneShot)

@@ -36,7 +36,7 @@ namespace UnityEngine
 		internal static bool creatingAsset;
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f;
-		private static bool paused;
+		private static bool paused, closed;
 		internal static int frameCount;
 
 		/// <summary>The device's storage: PlayerPrefs, persistentDataPath and temporaryCachePath live under it.</summary>
@@ -107,7 +107,7 @@ namespace UnityEngine
 				unscaledTime += seconds;
 				return;
 			}
-			for (float done = 0f; done < seconds - 1e-6f; done += frameSeconds)
+			for (float done = 0f; done < seconds - 1e-6f && !closed; done += frameSeconds)
 			{
 				Frame(Math.Min(frameSeconds, seconds - done));
 			}
@@ -178,6 +178,11 @@ namespace UnityEngine
 			}
 			destroyQueue.Clear();
 			keysDown.Clear();
+			if (QuitRequested)
+			{
+				// Application.Quit closes the app at the end of the frame.
+				SendQuit();
+			}
 		}
 
 		/// <summary>Sends OnApplicationPause to every script, as when the app goes to or leaves the background.</summary>
@@ -187,10 +192,16 @@ namespace UnityEngine
 			Broadcast("OnApplicationPause", paused);
 		}
 
-		/// <summary>Sends OnApplicationQuit to every script, as when the app is closed.</summary>
+		/// <summary>Closes the app: OnApplicationQuit to every script, then the objects disabled and destroyed.</summary>
 		public static void SendQuit()
 		{
+			if (closed)
+			{
+				return;
+			}
+			QuitRequested = closed = true;
 			Broadcast("OnApplicationQuit", null);
+			DestroyAll();
 		}
 
 		/// <summary>Raised by Reset, so stand-ins of SDKs that keep state drop it as a new process would.</summary>
@@ -199,14 +210,7 @@ namespace UnityEngine
 		/// <summary>Destroys every object and resets the clock, for a fresh launch in the same process.</summary>
 		public static void Reset()
 		{
-			// The newest objects go first: the scene's, then those kept across scenes, such as the game's context.
-			foreach (GameObject go in objects.ToArray().Reverse())
-			{
-				if (go.transform.parent == null)
-				{
-					DestroyNow(go);
-				}
-			}
+			DestroyAll();
 			objects.Clear();
 			startQueue.Clear();
 			behaviours.Clear();
@@ -218,10 +222,22 @@ namespace UnityEngine
 			time = unscaledTime = deltaTime = unscaledDeltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
-			QuitRequested = false;
+			QuitRequested = closed = false;
 			paused = false;
 			PlayerPrefs.Load();
 			Restarted?.Invoke();
+		}
+
+		/// <summary>The newest objects go first: the scene's, then those kept across scenes, such as the game's context.</summary>
+		private static void DestroyAll()
+		{
+			foreach (GameObject go in objects.ToArray().Reverse())
+			{
+				if (go.transform.parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
 		}
 
 		private static void Broadcast(string message, object arg)

@@ -1,6 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), a billing service: it initializes with the products the game
-// configures and answers every purchase unpaid (OnPurchaseFailed) on the next frame, with no receipts. Only a test's
-// own call to UnityPurchasing.ApprovePurchaseForTest, made while a purchase waits for its answer, makes it succeed.
+// configures and answers every purchase unpaid (OnPurchaseFailed), each on a later frame, with no receipts. Only a
+// test's own call to UnityPurchasing.ApprovePurchaseForTest, made while a purchase waits for its answer, makes it
+// succeed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -173,7 +174,14 @@ namespace UnityEngine.Purchasing
 		{
 			Console.WriteLine("[UnityIAP] Initialize " + string.Join(", ", builder.definitions.Select(d => d.storeSpecificId)));
 			store = new StoreController(listener, builder.definitions.Select(d => new Product(d)).ToArray());
-			listener.OnInitialized(store, new ExtensionProvider());
+			new Task(AnswerInitialized(store));
+		}
+
+		/// <summary>A store answers on a later frame, not inside the call.</summary>
+		private static IEnumerator AnswerInitialized(StoreController controller)
+		{
+			yield return null;
+			controller.listener.OnInitialized(controller, new ExtensionProvider());
 		}
 
 		/// <summary>For tests only: the purchase of the product that waits for its answer is paid and handed to

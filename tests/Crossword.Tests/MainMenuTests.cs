@@ -26,14 +26,13 @@ namespace Crossword.Tests
 		public void FilterChangesTheListAndIsRememberedOnTheNextStart()
 		{
 			Play("tap HandleCurrentFilterButtonTapped", "tap HandleToggleFilterTapped TgCompleted", "wait 3");
-			bool emptyCompletedPanel = Find<MainMenuBase>().EmptyPacksContainerCompleted.gameObject.activeInHierarchy;
 			string completed = Screen;
 
 			Play("tap OnEmptyPacksContainerCompletedButtonTapped", "wait 3", "tap HandleCurrentFilterButtonTapped", "tap HandleToggleFilterTapped TgAll", "wait 3");
 			Player.Reset();
 			Play("wait 3");
 
-			Assert.True(emptyCompletedPanel);
+			Assert.Contains("MainMenu/EmptyPacksContainerCompleted: (shown)", completed);
 			Assert.True(!completed.Contains("LbTitle"), completed);
 			Assert.Contains("CurrentFilterButtonText: All", Screen);
 			Assert.Contains("LbTitle: Warm Up", Screen);
@@ -42,9 +41,13 @@ namespace Crossword.Tests
 		[Fact]
 		public void FilterWalkthroughShowsAfterTheFirstStartedGame()
 		{
+			Play();
+			string before = Screen;
+
 			Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtSettingsClicked", "tap HandleBtMenuClicked", "wait 3", "back", "wait 5");
 
-			Assert.True(Find<MainMenuBase>().FilterWalkthroughContainer.gameObject.activeInHierarchy);
+			Assert.DoesNotContain("FilterWalkthroughContainer", before);
+			Assert.Contains("MainMenu/FilterWalkthroughContainer: (shown)", Screen);
 		}
 
 		[Fact]
@@ -80,7 +83,7 @@ namespace Crossword.Tests
 		{
 			Solve("1", "1", Pets);
 			Play("tap HandleBtMenuClicked", "wait 3", "back", "wait 4");
-			Assert.Contains("LbBuyPrice: $1.99\n0_Thumbnail_0003/LbTitle: Garden", Screen);
+			Assert.Contains("SpBuyContainer/LbBuyPrice: $1.99\n0_Thumbnail_0003/ShapeDiamond: (shown)\n0_Thumbnail_0003/LbTitle: Garden", Screen);
 
 			Play("pack Garden", "tap HandleBtCloseClicked", "wait 2");
 
@@ -132,7 +135,7 @@ namespace Crossword.Tests
 		[Fact]
 		public void RemoveAdsAnsweredUnpaidShowsTheFailureAndRestoreFindsNothing()
 		{
-			Play("tap OnBtRemoveAdsClicked");
+			Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtSettingsClicked", "tap HandleBtMenuClicked", "wait 3", "back", "wait 4", "tap OnBtRemoveAdsClicked");
 			string confirmation = Screen;
 
 			Play("tap HandleBt1Clicked", "wait 2");

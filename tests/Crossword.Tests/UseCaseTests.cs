@@ -1,5 +1,5 @@
 using System.Linq;
-using LorvoVan.CrosswordBase.UI.Presenters;
+using System.Text.RegularExpressions;
 using LorvoVan.CrosswordBase.UI.Scenes;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -34,19 +34,17 @@ namespace Crossword.Tests
 		public void CrossPromotionAdIsShownTappedAndHidden()
 		{
 			Solve("1", "1", Pets);
-			Play("tap HandleBtNegativeClicked", "tap HandleBtNegativeClicked", "tap HandleBtNextClicked", "wait 6", "type " + Sky, "wait 8");
-			var ads = Find<UICrossPromotionAdGroupPresenter>();
-			var shown = new[] { ads.CrossPromotionAdMahjong, ads.CrossPromotionAdSolitaire }.Select(ad => ad.GetComponent<UICrossPromotionAdPresenter>()).Where(ad => ad.CrossPromotionAd.activeSelf).ToList();
+			// The game-closed interstitial covers the screen for 3 s first.
+			Play("tap HandleBtNegativeClicked", "tap HandleBtNegativeClicked", "tap HandleBtNextClicked", "wait 6", "type " + Sky, "wait 11");
+			string shown = Screen;
 
-			// The tap reaches the ad that shows.
-			shown.Single().HandleCrossPromotionAdClicked();
-			Play("wait 1");
+			Play("tap HandleCrossPromotionAdClicked", "wait 1");
 			string opened = Application.OpenedURLs.LastOrDefault();
 			Play("tap HandleBtViewPuzzleClicked");
 
+			Assert.Single(Regex.Matches(shown, "CrossPromotionAd: \\(shown\\)"));
 			Assert.StartsWith("market://details?id=", opened);
-			Assert.False(ads.CrossPromotionAdMahjong.GetComponent<UICrossPromotionAdPresenter>().CrossPromotionAd.activeSelf
-				|| ads.CrossPromotionAdSolitaire.GetComponent<UICrossPromotionAdPresenter>().CrossPromotionAd.activeSelf);
+			Assert.DoesNotContain("CrossPromotionAd: (shown)", Screen);
 		}
 
 		[Fact]
