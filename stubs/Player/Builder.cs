@@ -171,6 +171,7 @@ namespace CrosswordPlayer
 			{ "TgShowAnswerLength", "HandleToggleShowAnswerLengthValueChanged" },
 			{ "TgLockCorrectWords", "HandleToggleLockCorrectWordsValueChanged" },
 			{ "TgSkipFilledCells", "HandleToggleSkipFilledCellsValueChanged" },
+			{ "OtherAuthorToggle", "HandleToggleAuthorTapped" },
 		};
 
 		/// <summary>The rows of the gameplay keyboard, by grid field.</summary>

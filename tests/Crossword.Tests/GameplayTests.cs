@@ -190,13 +190,18 @@ namespace Crossword.Tests
 			OpenPets();
 			Play("type CA", "wait 5", "pause");
 			int time = SavedTime();
+			var game = Context.GameManager;
+			var puzzle = game.CurrentGame.PuzzleMetadata;
+			// Closing the app saves what was typed and played since.
+			Play("resume", "type T", "wait 2", "quit");
+			int closed = game.LoadUserGame(game.LoadAcrossPuzzle(puzzle)).TotalMilliseconds;
 			Player.Reset();
 
 			Play("pack 1", "puzzle 1", "wait 6");
 
-			Assert.Contains("board: (selected 0 2 across)\n  C A . \n", Screen);
+			Assert.Contains("board: (selected 2 0 across)\n  C A T \n", Screen);
 			Assert.True(time >= 5000);
-			Assert.True(SavedTime() >= time);
+			Assert.True(closed >= time + 2000);
 		}
 	}
 }

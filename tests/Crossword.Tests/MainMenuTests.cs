@@ -121,13 +121,13 @@ namespace Crossword.Tests
 			Play("tap HandleBtMenuClicked", "wait 3", "back", "wait 4");
 			bool shownAfterAGame = Find<LorvoVan.BrametorCrossword.UI.Scenes.MainMenu>().BtSuggestCrossword.activeInHierarchy;
 
-			// The other-author choice is left blank.
+			// Choosing the other author selects its text field, which takes the phone's keyboard.
 			Play("tap OnBtSuggestCrosswordClicked", "tap HandleToggleSizeValueChanged 15x15", "tap HandleToggleDifficultyValueChanged Hard",
-				"toggle OtherAuthorToggle on", "tap HandleBtSubmitClicked", "wait 3", "pack 1", "back", "wait 4");
+				"toggle OtherAuthorToggle on", "type Jane Doe", "tap HandleBtSubmitClicked", "wait 3", "pack 1", "back", "wait 4");
 
 			Assert.False(shownBeforeAGame);
 			Assert.True(shownAfterAGame);
-			Assert.Contains("[UnityAnalytics] userCrosswordSuggestion {size=15x15, difficulty=Hard, author=other, device=phone}", Output.ToString());
+			Assert.Contains("[UnityAnalytics] userCrosswordSuggestion {size=15x15, difficulty=Hard, author=Jane Doe, device=phone}", Output.ToString());
 			Assert.Null(Find<LorvoVan.CrosswordBase.UI.HUDs.SuggestPuzzleHUD>());
 			Assert.False(Find<LorvoVan.BrametorCrossword.UI.Scenes.MainMenu>().BtSuggestCrossword.activeInHierarchy);
 		}
@@ -135,6 +135,9 @@ namespace Crossword.Tests
 		[Fact]
 		public void RemoveAdsAnsweredUnpaidShowsTheFailureAndRestoreFindsNothing()
 		{
+			// The button shows once a game was started.
+			Play("tap OnBtRemoveAdsClicked");
+			bool hiddenBeforeAGame = Count("nothing on the screen handles 'OnBtRemoveAdsClicked'") == 1;
 			Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtSettingsClicked", "tap HandleBtMenuClicked", "wait 3", "back", "wait 4", "tap OnBtRemoveAdsClicked");
 			string confirmation = Screen;
 
@@ -142,6 +145,7 @@ namespace Crossword.Tests
 			string failure = Screen;
 			Play("tap HandleButtonClicked", "tap OnBtAboutClicked", "tap HandleBtRestoreProductsClicked", "wait 2");
 
+			Assert.True(hiddenBeforeAGame);
 			Assert.Contains("LbBt1: Buy Now $1.99", confirmation);
 			Assert.Contains("LbMessage: The purchase could not be completed.", failure);
 			Assert.Contains("LbMessage: Your purchases have been restored.", Screen);
