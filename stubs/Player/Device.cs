@@ -256,14 +256,13 @@ namespace CrosswordPlayer
 
 		private static void TapClue(string which)
 		{
-			GameplayBase gameplay = Reachable().OfType<GameplayBase>().FirstOrDefault();
-			if (gameplay == null || which != "across" && which != "down")
+			if (which != "across" && which != "down")
 			{
-				Say("clue takes across or down, during a game");
+				Say("clue takes across or down");
 				return;
 			}
-			UIClue clue = which == "across" ? gameplay.UIBigAcrossClue : gameplay.UIBigDownClue;
-			if (!Visible(clue.gameObject))
+			UIClue clue = Reachable().OfType<UIClue>().FirstOrDefault(c => c.name == (which == "across" ? "UIBigAcrossClue" : "UIBigDownClue"));
+			if (clue == null)
 			{
 				Say("no " + which + " clue on the screen");
 				return;
@@ -319,7 +318,7 @@ namespace CrosswordPlayer
 			{
 				Describe(go, text);
 			}
-			GameplayBase gameplay = Reachable().OfType<GameplayBase>().FirstOrDefault();
+			GameplayBase gameplay = Player.SceneObjects.Where(Visible).Select(go => go.GetComponent<GameplayBase>()).FirstOrDefault(g => g != null);
 			if (gameplay != null)
 			{
 				Board(gameplay, text);
