@@ -151,9 +151,10 @@ namespace Crossword.Tests
 			Play("tap OnBtAboutClicked");
 			string about = Screen;
 
-			Play("tap HandleBtContactClicked", "tap HandleBtPrivacyClicked", "tap HandleBtFacebookClicked", "tap HandleBtTwitterClicked", "tap HandleBtCreditsClicked",
-				"tap HandleBtNotificationsClicked", "toggle TgNotifications on");
+			Play("tap HandleBtContactClicked", "tap HandleBtPrivacyClicked", "tap HandleBtFacebookClicked", "tap HandleBtTwitterClicked", "tap HandleBtCreditsClicked");
 			bool credits = Find<LorvoVan.CrosswordBase.UI.HUDs.AboutHUD>().CreditsContainer.gameObject.activeInHierarchy;
+			// The first tap asks; a No leaves the toggle for the next visit.
+			Play("tap HandleBtNotificationsClicked", "tap HandleBt2Clicked", "tap OnBtAboutClicked", "tap HandleBtNotificationsClicked", "toggle TgNotifications on");
 			Play(System.Linq.Enumerable.Repeat("tap HandleEasterEggTap", 18).ToArray());
 
 			Assert.Contains("AboutHUD/LbVersion: Version 1.0", about);
@@ -163,6 +164,7 @@ namespace Crossword.Tests
 			Assert.Contains("twitter", Application.OpenedURLs[3]);
 			Assert.True(credits);
 			Assert.Contains("[OneSignal] RegisterForPushNotifications", Output.ToString());
+			Assert.Contains("[OneSignal] SendTag(\"platform\", \"android\")", Output.ToString());
 			Assert.Contains("[OneSignal] SendTag(\"debug\", \"true\")", Output.ToString());
 		}
 

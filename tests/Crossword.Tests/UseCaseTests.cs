@@ -52,9 +52,17 @@ namespace Crossword.Tests
 		[Fact]
 		public void NotificationPermissionIsAskedOnceAndYesRegisters()
 		{
-			Play("tap OnBtAboutClicked", "tap HandleBtNotificationsClicked", "tap HandleBtCloseClicked", "tap HandleBt1Clicked");
+			Play("tap OnBtAboutClicked");
+			var about = Find<LorvoVan.CrosswordBase.UI.HUDs.AboutHUD>();
+			// About makes way for the question, and its toggle shows the answer.
+			Play("tap HandleBtNotificationsClicked");
+			bool askedFirst = Find<LorvoVan.CrosswordBase.UI.HUDs.AboutHUD>() == null && Find<Brametor.Common.UI.HUDs.Impl.TwoButtonHUD>() != null;
+			Play("tap HandleBt1Clicked");
+			bool shown = about.TgNotifications.value;
 			Play("tap OnBtAboutClicked", "tap HandleBtNotificationsClicked", "tap HandleBtCloseClicked");
 
+			Assert.True(askedFirst);
+			Assert.True(shown);
 			Assert.Contains("[OneSignal] RegisterForPushNotifications()", Output.ToString());
 			Assert.Contains("[OneSignal] SetSubscription(True)", Output.ToString());
 			Assert.Null(Find<Brametor.Common.UI.HUDs.Impl.TwoButtonHUD>());

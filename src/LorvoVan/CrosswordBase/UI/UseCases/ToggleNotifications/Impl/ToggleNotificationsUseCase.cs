@@ -21,8 +21,8 @@ namespace LorvoVan.CrosswordBase.UI.UseCases.ToggleNotifications.Impl
             // the resulting state.
             if (registerForNotificationsUseCase.AskedUserToEnableNotifications == 0)
             {
-                registerForNotificationsUseCase.RegisterForNotifications(false, null);
-                ShowNotificationsToggle(outputPort);
+                outputPort.DismissNotificationsButton();
+                registerForNotificationsUseCase.RegisterForNotifications(false, () => ShowNotificationsToggle(outputPort));
             }
             else{
                 ShowNotificationsToggle(outputPort);
