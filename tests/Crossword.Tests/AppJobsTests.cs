@@ -48,7 +48,7 @@ namespace Crossword.Tests
 			PlayerPrefs.SetString(CachedAppSettings, cached.Replace("http://www.onelook.com/", "http://lookup.example/"));
 			PlayWithoutServer("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtLookupClicked", "wait 2");
 
-			Assert.Equal("http://lookup.example/reverse-dictionary.shtml?s=???:Feline%20pet", Application.OpenedURLs.Single());
+			Assert.Equal("http://lookup.example/reverse-dictionary.shtml?s=%3F%3F%3F:Feline%20pet", Application.OpenedURLs.Single());
 		}
 
 		[Fact]

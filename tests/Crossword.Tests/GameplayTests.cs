@@ -103,7 +103,7 @@ namespace Crossword.Tests
 			bool preface = Find<LorvoVan.CrosswordBase.UI.HUDs.LookUpAdPrefaceHUD>() != null;
 			Play("wait 8");
 
-			Assert.Equal("http://www.onelook.com/reverse-dictionary.shtml?s=???:Feline%20pet", Application.OpenedURLs[0]);
+			Assert.Equal("http://www.onelook.com/reverse-dictionary.shtml?s=%3F%3F%3F:Feline%20pet", Application.OpenedURLs[0]);
 			Assert.True(preface);
 			Assert.Contains("[Heyzap] HZInterstitialAd listener <- (\"hide\", \"LookUpPreface\")", Output.ToString());
 			Assert.Equal(2, Application.OpenedURLs.Count);

@@ -11,6 +11,7 @@ using LorvoVan.CrosswordBase.Model.Entities.Cells.API;
 using LorvoVan.CrosswordBase.Model.Filters.API;
 using LorvoVan.CrosswordBase.Model.Filters.Commands.Impl;
 using LorvoVan.CrosswordBase.Model.Loaders.Impl;
+using LorvoVan.CrosswordBase.Model.LookUp.Impl;
 using LorvoVan.CrosswordBase.Model.Metadata.API;
 using LorvoVan.CrosswordBase.Model.Metadata.Impl;
 using LorvoVan.CrosswordBase.Model.Packs.API;
@@ -62,6 +63,16 @@ namespace Crossword.Tests
 
 			Assert.Equal('A', ((IUserWhiteSquareCell)resumed.Puzzle.Cells[0, 1]).Letter);
 			Assert.Equal(new Position(2, 0), resumed.CurrentSelectionPosition);
+		}
+
+		[Fact]
+		public void LookUpUrlKeepsEachValueWhole()
+		{
+			var nexus = new LookUpSource("crosswordnexus.com", "Crossword Nexus", "http://www.crosswordnexus.com/finder.php?clue={0}&pattern={1}");
+
+			string url = nexus.GetQueryURL(new LookUpParams { Clue = "Tea & biscuits #1 + jam", Pattern = "T?A" });
+
+			Assert.Equal("http://www.crosswordnexus.com/finder.php?clue=Tea%20%26%20biscuits%20%231%20%2B%20jam&pattern=T%3FA", url);
 		}
 
 		[Fact]

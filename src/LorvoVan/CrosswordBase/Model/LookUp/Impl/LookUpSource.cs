@@ -27,9 +27,9 @@ namespace LorvoVan.CrosswordBase.Model.LookUp.Impl
 		public string GetQueryURL (ILookUpParams lookUpParams)
 		{
 			// For example, a clue "big cat" with pattern "L??N" fills {0}, {1}, and 4 for {2}.
-			string queryURL = string.Format (RawURL, lookUpParams.Clue, lookUpParams.Pattern, lookUpParams.Pattern.Length);
-			// The whole URL is escaped after formatting, so spaces inside the clue become %20.
-			return Uri.EscapeUriString (queryURL);
+			string queryURL = string.Format (RawURL, Uri.EscapeDataString (lookUpParams.Clue), Uri.EscapeDataString (lookUpParams.Pattern), lookUpParams.Pattern.Length);
+			// Each value is escaped as data before it goes in, so a "&", "#" or "+" in the clue stays in the clue.
+			return queryURL;
 		}
 
 		public override string ToString ()
