@@ -1,6 +1,9 @@
+using System.Collections;
 using System.IO;
 using System.Linq;
+using Brametor.Common.Settings.Impl.Http;
 using Brametor.Common.Utils;
+using Brametor.Common.Vendor.JSON;
 using LorvoVan.CrosswordBase.Model.Filters.API;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -49,6 +52,19 @@ namespace Crossword.Tests
 			PlayWithoutServer("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtLookupClicked", "wait 2");
 
 			Assert.Equal("http://lookup.example/reverse-dictionary.shtml?s=%3F%3F%3F:Feline%20pet", Application.OpenedURLs.Single());
+		}
+
+		[Fact]
+		public void AppSettingsOfThePhoneWinOverAndroidsAndThoseOverTheRoots()
+		{
+			// Each key is set at the root (0), for Android (1) and for the phone (2); the keys are walked in hash order.
+			const string Keys = "'a':N,'b':N,'c':N,'d':N,'e':N,'f':N,'g':N,'h':N,'use_cases':[N]";
+			string json = ("{" + Keys.Replace("N", "0") + ",'android':{" + Keys.Replace("N", "1") + ",'phone':{" + Keys.Replace("N", "2") + "}}}").Replace('\'', '"');
+
+			var settings = (Hashtable)JSON.JsonDecode(new AppSettingsJsonResponseParser(Platform.Android, QuaneLio.Common.App.DeviceType.Phone).Parse(json));
+
+			Assert.Equal("2 2 2 2 2 2 2 2", string.Join(" ", "abcdefgh".Select(key => settings[key.ToString()])));
+			Assert.Equal("2 1 0", string.Join(" ", ((ArrayList)settings["use_cases"]).ToArray()));
 		}
 
 		[Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Brametor.Common.Vendor.JSON;
 using QuaneLio.Common.App;
@@ -58,9 +59,9 @@ namespace Brametor.Common.Settings.Impl.Http
                     Hashtable rootJsonObject = (Hashtable)JSON.JsonDecode(jsonResponse);
                     Hashtable filteredJsonObject = new Hashtable();
 
-                    // Keys are merged in hashtable order, which is unspecified; when keys collide,
-                    // whichever comes first wins, unless both values are lists.
-                    foreach (string rootKey in rootJsonObject.Keys)
+                    // The device's keys are merged first, then the platform's, then the root's; when keys
+                    // collide, the first wins (or comes first in a list), so the more specific one wins.
+                    foreach (string rootKey in rootJsonObject.Keys.Cast<string>().OrderBy(key => !platformsToAdd.Contains(key)))
                     {
                         // Check if the content/object should be ignored. Ex: Ignore Android content if platform is iOS.
                         if (platformsToIgnore.Contains(rootKey))
@@ -74,7 +75,7 @@ namespace Brametor.Common.Settings.Impl.Http
                             Hashtable platformJsonObject = rootJsonObject[rootKey] as Hashtable;
                             // Inside a platform object, the device key is unwrapped again; other
                             // keys go to the root.
-                            foreach (string platformKey in platformJsonObject.Keys)
+                            foreach (string platformKey in platformJsonObject.Keys.Cast<string>().OrderBy(key => !devicesToAdd.Contains(key)))
                             {
                                 if (devicesToIgnore.Contains(platformKey))
                                 {
