@@ -21,6 +21,17 @@ namespace Crossword.Tests
 			return Path.Combine(Application.persistentDataPath, "Mutable", file);
 		}
 
+		/// <summary>A saved file without the keys that an older version did not write.</summary>
+		private static string Older(string file, params string[] keys)
+		{
+			var json = (Hashtable)JSON.JsonDecode(File.ReadAllText(Mutable(file)));
+			foreach (string key in keys)
+			{
+				json.Remove(key);
+			}
+			return JSON.JsonEncode(json);
+		}
+
 		[Fact]
 		public void AnalyticsOfAPlayReachEachService()
 		{
@@ -102,10 +113,10 @@ namespace Crossword.Tests
 			Play();
 			Player.Reset();
 			// The older version kept its packs under store ids, with no index and no migration flags.
-			File.WriteAllText(Mutable("PackMetadatas/" + StarterPack + ".txt"), File.ReadAllText(Mutable("PackMetadatas/pack-001.txt"))
+			File.WriteAllText(Mutable("PackMetadatas/" + StarterPack + ".txt"), Older("PackMetadatas/pack-001.txt", "offset", "sort_position")
 				.Replace("\"pack-001\"", "\"" + StarterPack + "\"").Replace("Warm Up", "Starter Pack").Replace("\"locked\":false", "\"locked\":true"));
-			File.WriteAllText(Mutable("Users/DefaultUserId.txt"), File.ReadAllText(Mutable("Users/DefaultUserId.txt"))
-				.Replace("\"pack_ids\":[", "\"pack_ids\":[\"" + StarterPack + "\",").Replace("\"show_packs_filter\":1", "\"show_packs_filter\":0"));
+			File.WriteAllText(Mutable("Users/DefaultUserId.txt"), Older("Users/DefaultUserId.txt", "show_packs_filter")
+				.Replace("\"pack_ids\":[", "\"pack_ids\":[\"" + StarterPack + "\","));
 			File.Delete(Mutable("packIndex.json"));
 			foreach (string version in new[] { "", ".1.1.9", ".1.2.2", ".1.2.3", ".1.2.8" })
 			{

@@ -56,7 +56,8 @@ namespace LorvoVan.CrosswordBase.Storage.Impl
             user.UserID = (string)hashtable[JSONFieldUserID];
             user.ProductsIds = ToList(hashtable[JSONFieldProductsIds]);
             user.PackIds = ToList(hashtable[JSONFieldPackIds]);
-            user.ShowPacksFilter = (ShowPacksFilter)(int)hashtable[JSONFieldShowPacksFilter];
+            // Older versions did not write the filter, which then reads as All until step 1.2.8 sets it.
+            user.ShowPacksFilter = (ShowPacksFilter)((int?)hashtable[JSONFieldShowPacksFilter] ?? 0);
             user.LastPlayedPackId = (string)hashtable[JSONFieldLastPlayedPackId];
             user.LastPlayedPuzzleId = (string)hashtable[JSONFieldLastPlayedPuzzleId];
             user.TimerEnabled = (bool)hashtable[JSONFieldTimerEnabled];

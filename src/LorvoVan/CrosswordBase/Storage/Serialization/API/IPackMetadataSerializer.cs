@@ -10,7 +10,8 @@ namespace LorvoVan.CrosswordBase.Storage.Serialization.API {
         System.Collections.Hashtable Serialize(IPackMetadata packMetadata);
 
         /// <summary>
-        /// Takes a table in the shape Serialize produces.
+        /// Takes a table in the shape Serialize produces; an offset or sort position that an older
+        /// version did not write reads as 0.
         /// </summary>
         IPackMetadata Deserialize(System.Collections.Hashtable serializedPackMetadata);
 

@@ -66,8 +66,8 @@ namespace LorvoVan.CrosswordBase.Storage.Serialization.Impl
             packMetadata.Opened = (bool)serializedPackMetadata[JSONFieldOpened];
             packMetadata.Difficulty = (string)serializedPackMetadata[JSONFieldDifficulty];
             packMetadata.Shape = (string)serializedPackMetadata[JSONFieldShape];
-            packMetadata.Offset = (int)serializedPackMetadata[JSONFieldOffset];
-            packMetadata.SortPosition = (int)serializedPackMetadata[JSONFieldSortPosition];
+            packMetadata.Offset = (int?)serializedPackMetadata[JSONFieldOffset] ?? 0;
+            packMetadata.SortPosition = (int?)serializedPackMetadata[JSONFieldSortPosition] ?? 0;
             packMetadata.Completed = (bool)serializedPackMetadata[JSONFieldCompleted];
             packMetadata.FillProgress = (int)serializedPackMetadata[JSONFieldFillProgress];
             var puzzles = serializedPackMetadata[JSONFieldPuzzles] as ArrayList;
