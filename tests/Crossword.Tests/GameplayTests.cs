@@ -185,6 +185,20 @@ namespace Crossword.Tests
 		}
 
 		[Fact]
+		public void ALongFrameRefreshesOnce()
+		{
+			var reporter = new LorvoVan.CrosswordBase.Controller.RefreshReporters.Impl.TimedRefreshReporter(100);
+			int refreshes = 0;
+			reporter.ShouldRefresh += (sender, e) => refreshes++;
+			reporter.Start();
+
+			Player.Run(0.05f);
+			Player.Frame(1f);
+
+			Assert.Equal(1, refreshes);
+		}
+
+		[Fact]
 		public void LeavingKeepsTheLettersSelectionAndTimeForTheNextStart()
 		{
 			OpenPets();

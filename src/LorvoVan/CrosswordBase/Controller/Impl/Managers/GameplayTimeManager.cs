@@ -46,7 +46,7 @@ namespace LorvoVan.CrosswordBase.Controller.Impl.Managers
 		}
 
 		/// <summary>
-		/// Called every 100 ms; the fractional part of each interval is dropped by the int cast.
+		/// Called once every wait of 100 ms or more, with the whole milliseconds that passed.
 		/// </summary>
 		protected override void RunTimedTask(float interval)
 		{

@@ -50,22 +50,18 @@ namespace LorvoVan.CrosswordBase.Controller.Impl.Managers
         /// <summary>
         /// The interval is read again on every loop, so a changed value applies from the next wait.
         /// For example, 1500 ms waits 1.5 s. A wait ends only on a frame, often after more than the
-        /// interval, so the time that really passed is counted and handed on in whole intervals.
+        /// interval, so each tick hands on the whole milliseconds that really passed since the last
+        /// one, and the part of a millisecond left over goes to the next tick.
         /// </summary>
         private IEnumerator TimerTaskRunner()
         {
             float lastTime = Time.time;
-            float pendingMilliseconds = 0f;
             while (started)
             {
                 yield return new WaitForSeconds(IntervalInMilliseconds/1000.0f);
-                pendingMilliseconds += (Time.time - lastTime) * 1000.0f;
-                lastTime = Time.time;
-                while (started && pendingMilliseconds >= IntervalInMilliseconds)
-                {
-                    pendingMilliseconds -= IntervalInMilliseconds;
-                    RunTimedTask(IntervalInMilliseconds);
-                }
+                float passed = (int)((Time.time - lastTime) * 1000.0f);
+                lastTime += passed / 1000.0f;
+                RunTimedTask(passed);
             }
         }
     }
