@@ -1,6 +1,9 @@
+using System.Collections;
 using System.IO;
 using System.Linq;
+using Brametor.Common.Settings.Impl.Http;
 using Brametor.Common.Utils;
+using Brametor.Common.Vendor.JSON;
 using LorvoVan.CrosswordBase.Model.Filters.API;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -16,6 +19,17 @@ namespace Crossword.Tests
 		private static string Mutable(string file)
 		{
 			return Path.Combine(Application.persistentDataPath, "Mutable", file);
+		}
+
+		/// <summary>A saved file without the keys that an older version did not write.</summary>
+		private static string Older(string file, params string[] keys)
+		{
+			var json = (Hashtable)JSON.JsonDecode(File.ReadAllText(Mutable(file)));
+			foreach (string key in keys)
+			{
+				json.Remove(key);
+			}
+			return JSON.JsonEncode(json);
 		}
 
 		[Fact]
@@ -48,7 +62,20 @@ namespace Crossword.Tests
 			PlayerPrefs.SetString(CachedAppSettings, cached.Replace("http://www.onelook.com/", "http://lookup.example/"));
 			PlayWithoutServer("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "tap OnBtLookupClicked", "wait 2");
 
-			Assert.Equal("http://lookup.example/reverse-dictionary.shtml?s=???:Feline%20pet", Application.OpenedURLs.Single());
+			Assert.Equal("http://lookup.example/reverse-dictionary.shtml?s=%3F%3F%3F:Feline%20pet", Application.OpenedURLs.Single());
+		}
+
+		[Fact]
+		public void AppSettingsOfThePhoneWinOverAndroidsAndThoseOverTheRoots()
+		{
+			// Each key is set at the root (0), for Android (1) and for the phone (2); the keys are walked in hash order.
+			const string Keys = "'a':N,'b':N,'c':N,'d':N,'e':N,'f':N,'g':N,'h':N,'use_cases':[N]";
+			string json = ("{" + Keys.Replace("N", "0") + ",'android':{" + Keys.Replace("N", "1") + ",'phone':{" + Keys.Replace("N", "2") + "}}}").Replace('\'', '"');
+
+			var settings = (Hashtable)JSON.JsonDecode(new AppSettingsJsonResponseParser(Platform.Android, QuaneLio.Common.App.DeviceType.Phone).Parse(json));
+
+			Assert.Equal("2 2 2 2 2 2 2 2", string.Join(" ", "abcdefgh".Select(key => settings[key.ToString()])));
+			Assert.Equal("2 1 0", string.Join(" ", ((ArrayList)settings["use_cases"]).ToArray()));
 		}
 
 		[Fact]
@@ -86,10 +113,10 @@ namespace Crossword.Tests
 			Play();
 			Player.Reset();
 			// The older version kept its packs under store ids, with no index and no migration flags.
-			File.WriteAllText(Mutable("PackMetadatas/" + StarterPack + ".txt"), File.ReadAllText(Mutable("PackMetadatas/pack-001.txt"))
+			File.WriteAllText(Mutable("PackMetadatas/" + StarterPack + ".txt"), Older("PackMetadatas/pack-001.txt", "offset", "sort_position")
 				.Replace("\"pack-001\"", "\"" + StarterPack + "\"").Replace("Warm Up", "Starter Pack").Replace("\"locked\":false", "\"locked\":true"));
-			File.WriteAllText(Mutable("Users/DefaultUserId.txt"), File.ReadAllText(Mutable("Users/DefaultUserId.txt"))
-				.Replace("\"pack_ids\":[", "\"pack_ids\":[\"" + StarterPack + "\",").Replace("\"show_packs_filter\":1", "\"show_packs_filter\":0"));
+			File.WriteAllText(Mutable("Users/DefaultUserId.txt"), Older("Users/DefaultUserId.txt", "show_packs_filter")
+				.Replace("\"pack_ids\":[", "\"pack_ids\":[\"" + StarterPack + "\","));
 			File.Delete(Mutable("packIndex.json"));
 			foreach (string version in new[] { "", ".1.1.9", ".1.2.2", ".1.2.3", ".1.2.8" })
 			{

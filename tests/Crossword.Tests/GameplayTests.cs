@@ -103,7 +103,7 @@ namespace Crossword.Tests
 			bool preface = Find<LorvoVan.CrosswordBase.UI.HUDs.LookUpAdPrefaceHUD>() != null;
 			Play("wait 8");
 
-			Assert.Equal("http://www.onelook.com/reverse-dictionary.shtml?s=???:Feline%20pet", Application.OpenedURLs[0]);
+			Assert.Equal("http://www.onelook.com/reverse-dictionary.shtml?s=%3F%3F%3F:Feline%20pet", Application.OpenedURLs[0]);
 			Assert.True(preface);
 			Assert.Contains("[Heyzap] HZInterstitialAd listener <- (\"hide\", \"LookUpPreface\")", Output.ToString());
 			Assert.Equal(2, Application.OpenedURLs.Count);
@@ -182,6 +182,20 @@ namespace Crossword.Tests
 			Play("resume", "wait 59", "pause");
 
 			Assert.InRange(SavedTime() - start, 59800, 60200);
+		}
+
+		[Fact]
+		public void ALongFrameRefreshesOnce()
+		{
+			var reporter = new LorvoVan.CrosswordBase.Controller.RefreshReporters.Impl.TimedRefreshReporter(100);
+			int refreshes = 0;
+			reporter.ShouldRefresh += (sender, e) => refreshes++;
+			reporter.Start();
+
+			Player.Run(0.05f);
+			Player.Frame(1f);
+
+			Assert.Equal(1, refreshes);
 		}
 
 		[Fact]
