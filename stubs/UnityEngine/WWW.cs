@@ -1,5 +1,6 @@
 // Stand-in for Unity's WWW: a real HTTP GET, run in the background while the game polls isDone. An S3 address is
-// sent to the local S3 stand-in named by the environment variable CROSSWORD_S3_URL, never to the internet.
+// sent to the local S3 stand-in named by the environment variable CROSSWORD_S3_URL, never to the internet. As on a
+// device, a request is never done in the frame that made it, however fast the answer comes.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -10,6 +11,7 @@ namespace UnityEngine
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		private readonly Task<(string text, string error)> request;
+		private readonly int frame = Time.frameCount;
 
 		private const string S3Address = "https://s3.amazonaws.com/";
 
@@ -46,7 +48,7 @@ namespace UnityEngine
 
 		public bool isDone
 		{
-			get { return request.IsCompleted; }
+			get { return request.IsCompleted && Time.frameCount > frame; }
 		}
 
 		public override bool keepWaiting
