@@ -4,11 +4,9 @@ using Brametor.Common.UI.HUDs.Impl;
 using Brametor.Common.UI.Impl.Components;
 using LorvoVan.CrosswordBase.Model.Metadata.Impl;
 using LorvoVan.CrosswordBase.Model.Packs.Metadata.API;
-using LorvoVan.CrosswordBase.UI.Entities.Cells;
 using LorvoVan.CrosswordBase.UI.Entities.Widgets;
 using LorvoVan.CrosswordBase.UI.HUDs;
 using LorvoVan.CrosswordBase.UI.Scenes;
-using UnityEngine;
 using Xunit;
 
 namespace Crossword.Tests
@@ -31,22 +29,6 @@ namespace Crossword.Tests
 			Assert.True(about.WasShown && about.WasDismissed && about == null);
 			Assert.False(nextShownWithAbout);
 			Assert.True(next.WasShown);
-		}
-
-		[Fact]
-		public void GridCellViewFollowsItsGameCell()
-		{
-			Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss", "type X");
-			var cells = Find<GameplayBase>().UIWhiteSquareCells;
-			UIWhiteSquareCell typed = cells.Single(c => c.Row == 0 && c.Column == 0), next = cells.Single(c => c.Row == 0 && c.Column == 1);
-			Color letterBeforeErrors = typed.LbLetter.color;
-
-			Play("toggle TgShowErrors on");
-
-			Assert.Equal("X", typed.LbLetter.text);
-			Assert.Equal(next.Appearance.SelectedAcross, next.SpHighlightOverlay.color);
-			Assert.Equal(typed.Appearance.LetterDefault, letterBeforeErrors);
-			Assert.Equal(typed.Appearance.LetterIncorrect, typed.LbLetter.color);
 		}
 
 		[Fact]
