@@ -26,10 +26,11 @@ namespace Crossword.Tests
 			int[] atStart = Ticks(DateTime.Now.AddDays(-1), () => Player.Frame());
 			DateTime twoMinutesAgo = DateTime.Now.AddMinutes(-2);
 			int[] atResume = Ticks(twoMinutesAgo, () => { Player.SetPaused(true); Player.SetPaused(false); });
+			DateTime stored = new DateTime(PlayerPrefsHelper.GetLong(CronManager.PlayerPrefsKeyDateTimeNow));
 
 			Assert.Equal(1, atStart[1]);
-			Assert.Equal(new[] { 1, twoMinutesAgo.Day == DateTime.Now.Day ? 0 : 1 }, atResume);
-			Assert.Equal(DateTime.Now.Date, new DateTime(PlayerPrefsHelper.GetLong(CronManager.PlayerPrefsKeyDateTimeNow)).Date);
+			Assert.Equal(new[] { 1, twoMinutesAgo.Day == stored.Day ? 0 : 1 }, atResume);
+			Assert.InRange(stored, twoMinutesAgo.AddMinutes(2), DateTime.Now);
 		}
 	}
 }
