@@ -64,20 +64,20 @@ namespace Crossword.Tests
 		[Fact]
 		public void CrossPromotionFirstPickCanBeEitherApp()
 		{
-			var ads = new System.Collections.Generic.List<Brametor.Common.CrossPromotion.API.ICrossPromotionAd>
-			{
-				Brametor.Common.CrossPromotion.Impl.CrossPromotionAdFactory.MakeCrossPromotionAd(Brametor.Common.App.LorvoVanAppNumber.BrametorMahjong),
-				Brametor.Common.CrossPromotion.Impl.CrossPromotionAdFactory.MakeCrossPromotionAd(Brametor.Common.App.LorvoVanAppNumber.KlondikeSolitaire),
-			};
-			var firstPicks = new System.Collections.Generic.HashSet<Brametor.Common.App.LorvoVanAppNumber>();
-			UnityEngine.Random.InitState(7);
+			var firstPicks = new System.Collections.Generic.HashSet<string>();
 
-			for (int launch = 0; launch < 20; launch++)
+			for (int launch = 0; launch < 40; launch++)
 			{
-				// Each launch of the app starts with the provider's shared state fresh.
-				typeof(Brametor.Common.CrossPromotion.Impl.CrossPromotionAdProvider).TypeInitializer.Invoke(null, null);
-				var provider = new Brametor.Common.CrossPromotion.Impl.CrossPromotionAdProvider(new QuaneLio.Common.Localization.LocaleHelper(), ads);
-				firstPicks.Add(provider.GetCrossPromotionAdOrDefault().AppNumber);
+				// Each launch loads the game afresh, so the provider's shared state is as a new process has it.
+				var game = new System.Runtime.Loader.AssemblyLoadContext(null, true).LoadFromAssemblyPath(typeof(PlayerPrefsHelper).Assembly.Location);
+				var make = game.GetType("Brametor.Common.CrossPromotion.Impl.CrossPromotionAdFactory").GetMethod("MakeCrossPromotionAd");
+				var ads = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(game.GetType("Brametor.Common.CrossPromotion.API.ICrossPromotionAd")));
+				foreach (string app in new[] { "BrametorMahjong", "KlondikeSolitaire" })
+				{
+					ads.Add(make.Invoke(null, new[] { Enum.Parse(game.GetType("Brametor.Common.App.LorvoVanAppNumber"), app) }));
+				}
+				dynamic provider = Activator.CreateInstance(game.GetType("Brametor.Common.CrossPromotion.Impl.CrossPromotionAdProvider"), Activator.CreateInstance(game.GetType("QuaneLio.Common.Localization.LocaleHelper")), ads);
+				firstPicks.Add(provider.GetCrossPromotionAdOrDefault().AppNumber.ToString());
 			}
 
 			Assert.Equal(2, firstPicks.Count);
