@@ -6,7 +6,7 @@ namespace LorvoVan.CrosswordBase.Model.UserData.Impl.Cells
     /// <summary>
     /// Common base for the player's cells. It carries no state.
     /// </summary>
-    public class UserCell : IUserCell
+    public class UserCell
     {
         public UserCell()
         {
