@@ -1,5 +1,5 @@
 // Stand-in for Amazon.AWSConfigs of the AWS SDK for Unity: the global SDK setting that chooses the HTTP client. The
-// value is only kept; the stand-in S3 client always makes its requests with System.Net.Http.
+// value is dropped; the stand-in S3 client always makes its requests with System.Net.Http.
 namespace Amazon
 {
 	public static class AWSConfigs
@@ -9,6 +9,9 @@ namespace Amazon
 			UnityWebRequest
 		}
 
-		public static HttpClientOption HttpClient { get; set; }
+		public static HttpClientOption HttpClient
+		{
+			set { }
+		}
 	}
 }

@@ -26,7 +26,7 @@ namespace Amazon.S3
 			Console.WriteLine("[S3] GET " + request.BucketName + "/" + request.Key);
 			string baseAddress = Environment.GetEnvironmentVariable(BaseAddressVariable);
 			System.Threading.Tasks.Task<AmazonServiceResult<GetObjectRequest, GetObjectResponse>> download = string.IsNullOrEmpty(baseAddress)
-				? System.Threading.Tasks.Task.FromResult(Failure(request, new InvalidOperationException(BaseAddressVariable + " is not set, so S3 object " + request.BucketName + "/" + request.Key + " cannot be read")))
+				? System.Threading.Tasks.Task.FromResult(Failure(new InvalidOperationException(BaseAddressVariable + " is not set, so S3 object " + request.BucketName + "/" + request.Key + " cannot be read")))
 				: Get(baseAddress.TrimEnd('/') + "/" + Escape(request.BucketName) + "/" + Escape(request.Key), request);
 			UnityEngine.Player.WaitForBeforeNextFrame(download);
 			new global::Task(Deliver(download, callback));
@@ -45,22 +45,22 @@ namespace Amazon.S3
 				{
 					if (!response.IsSuccessStatusCode)
 					{
-						return Failure(request, new Exception("S3 GET " + request.BucketName + "/" + request.Key + " failed: " + (int)response.StatusCode + " " + response.ReasonPhrase));
+						return Failure(new Exception("S3 GET " + request.BucketName + "/" + request.Key + " failed: " + (int)response.StatusCode + " " + response.ReasonPhrase));
 					}
 					byte[] bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 					var result = new GetObjectResponse { ResponseStream = new MemoryStream(bytes, false) };
-					return new AmazonServiceResult<GetObjectRequest, GetObjectResponse>(request, result, null);
+					return new AmazonServiceResult<GetObjectRequest, GetObjectResponse>(result, null);
 				}
 			}
 			catch (Exception e)
 			{
-				return Failure(request, new Exception("S3 GET " + request.BucketName + "/" + request.Key + " failed: " + e.Message, e));
+				return Failure(new Exception("S3 GET " + request.BucketName + "/" + request.Key + " failed: " + e.Message, e));
 			}
 		}
 
-		private static AmazonServiceResult<GetObjectRequest, GetObjectResponse> Failure(GetObjectRequest request, Exception exception)
+		private static AmazonServiceResult<GetObjectRequest, GetObjectResponse> Failure(Exception exception)
 		{
-			return new AmazonServiceResult<GetObjectRequest, GetObjectResponse>(request, null, exception);
+			return new AmazonServiceResult<GetObjectRequest, GetObjectResponse>(null, exception);
 		}
 
 		/// <summary>Waits frame by frame (at least one) for the background request, then calls back on the main loop.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the callback types of the AWS SDK for Unity 3.x (Amazon.Runtime): an asynchronous call hands its
-// outcome, the request with either the response or the exception, to an AmazonServiceCallback.
+// outcome, either the response or the exception, to an AmazonServiceCallback.
 using System;
 
 namespace Amazon.Runtime
@@ -8,14 +8,11 @@ namespace Amazon.Runtime
 
 	public class AmazonServiceResult<TRequest, TResponse>
 	{
-		public AmazonServiceResult(TRequest request, TResponse response, Exception exception)
+		public AmazonServiceResult(TResponse response, Exception exception)
 		{
-			Request = request;
 			Response = response;
 			Exception = exception;
 		}
-
-		public TRequest Request { get; }
 
 		/// <summary>Null when the call failed.</summary>
 		public TResponse Response { get; }

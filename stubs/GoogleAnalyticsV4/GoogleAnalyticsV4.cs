@@ -1,8 +1,7 @@
 // Stand-in for the Google Analytics v4 Unity plug-in: a component (the game's "GAv4" object) that the game
-// fills in and activates; from its Awake on, getInstance() returns it. Each hit is printed and recorded,
+// fills in and activates; from its Awake on, getInstance() returns it. Each hit is printed,
 // and nothing is sent anywhere.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -13,9 +12,6 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 	public string bundleVersion;
 	public string productName;
 	public bool enableAdId;
-
-	/// <summary>Every line this stand-in printed, without the "[GoogleAnalytics] " prefix, in order.</summary>
-	public static readonly List<string> Printed = new List<string>();
 
 	private static GoogleAnalyticsV4 instance;
 
@@ -54,7 +50,6 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 	private static void Print(string format, params object[] args)
 	{
 		string line = string.Format(CultureInfo.InvariantCulture, format, args);
-		Printed.Add(line);
 		Console.WriteLine("[GoogleAnalytics] " + line);
 	}
 

@@ -12,9 +12,6 @@ namespace Heyzap
 	{
 		public const int FLAG_DISABLE_AUTOMATIC_FETCHING = 1;
 
-		/// <summary>Every line this stand-in printed, without the "[Heyzap] " prefix, in order.</summary>
-		public static readonly List<string> Printed = new List<string>();
-
 		public static void Start(string publisherId, int options)
 		{
 			Print("HeyzapAds.Start(" + Quote(publisherId) + ", " + options + ")");
@@ -49,7 +46,6 @@ namespace Heyzap
 
 		internal static void Print(string line)
 		{
-			Printed.Add(line);
 			Console.WriteLine("[Heyzap] " + line);
 		}
 

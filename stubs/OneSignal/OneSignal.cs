@@ -1,4 +1,4 @@
-// Stand-in for the OneSignal push notification SDK (2.x Unity API, global namespace): it prints and records
+// Stand-in for the OneSignal push notification SDK (2.x Unity API, global namespace): it prints
 // every call. Init chains through a builder that is never null; no notification is ever received or opened.
 // OSNotificationPermission, OneSignal's enum, is already in src/.
 using System;
@@ -20,18 +20,11 @@ public static class OneSignal
 
 	public delegate void NotificationOpened(OSNotificationOpenedResult result);
 
-	/// <summary>Every line this stand-in printed, without the "[OneSignal] " prefix, in order.</summary>
-	public static readonly List<string> Printed = new List<string>();
-
-	private static OSInFocusDisplayOption displayType;
-
 	public static OSInFocusDisplayOption inFocusDisplayType
 	{
-		get { return displayType; }
 		set
 		{
 			Print("inFocusDisplayType = " + value);
-			displayType = value;
 		}
 	}
 
@@ -63,7 +56,6 @@ public static class OneSignal
 
 	private static void Print(string line)
 	{
-		Printed.Add(line);
 		Console.WriteLine("[OneSignal] " + line);
 	}
 

@@ -14,10 +14,6 @@ namespace UnityEngine
 		internal bool dontDestroyOnLoad;
 		internal readonly bool isAsset;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -119,12 +115,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			T[] found = GetComponentsInChildren<T>(includeInactive);
-			return found.Length > 0 ? found[0] : default(T);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return GetComponentsInChildren<T>(false);
@@ -198,19 +188,9 @@ namespace UnityEngine
 			return owner.GetComponent<T>();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			return owner.GetComponentInChildren<T>(includeInactive);
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return owner.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			owner.SendMessage(methodName, value);
 		}
 	}
 
@@ -230,11 +210,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return enableCalled; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -249,20 +224,6 @@ namespace UnityEngine
 			Player.StopCoroutines(c => c == routine);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Player.StopCoroutines(c => c.routine == routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Player.StopCoroutines(c => c.owner == this);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 	}
 
 	public class Transform : Component, IEnumerable
@@ -288,21 +249,6 @@ namespace UnityEngine
 		public Transform root
 		{
 			get { return parentValue == null ? this : parentValue.root; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
-		public Transform Find(string childName)
-		{
-			return children.Find(c => c.name == childName);
 		}
 
 		public void SetParent(Transform newParent)

@@ -76,14 +76,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (!IsNull(obj))
-			{
-				Player.DestroyNow(obj);
-			}
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return Instantiate(original, null);

@@ -19,11 +19,6 @@ namespace UnityEngine
 			get { return Player.deltaTime; }
 		}
 
-		public static float unscaledTime
-		{
-			get { return Player.unscaledTime; }
-		}
-
 		public static float unscaledDeltaTime
 		{
 			get { return Player.unscaledDeltaTime; }
@@ -50,30 +45,19 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
+		Android = 11
 	}
 
 	public enum SystemLanguage
 	{
 		English = 10,
-		French = 14,
-		German = 15,
-		Italian = 21,
 		Portuguese = 28,
-		Spanish = 34,
-		Unknown = 42
+		Spanish = 34
 	}
 
 	public enum LogType
 	{
 		Error = 0,
-		Assert = 1,
 		Warning = 2,
 		Log = 3,
 		Exception = 4
@@ -81,17 +65,12 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public delegate void LogCallback(string condition, string stackTrace, LogType type);
-
-		/// <summary>Every Debug message, as in Unity; the tests listen here.</summary>
-		public static event LogCallback logMessageReceived;
-
 		public static RuntimePlatform platform
 		{
 			get { return RuntimePlatform.Android; }
 		}
 
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		public static SystemLanguage systemLanguage { get; } = SystemLanguage.English;
 
 		public static string persistentDataPath
 		{
@@ -101,11 +80,6 @@ namespace UnityEngine
 		public static string temporaryCachePath
 		{
 			get { return Folder("cache"); }
-		}
-
-		public static bool isPlaying
-		{
-			get { return true; }
 		}
 
 		public static void OpenURL(string url)
@@ -123,11 +97,6 @@ namespace UnityEngine
 			Player.QuitRequested = true;
 		}
 
-		internal static void Log(string message, string stackTrace, LogType type)
-		{
-			logMessageReceived?.Invoke(message, stackTrace, type);
-		}
-
 		private static string Folder(string name)
 		{
 			string path = Path.Combine(Player.DataPath, name);
@@ -138,37 +107,30 @@ namespace UnityEngine
 
 	public enum DeviceType
 	{
-		Unknown,
-		Handheld,
-		Console,
-		Desktop
+		Handheld = 1
 	}
 
 	public static class SystemInfo
 	{
-		public static string deviceModel { get; set; } = "Stand-in Phone";
+		public static string deviceModel { get; } = "Stand-in Phone";
 
-		public static string operatingSystem { get; set; } = "Android OS 14 / API-34";
+		public static string operatingSystem { get; } = "Android OS 14 / API-34";
 
-		public static DeviceType deviceType { get; set; } = DeviceType.Handheld;
+		public static DeviceType deviceType { get; } = DeviceType.Handheld;
 	}
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1080;
+		public static int width { get; } = 1080;
 
-		public static int height { get; set; } = 1920;
+		public static int height { get; } = 1920;
 
-		public static float dpi { get; set; } = 420f;
+		public static float dpi { get; } = 420f;
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
 		Menu = 319
 	}
 
@@ -176,23 +138,24 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended = 3
 	}
 
 	public struct Touch
 	{
-		public TouchPhase phase { get; set; }
+		public TouchPhase phase { get; }
 
-		public float deltaTime { get; set; }
+		public float deltaTime { get; }
 
-		public Vector2 deltaPosition { get; set; }
+		public Vector2 deltaPosition { get; }
 	}
 
 	public static class Input
 	{
-		public static bool multiTouchEnabled { get; set; } = true;
+		public static bool multiTouchEnabled
+		{
+			set { }
+		}
 
 		public static Touch[] touches
 		{
@@ -207,45 +170,43 @@ namespace UnityEngine
 
 	public enum EventType
 	{
-		MouseDown = 0,
 		ScrollWheel = 6
 	}
 
 	public sealed class Event
 	{
-		public static Event current { get; set; }
+		public static Event current { get; }
 
-		public EventType type { get; set; }
+		public EventType type { get; }
 
-		public Vector2 delta { get; set; }
+		public Vector2 delta { get; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message)
 		{
-			Write(LogType.Log, message == null ? "Null" : message.ToString(), null);
+			Write(LogType.Log, message == null ? "Null" : message.ToString());
 		}
 
 		public static void LogWarning(object message)
 		{
-			Write(LogType.Warning, message == null ? "Null" : message.ToString(), null);
+			Write(LogType.Warning, message == null ? "Null" : message.ToString());
 		}
 
 		public static void LogError(object message)
 		{
-			Write(LogType.Error, message == null ? "Null" : message.ToString(), null);
+			Write(LogType.Error, message == null ? "Null" : message.ToString());
 		}
 
 		public static void LogException(Exception exception)
 		{
-			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace, exception.StackTrace);
+			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace);
 		}
 
-		private static void Write(LogType type, string message, string stackTrace)
+		private static void Write(LogType type, string message)
 		{
 			Console.WriteLine(type == LogType.Log ? message : "[" + type + "] " + message);
-			Application.Log(message, stackTrace, type);
 		}
 	}
 }

@@ -39,18 +39,7 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void DeleteAll()
-		{
-			values.Clear();
-			Save();
-		}
-
 		public static void SetInt(string key, int value)
-		{
-			Set(key, value);
-		}
-
-		public static void SetFloat(string key, float value)
 		{
 			Set(key, value);
 		}
@@ -63,11 +52,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			return values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue = "")
@@ -84,8 +68,5 @@ namespace UnityEngine
 
 	public sealed class PlayerPrefsException : Exception
 	{
-		public PlayerPrefsException(string message) : base(message)
-		{
-		}
 	}
 }

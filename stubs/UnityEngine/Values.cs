@@ -158,20 +158,10 @@ namespace UnityEngine
 	{
 		private static System.Random random = new System.Random();
 
-		public static void InitState(int seed)
-		{
-			random = new System.Random(seed);
-		}
-
 		/// <summary>An int from min (included) to max (excluded); min when the range is empty.</summary>
 		public static int Range(int min, int max)
 		{
 			return max <= min ? min : random.Next(min, max);
-		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (float)random.NextDouble() * (max - min);
 		}
 	}
 }

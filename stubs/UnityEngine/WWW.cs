@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			Console.WriteLine("[WWW] GET " + url);
 			string s3 = Environment.GetEnvironmentVariable("CROSSWORD_S3_URL");
 			if (url.StartsWith(S3Address, StringComparison.Ordinal))
@@ -43,8 +42,6 @@ namespace UnityEngine
 				return (string.Empty, e.Message);
 			}
 		}
-
-		public string url { get; }
 
 		public bool isDone
 		{
