@@ -1,3 +1,6 @@
+// Stand-in for the JSON parser that the company library vendored as Brametor.Common.Vendor.JSON (JSON.JsonDecode and
+// JSON.JsonEncode), which the first commit calls but does not hold. Whole numbers decode as int, because the first
+// commit's `(int?)` casts of settings values are unboxing casts that need a boxed int.
 using System;
 using System.Collections;
 using System.Globalization;
