@@ -3,13 +3,13 @@ using LorvoVan.CrosswordBase.Model.Packs.Index.API;
 
 namespace LorvoVan.CrosswordBase.Model.Packs.Index.Impl
 {
-    public class PackIndex : IPackIndex
-    {
-        public PackIndex()
-        {
-            Packs = new List<IPackInfo>();
-        }
+	public class PackIndex : IPackIndex
+	{
+		public PackIndex()
+		{
+			Packs = new List<IPackInfo>();
+		}
 
-        public IList<IPackInfo> Packs { get; private set; }
-    }
+		public IList<IPackInfo> Packs { get; private set; }
+	}
 }
