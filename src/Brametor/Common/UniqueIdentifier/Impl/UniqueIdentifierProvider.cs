@@ -9,15 +9,15 @@ namespace Brametor.Common.UniqueIdentifier.Impl
     /// </summary>
     public class UniqueIdentifierProvider : IUniqueIdentifierProvider
     {
-        private const string kUniqueIdentifierKey = "com.brametor.common.UniqueIdentifier";
+        private const string PlayerPrefsKeyUniqueIdentifier = "com.lorvovan.common.UniqueIdentifier";
 
         public string UniqueIdentifier
         {
             get
             {
-                if (!PlayerPrefs.HasKey(kUniqueIdentifierKey))
-                    PlayerPrefs.SetString(kUniqueIdentifierKey, Guid.NewGuid().ToString("N"));
-                return PlayerPrefs.GetString(kUniqueIdentifierKey);
+                if (!PlayerPrefs.HasKey(PlayerPrefsKeyUniqueIdentifier))
+                    PlayerPrefs.SetString(PlayerPrefsKeyUniqueIdentifier, Guid.NewGuid().ToString("N"));
+                return PlayerPrefs.GetString(PlayerPrefsKeyUniqueIdentifier);
             }
         }
     }

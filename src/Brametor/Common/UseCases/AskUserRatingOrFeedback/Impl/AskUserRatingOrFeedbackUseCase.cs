@@ -16,10 +16,10 @@ namespace Brametor.Common.UseCases.AskUserRatingOrFeedback.Impl
     /// </summary>
     public abstract class AskUserRatingOrFeedbackUseCase : IAskUserRatingOrFeedbackUseCase
     {
-        private const string kLastShownCompletedGamesKey = "com.brametor.common.AskUserRatingOrFeedback.LastShownCompletedGames";
-        private const string kLastShownTimeKey = "com.brametor.common.AskUserRatingOrFeedback.LastShownTime";
-        private const string kLastRatedTimeKey = "com.brametor.common.AskUserRatingOrFeedback.LastRatedTime";
-        private const string kLastContactedTimeKey = "com.brametor.common.AskUserRatingOrFeedback.LastContactedTime";
+        private const string PlayerPrefsKeyLastShownCompletedGames = "com.lorvovan.common.AskUserRatingOrFeedback.LastShownCompletedGames";
+        private const string PlayerPrefsKeyLastShownTime = "com.lorvovan.common.AskUserRatingOrFeedback.LastShownTime";
+        private const string PlayerPrefsKeyLastRatedTime = "com.lorvovan.common.AskUserRatingOrFeedback.LastRatedTime";
+        private const string PlayerPrefsKeyLastContactedTime = "com.lorvovan.common.AskUserRatingOrFeedback.LastContactedTime";
 
         private readonly IApplication app;
         private readonly ContactInfo contactInfo;
@@ -43,26 +43,26 @@ namespace Brametor.Common.UseCases.AskUserRatingOrFeedback.Impl
 
         protected long LastShownCompletedGames
         {
-            get { return PlayerPrefsHelper.GetLong(kLastShownCompletedGamesKey); }
-            private set { PlayerPrefsHelper.SetLong(kLastShownCompletedGamesKey, value); }
+            get { return PlayerPrefsHelper.GetLong(PlayerPrefsKeyLastShownCompletedGames); }
+            private set { PlayerPrefsHelper.SetLong(PlayerPrefsKeyLastShownCompletedGames, value); }
         }
 
         protected long? LastShownTime
         {
-            get { return PlayerPrefsHelper.GetNullableLong(kLastShownTimeKey); }
-            private set { PlayerPrefsHelper.SetNullableLong(kLastShownTimeKey, value); }
+            get { return PlayerPrefsHelper.GetNullableLong(PlayerPrefsKeyLastShownTime); }
+            private set { PlayerPrefsHelper.SetNullableLong(PlayerPrefsKeyLastShownTime, value); }
         }
 
         protected long? LastRatedTime
         {
-            get { return PlayerPrefsHelper.GetNullableLong(kLastRatedTimeKey); }
-            private set { PlayerPrefsHelper.SetNullableLong(kLastRatedTimeKey, value); }
+            get { return PlayerPrefsHelper.GetNullableLong(PlayerPrefsKeyLastRatedTime); }
+            private set { PlayerPrefsHelper.SetNullableLong(PlayerPrefsKeyLastRatedTime, value); }
         }
 
         protected long? LastContactedTime
         {
-            get { return PlayerPrefsHelper.GetNullableLong(kLastContactedTimeKey); }
-            private set { PlayerPrefsHelper.SetNullableLong(kLastContactedTimeKey, value); }
+            get { return PlayerPrefsHelper.GetNullableLong(PlayerPrefsKeyLastContactedTime); }
+            private set { PlayerPrefsHelper.SetNullableLong(PlayerPrefsKeyLastContactedTime, value); }
         }
 
         public void RegisterForEvents()

@@ -20,7 +20,7 @@ namespace Brametor.Common.UseCases.CrossPromotion.Impl
     /// </summary>
     public abstract class CrossPromotionAdUseCaseBase : ICrossPromotionAdUseCaseInputPort
     {
-        private const string kUseCaseName = "cross_promotion";
+        private const string UseCaseName = "cross_promotion";
 
         private readonly ISystemLanguageProvider systemLanguageProvider;
         private readonly IAdsStateProvider adsStateProvider;
@@ -63,7 +63,7 @@ namespace Brametor.Common.UseCases.CrossPromotion.Impl
 
         public void Start()
         {
-            if (adsStateProvider.IsAdsRemoved || !ReadyToShowAds || (isTabletOnly && !DeviceHelper.IsTablet) || !appSettings.IsUseCaseEnabled(kUseCaseName))
+            if (adsStateProvider.IsAdsRemoved || !ReadyToShowAds || (isTabletOnly && !DeviceHelper.IsTablet) || !appSettings.IsUseCaseEnabled(UseCaseName))
                 return;
 
             shownAd = new CrossPromotionAdProvider(systemLanguageProvider, CrossPromotionAds).GetCrossPromotionAdOrDefault();

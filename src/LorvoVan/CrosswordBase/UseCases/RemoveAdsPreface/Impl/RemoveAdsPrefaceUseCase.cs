@@ -22,7 +22,7 @@ namespace LorvoVan.CrosswordBase.UseCases.RemoveAdsPreface.Impl
     /// </summary>
     public class RemoveAdsPrefaceUseCase : IRemoveAdsPrefaceUseCase
     {
-        private const string kSourceId = "RemoveAdsPreface";
+        private const string SourceId = "RemoveAdsPreface";
 
         private readonly IFullscreenAdDisplayStrategy displayStrategy;
         private readonly IAdsManager adsManager;
@@ -74,7 +74,7 @@ namespace LorvoVan.CrosswordBase.UseCases.RemoveAdsPreface.Impl
             if (interstitialAdsManager.IsLoaded && !adsManager.FullscreenAdVisibility.IsVisible)
             {
                 waitingForInterstitial = true;
-                interstitialAdsManager.Show(new FullscreenAdShowOptions(kSourceId, audioStatusProvider.AudioEnabled));
+                interstitialAdsManager.Show(new FullscreenAdShowOptions(SourceId, audioStatusProvider.AudioEnabled));
             }
             else
             {
@@ -85,7 +85,7 @@ namespace LorvoVan.CrosswordBase.UseCases.RemoveAdsPreface.Impl
         private void HandleRemoveAdsClicked(IProduct removeAdsProduct)
         {
             outputPort.ShowActivityIndicatorHUD();
-            userProductsManager.PurchaseProduct(removeAdsProduct, kSourceId, () =>
+            userProductsManager.PurchaseProduct(removeAdsProduct, SourceId, () =>
             {
                 outputPort.HideActivityIndicatorHUD();
                 outputPort.ShowRemoveAdsPurchaseSuccessMesssage(Finish);
