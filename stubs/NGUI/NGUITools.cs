@@ -37,7 +37,6 @@ public static class Localization
 
 	public static string language
 	{
-		get { return currentLanguage; }
 		set
 		{
 			currentLanguage = value;

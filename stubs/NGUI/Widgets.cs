@@ -10,7 +10,6 @@ public abstract class UIRect : MonoBehaviour
 {
 	public enum AnchorUpdate
 	{
-		OnEnable,
 		OnUpdate,
 		OnStart
 	}
@@ -132,7 +131,6 @@ public abstract class UIBasicSprite : UIWidget
 
 public class UISprite : UIBasicSprite
 {
-	public string spriteName;
 }
 
 public class UILabel : UIWidget
@@ -155,7 +153,6 @@ public class UIRoot : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
-	public List<EventDelegate> onClick = new List<EventDelegate>();
 }
 
 public class UIScrollView : MonoBehaviour
