@@ -170,14 +170,20 @@ namespace CrosswordPlayer
 			}
 			for (Transform t = go.transform; t != null; t = t.parent)
 			{
-				UIWidget widget = t.GetComponent<UIWidget>();
-				UIPanel panel = t.GetComponent<UIPanel>();
-				if (widget != null && widget.alpha <= 0.01f || panel != null && panel.alpha <= 0.01f)
+				if (Faded(t.gameObject))
 				{
 					return false;
 				}
 			}
 			return true;
+		}
+
+		/// <summary>The object's own widget or panel is faded out.</summary>
+		private static bool Faded(GameObject go)
+		{
+			UIWidget widget = go.GetComponent<UIWidget>();
+			UIPanel panel = go.GetComponent<UIPanel>();
+			return widget != null && widget.alpha <= 0.01f || panel != null && panel.alpha <= 0.01f;
 		}
 
 		/// <summary>The control that the prefab wires to a handler: the holder's field that the handler names
@@ -328,9 +334,7 @@ namespace CrosswordPlayer
 
 		private static void Describe(GameObject go, StringBuilder text)
 		{
-			UIWidget widget = go.GetComponent<UIWidget>();
-			UIPanel panel = go.GetComponent<UIPanel>();
-			if (!go.activeSelf || widget != null && widget.alpha <= 0.01f || panel != null && panel.alpha <= 0.01f)
+			if (!go.activeSelf || Faded(go))
 			{
 				return;
 			}
@@ -361,7 +365,7 @@ namespace CrosswordPlayer
 			{
 				text.Append(Path(go)).Append(": (shown)\n");
 			}
-			else if (widget is UIBasicSprite bar && go.name.EndsWith("ProgressFill", StringComparison.Ordinal))
+			else if (go.GetComponent<UIWidget>() is UIBasicSprite bar && go.name.EndsWith("ProgressFill", StringComparison.Ordinal))
 			{
 				text.Append(Path(go)).Append(": ").Append(Mathf.RoundToInt(bar.fillAmount * 100)).Append("% filled\n");
 			}
