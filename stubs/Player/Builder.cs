@@ -109,7 +109,8 @@ namespace CrosswordPlayer
 			"SpNewContainer", "SpCheckmark", "SpBuyContainer", "SpProgressContainer", "ShapeSquare", "ShapeDiamond",
 			"Checkmark", "ProgressContainer", "CompletedNumberCorner", "UIPuzzleThumbnail.LbTime",
 			"NotificationsContainer", "CreditsContainer", "AssistancePanel", "AssistanceOverlay", "SpCellStateAnimationOverlay",
-			"CluesContainer", "ControlButtonsContainer", "BtKeyMenu", "BtKeyDelete",
+			"CluesContainer", "ControlButtonsContainer", "BtKeyMenu", "BtKeyDelete", "InitialFeedbackContainer",
+			"PositiveFeedbackContainer", "NegativeFeedbackContainer",
 		};
 
 		/// <summary>The hidden objects that are state marks: the screen print shows them when they are shown.</summary>
@@ -117,7 +118,8 @@ namespace CrosswordPlayer
 		{
 			"FilterWalkthroughContainer", "EmptyPacksContainerCompleted", "EmptyPacksContainerAllOrUncompleted", "IconSquare",
 			"IconDiamond", "SpNewContainer", "SpCheckmark", "SpBuyContainer", "ShapeSquare", "ShapeDiamond", "Checkmark",
-			"CompletedNumberCorner", "CrossPromotionAd",
+			"CompletedNumberCorner", "CrossPromotionAd", "InitialFeedbackContainer", "PositiveFeedbackContainer",
+			"NegativeFeedbackContainer",
 		};
 
 		/// <summary>Components that a placeholder carries besides its own, by field name.</summary>

@@ -161,9 +161,10 @@ namespace CrosswordPlayer
 			return null;
 		}
 
-		/// <summary>On the screen: active, and neither the object nor a parent faded out.</summary>
-		private static bool Visible(GameObject go)
+		/// <summary>On the screen: not destroyed, active, and neither the object nor a parent faded out.</summary>
+		private static bool Visible(UnityEngine.Object target)
 		{
+			GameObject go = target is Component c && c != null ? c.gameObject : target as GameObject;
 			if (go == null || !go.activeInHierarchy)
 			{
 				return false;
@@ -188,14 +189,13 @@ namespace CrosswordPlayer
 
 		/// <summary>The control that the prefab wires to a handler: the holder's field that the handler names
 		/// (OnBtAboutClicked: BtAbout), or the longest one that begins that name; null when there is none.</summary>
-		private static GameObject Control(MonoBehaviour target, string handler)
+		private static UnityEngine.Object Control(MonoBehaviour target, string handler)
 		{
 			string name = Regex.Replace(handler, "^(On|Handle)|(Clicked|Tapped|Tap|ValueChanged|Changed)$", string.Empty);
 			FieldInfo field = target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
 				.Where(f => name.StartsWith(f.Name, StringComparison.Ordinal) && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
 				.OrderByDescending(f => f.Name.Length).FirstOrDefault();
-			object control = field == null ? null : field.GetValue(target);
-			return control is Component c ? c.gameObject : control as GameObject;
+			return field == null ? null : field.GetValue(target) as UnityEngine.Object;
 		}
 
 		private static void Tap(string handler, string argument)
@@ -220,8 +220,7 @@ namespace CrosswordPlayer
 					FieldInfo named = argument == null ? null : target.GetType().GetField(argument, BindingFlags.Public | BindingFlags.Instance);
 					args = new[] { type == typeof(bool) ? (object)(argument != "false") : named != null ? named.GetValue(target) : type == typeof(GameObject) ? (object)target.gameObject : null };
 				}
-				GameObject control = Control(target, handler);
-				if (control != null && !Visible(control) || args != null && args[0] is Component tapped && !Visible(tapped.gameObject))
+				if (Control(target, handler) is UnityEngine.Object control && !Visible(control) || args != null && args[0] is Component tapped && !Visible(tapped))
 				{
 					continue;
 				}
@@ -294,7 +293,7 @@ namespace CrosswordPlayer
 			foreach (MonoBehaviour owner in Reachable())
 			{
 				FieldInfo field = owner.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.Instance);
-				if (field != null && field.GetValue(owner) is UIToggle toggle && Visible(toggle.gameObject))
+				if (field != null && field.GetValue(owner) is UIToggle toggle && Visible(toggle))
 				{
 					Invoke(() => toggle.value = state == null ? !toggle.value : state == "on");
 					Say(fieldName + " = " + (toggle.value ? "on" : "off"));

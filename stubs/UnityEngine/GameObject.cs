@@ -167,14 +167,15 @@ namespace UnityEngine
 		internal GameObject owner;
 		internal bool awoken, enableCalled, started;
 
+		/// <summary>Throws MissingReferenceException once the component is destroyed, as Unity does.</summary>
 		public GameObject gameObject
 		{
-			get { return owner; }
+			get { return destroyed ? throw new MissingReferenceException(this) : owner; }
 		}
 
 		public Transform transform
 		{
-			get { return owner.transform; }
+			get { return gameObject.transform; }
 		}
 
 		public override string name

@@ -225,6 +225,15 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Thrown on use of a destroyed object, as Unity does.</summary>
+	public sealed class MissingReferenceException : Exception
+	{
+		internal MissingReferenceException(Object destroyed)
+			: base("The object of type '" + destroyed.GetType().Name + "' has been destroyed but you are still trying to access it.")
+		{
+		}
+	}
+
 	/// <summary>Marks a private field that Instantiate copies, as Unity's serializer does.</summary>
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute

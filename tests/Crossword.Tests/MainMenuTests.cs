@@ -35,7 +35,7 @@ namespace Crossword.Tests
 			Assert.Contains("MainMenu/EmptyPacksContainerCompleted: (shown)", completed);
 			Assert.True(!completed.Contains("LbTitle"), completed);
 			Assert.Contains("CurrentFilterButtonText: All", Screen);
-			Assert.Contains("LbTitle: Warm Up", Screen);
+			Assert.Single(Screen.Split('\n'), line => line.EndsWith("LbTitle: Warm Up"));
 		}
 
 		[Fact]

@@ -23,9 +23,15 @@ namespace Crossword.Tests
 		public void RatingPromptNoLeadsToAFeedbackEmail()
 		{
 			Solve("1", "1", Pets);
+			string asked = Screen;
 
-			Play("tap HandleBtNegativeClicked", "tap HandleBtPositiveClicked");
+			Play("tap HandleBtNegativeClicked");
+			string negative = Screen;
+			Play("tap HandleBtPositiveClicked");
 
+			Assert.Contains("InitialFeedbackContainer: (shown)", asked);
+			Assert.Contains("NegativeFeedbackContainer: (shown)", negative);
+			Assert.DoesNotContain("InitialFeedbackContainer", negative);
 			Assert.Contains(Application.OpenedURLs, url => url.StartsWith("mailto:"));
 			Assert.DoesNotContain(Application.OpenedURLs, url => url.StartsWith("market:"));
 		}
