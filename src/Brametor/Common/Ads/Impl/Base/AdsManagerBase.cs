@@ -22,6 +22,7 @@ namespace Brametor.Common.Ads.Impl.Base {
 
 		float defaultTimeScale;
 		float defaultFixedDeltaTime;
+		bool managersSetUp;
 
 		public IAdsStateProvider State { get; private set; }
 		public API.Banner.IBannerAdsManager Banner { get { return bannerAdsManager; } }
@@ -99,6 +100,7 @@ namespace Brametor.Common.Ads.Impl.Base {
 				interstitialAdsManager.Setup();
 				videoAdsManager.Setup();
 				rewardedAdsManager.Setup();
+				managersSetUp = true;
 			}
 		}
 
@@ -111,6 +113,7 @@ namespace Brametor.Common.Ads.Impl.Base {
 		}
 
 		void Stop() {
+			if(!managersSetUp) { return; }
 			bannerAdsManager.Release();
 			interstitialAdsManager.Release();
 			videoAdsManager.Release();
