@@ -7,12 +7,12 @@ namespace Brametor.Common.Device
 	public static class DeviceHelper
 	{
 		/// <summary>
-		/// A handheld counts as a tablet when its natural orientation is landscape or its model is
-		/// on the tablet list.
+		/// A handheld counts as a tablet when its natural orientation is landscape (read on Android
+		/// only) or its model is on the tablet list.
 		/// </summary>
 		private static bool IsTabletDevice ()
 		{
-			return GetDeviceDefaultOrientation () == LANDSCAPE || isTabletDeviceModel;
+			return (Application.platform == RuntimePlatform.Android && GetDeviceDefaultOrientation () == LANDSCAPE) || isTabletDeviceModel;
 		}
 
 		/*============================ Begin Get Device Orientation ============================*/
