@@ -74,6 +74,12 @@ namespace Brametor.Common.Timing.Impl
             // which makes it one-shot; Start can be called again inside the handler.
             set
             {
+                if (value == null)
+                {
+                    timer.Elapsed = null;
+                    return;
+                }
+
                 timer.Elapsed = () =>
                 {
                     Stop();
