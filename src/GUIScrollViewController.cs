@@ -85,6 +85,8 @@ public class GUIScrollViewController
         // A new touch stops any inertia still running.
         scrollVelocityX = 0f;
         scrollVelocityY = 0f;
+        touchDeltaPositionX = 0f;
+        touchDeltaPositionY = 0f;
     }
 
     private void HandleTouchMoved(Touch touch)
