@@ -143,9 +143,8 @@ namespace LorvoVan.CrosswordBase.Controller.Commands.Navigate.Impl
 
 				// Let's try to find a destination at the same entry
 				if ( setup.EntryToAvoid != srcParent ) {
-					// This also searches from the cell after the current one, the same range as
-					// the forward case, not the cells before it.
-					destination = GetDestination( setup, srcEntries, srcOrientation, srcParentIndex, srcParentIndex, srcIndexInParent + 1 );
+					// Same entry, only the cells before the current one.
+					destination = GetDestinationBefore( setup, srcParent, srcOrientation, srcIndexInParent );
 					if ( destination != null ) {
 						return destination;
 					}
@@ -215,6 +214,24 @@ namespace LorvoVan.CrosswordBase.Controller.Commands.Navigate.Impl
 				}
 			}
 
+			return null;
+		}
+
+		private OrientedNavigation GetDestinationBefore ( NavigateCommandSetup setup, GameEntry entry, EntryOrientation orientation, int cellUpperIndex ) {
+			IList<GameWhiteSquareCell> cells;
+			if ( setup.SkipAllFilledCells ) {
+				cells = entry.GetEmptyCells( 0 );
+			} else if ( setup.SkipCorrectlyFilledCells ) {
+				cells = entry.GetEmptyOrIncorrectCells( 0 );
+			} else {
+				cells = entry.Cells.ToList();
+			}
+
+			List<GameWhiteSquareCell> before = cells.Where( c => IndexInParentEntry( c, orientation ) < cellUpperIndex ).ToList();
+			if ( before.Count > 0 ) {
+				int cellIdx = setup.JumpToLastCell ? before.Count - 1 : 0;
+				return new OrientedNavigation( entry, before[ cellIdx ], orientation );
+			}
 			return null;
 		}
 

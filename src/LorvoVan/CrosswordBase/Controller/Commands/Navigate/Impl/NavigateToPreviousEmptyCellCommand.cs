@@ -34,8 +34,8 @@ namespace LorvoVan.CrosswordBase.Controller.Commands.Navigate.Impl
 			EntryOrientation srcOrientation = CurrentOrientation;
 			GameWhiteSquareCell srcCell = CurrentSelectedCell;
 
-			// Without an entryToAvoid, the first pass looks at cells after the cursor in the
-			// current entry, even though the direction is backwards.
+			// Without an entryToAvoid, the first pass looks at the cells before the cursor in the
+			// current entry.
 			OrientedNavigation destination = GetDestination( srcOrientation, srcCell );
 			Select( destination.Cell, destination.Orientation );
 		}
