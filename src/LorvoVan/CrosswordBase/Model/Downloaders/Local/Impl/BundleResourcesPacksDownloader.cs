@@ -8,7 +8,6 @@ using LorvoVan.CrosswordBase.Model.Packs.Index.API;
 using LorvoVan.CrosswordBase.Model.Packs.Index.Impl;
 using UnityEngine;
 using System.Collections;
-using System.IO;
 
 namespace LorvoVan.CrosswordBase.Model.Downloaders.Local.Impl
 {
@@ -95,7 +94,7 @@ namespace LorvoVan.CrosswordBase.Model.Downloaders.Local.Impl
         {
             // Resources paths take no file extension, so "Packs/index" matches an asset such as
             // index.json.
-            TextAsset textAsset = Resources.Load<TextAsset>(Path.Combine("Packs", "index"));
+            TextAsset textAsset = Resources.Load<TextAsset>("Packs/index");
             return textAsset != null ? textAsset.text : null;
         }
 
@@ -114,7 +113,7 @@ namespace LorvoVan.CrosswordBase.Model.Downloaders.Local.Impl
 
         private static string LoadPackJsonContents(string packId)
         {
-            TextAsset textAsset = Resources.Load<TextAsset>(Path.Combine("Packs", packId));
+            TextAsset textAsset = Resources.Load<TextAsset>("Packs/" + packId);
             return textAsset != null ? textAsset.text : null;
         }
 
