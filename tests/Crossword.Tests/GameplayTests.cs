@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using LorvoVan.CrosswordBase.UI.Appearance;
 using LorvoVan.CrosswordBase.UI.Scenes;
@@ -42,6 +43,33 @@ namespace Crossword.Tests
 			Assert.Contains("PuzzleCompletedPresenter/LbPoints: " + puzzle.Score, Screen);
 			Assert.Equal(puzzle.Score, Context.GameManager.LocalUserManager.CurrentUser.TotalScore);
 			Assert.Equal(1, Context.CrosswordGameStatistics.CompletedGames);
+		}
+
+		[Fact]
+		public void APuzzleWithAWhiteCellForEachCellOfTheBoardOpens()
+		{
+			// A 15x15 grid with no shaded square, so no white cell of the board is left unused.
+			string grid = string.Join("\\n", Enumerable.Range(0, 15).Select(r => new string(Enumerable.Range(0, 15).Select(c => (char)('A' + (r + c) % 26)).ToArray())));
+			string clues = string.Concat(Enumerable.Repeat("Clue\\n", 15));
+			string bundled = Resources.Root;
+			Resources.Root = Path.Combine(Player.DataPath, "Resources");
+			foreach (string file in Directory.GetFiles(bundled, "*", SearchOption.AllDirectories))
+			{
+				string copy = Path.Combine(Resources.Root, Path.GetRelativePath(bundled, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(copy));
+				File.Copy(file, copy);
+			}
+			File.WriteAllText(Path.Combine(Resources.Root, "Packs", "pack-001.json"), "{\"id\": \"pack-001\", \"title\": \"Big\", \"author\": \"\", \"number\": 1, \"size\": \"15x15\", \"difficulty\": \"Easy\", \"shape\": \"square\", \"offset\": 0, \"puzzles\": [{\"id\": \"big-1\", \"title\": \"Big\", \"author\": \"\", \"number\": 1, \"contents\": \"<ACROSS PUZZLE V2>\\n<TITLE>\\nBig\\n<AUTHOR>\\nTester\\n<COPYRIGHT>\\n2026\\n<SIZE>\\n15x15\\n<GRID>\\n" + grid + "\\n<ACROSS>\\n" + clues + "<DOWN>\\n" + clues + "\"}]}");
+			try
+			{
+				Play("pack 1", "puzzle 1", "wait 6", "tap Dismiss");
+			}
+			finally
+			{
+				Resources.Root = bundled;
+			}
+
+			Assert.Contains("board: (selected 0 0 across)\n  " + string.Concat(Enumerable.Repeat(". ", 15)) + "\n", Screen);
 		}
 
 		[Fact]

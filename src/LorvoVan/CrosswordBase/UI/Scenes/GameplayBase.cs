@@ -1761,12 +1761,12 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
 
         private void ReleaseUnusedCells()
         {
-            for (int i = 0; i < UnusedUIWhiteSquareCells.Length; i++)
+            for (int i = 0; i < UnusedUIWhiteSquareCells?.Length; i++)
             {
                 NGUITools.Destroy(UnusedUIWhiteSquareCells[i].gameObject);
             }
 
-            for (int i = 0; i < UnusedUIShadedSquareCells.Length; i++)
+            for (int i = 0; i < UnusedUIShadedSquareCells?.Length; i++)
             {
                 NGUITools.Destroy(UnusedUIShadedSquareCells[i].gameObject);
             }
