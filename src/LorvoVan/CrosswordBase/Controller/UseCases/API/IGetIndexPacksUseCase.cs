@@ -3,6 +3,9 @@ using LorvoVan.CrosswordBase.Model.Packs.Metadata.API;
 
 namespace LorvoVan.CrosswordBase.Controller.UseCases.API
 {
+    /// <summary>
+    /// Returns pack metadata from the pack index.
+    /// </summary>
     public interface IGetIndexPacksUseCase
     {
         IPackMetadata GetPack(string packId);
@@ -10,6 +13,7 @@ namespace LorvoVan.CrosswordBase.Controller.UseCases.API
         IList<IPackMetadata> GetPacks(IList<string> packIds);
 
         /// <summary>
+        /// Returns all indexed packs except those in exclude; null excludes nothing.
         /// With a null exclude list, every pack in the index is returned.
         /// </summary>
         IList<IPackMetadata> GetPacks(IList<IPackMetadata> exclude = null);
