@@ -24,11 +24,11 @@ namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
 
         public override IList<IPackMetadata> Do()
         {
-            var srcUserPacks = new SortPacksByNumberDescendingCommand(false).Do(userPacks);
-            var srcIapPacks = new SortPacksByNumberDescendingCommand(false).Do(iapPacks);
+            var sortedUserPacks = new SortPacksByNumberDescendingCommand(false).Do(userPacks);
+            var sortedIapPacks = new SortPacksByNumberDescendingCommand(false).Do(iapPacks);
 
-            var ret = new List<IPackMetadata>(srcUserPacks);
-            ret.AddRange(srcIapPacks);
+            var ret = new List<IPackMetadata>(sortedUserPacks);
+            ret.AddRange(sortedIapPacks);
 
             return ret;
         }

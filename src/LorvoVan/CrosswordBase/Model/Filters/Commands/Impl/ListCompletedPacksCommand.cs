@@ -22,10 +22,9 @@ namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
         public override IList<IPackMetadata> Do()
         {
             var completedSrcPacks = srcPacks.Where(pack => pack.Completed).ToList();
-            var ret = new SortPacksByNumberDescendingCommand(false).Do(completedSrcPacks);
-
-            return ret;
+            return new SortPacksByNumberDescendingCommand(false).Do(completedSrcPacks);
         }
+
 
         #endregion
     }

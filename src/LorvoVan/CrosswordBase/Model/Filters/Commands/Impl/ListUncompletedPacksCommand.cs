@@ -21,28 +21,28 @@ namespace LorvoVan.CrosswordBase.Model.Filters.Commands.Impl
 		{
 			// Started packs that are not completed (a full grid with wrong letters is not),
 			// ordered by fill progress, highest first.
-			var notStartedPacks = new FilterFillProgressPacksCommand(1, 100)
+			var startedPacks = new FilterFillProgressPacksCommand(1, 100)
 				.Do(userPacks).Where(pack => !pack.Completed).ToList();
 			// Packs matched by FilterFillProgressPacksCommand(0, 0). They go after the first group
 			// and keep their own order.
-			List<IPackMetadata> inProgressPacks = new FilterFillProgressPacksCommand(0, 0)
+			List<IPackMetadata> notStartedPacks = new FilterFillProgressPacksCommand(0, 0)
 				.Do(userPacks);
 
-			var sortedNotStartedPacks = new SortPacksByFillProgressDescendingCommand()
+			var sortedStartedPacks = new SortPacksByFillProgressDescendingCommand()
+				.Do(startedPacks);
+			List<IPackMetadata> sortedNotStartedPacks = new SortPacksByNumberDescendingCommand()
 				.Do(notStartedPacks);
-			List<IPackMetadata> sortedInProgressPacks = new SortPacksByNumberDescendingCommand()
-				.Do(inProgressPacks);
 			// Purchasable packs are not filtered by progress, so every one of them is listed.
 			List<IPackMetadata> sortedIapPacks = new SortPacksByNumberDescendingCommand()
 				.Do(iapPacks);
 
 			// The order of concatenation sets the result order: the started group, then the (0, 0)
 			// group, then the IAP packs.
-			List<IPackMetadata> sortedNotIapPacks = new List<IPackMetadata>(sortedNotStartedPacks);
-			sortedNotIapPacks.AddRange(sortedInProgressPacks);
-			sortedNotIapPacks.AddRange(sortedIapPacks);
+			List<IPackMetadata> sortedPacks = new List<IPackMetadata>(sortedStartedPacks);
+			sortedPacks.AddRange(sortedNotStartedPacks);
+			sortedPacks.AddRange(sortedIapPacks);
 			
-			return sortedNotIapPacks;
+			return sortedPacks;
 		}
 	}
 }
