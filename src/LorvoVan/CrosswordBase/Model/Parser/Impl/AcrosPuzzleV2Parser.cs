@@ -177,12 +177,12 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 			acrossEntries = new List<IAcrossEntry>();
 			downEntries = new List<IDownEntry>();
 
-			string[] tempWords = new string[numRows];
+			string[] gridLines = new string[numRows];
 
 			for (int i = 0; i < numRows; i++)
 			{
 				// Pre-increments the cursor, so after the loop it rests on the last grid row.
-				tempWords[i] = lines[currentLineNumber += 1];
+				gridLines[i] = lines[currentLineNumber += 1];
 			}
 
 			char[,] charsArr = new char[numRows, numColumns];
@@ -194,7 +194,7 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 				{
 					// Each grid line needs at least numColumns characters. Extra characters are
 					// ignored.
-					charsArr[r, c] = tempWords[r][c];
+					charsArr[r, c] = gridLines[r][c];
 				}
 			}
 
@@ -237,7 +237,7 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 				for (int j = 0; j < rowWordArr.Length; j++)
 				{
 					char currChar = rowWordArr[j];
-					bool isValidChar = currChar != '.';
+					bool isValidChar = currChar != shadedSquare;
 
 					if (!isValidChar)
 					{
@@ -246,7 +246,7 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 
 					// A letter after a shaded square (or at column 0) opens a run. The continue
 					// means a single-letter run never gets an end and so never becomes an entry.
-					bool startsLine = j == 0 || rowWordArr[j - 1] == '.';
+					bool startsLine = j == 0 || rowWordArr[j - 1] == shadedSquare;
 
 					if (startsLine)
 					{
@@ -254,7 +254,7 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 						continue;
 					}
 
-					bool endsLine = j == rowWordArr.Length - 1 || rowWordArr[j + 1] == '.';
+					bool endsLine = j == rowWordArr.Length - 1 || rowWordArr[j + 1] == shadedSquare;
 
 					if (endsLine)
 					{
@@ -328,14 +328,14 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 						}
 
 						char currChar = columnWordArr[i];
-						bool isValidChar = currChar != '.';
+						bool isValidChar = currChar != shadedSquare;
 
 						if (!isValidChar)
 						{
 							continue;
 						}
 
-						bool startsLine = i == 0 || columnWordArr[i - 1] == '.';
+						bool startsLine = i == 0 || columnWordArr[i - 1] == shadedSquare;
 
 						if (startsLine)
 						{
@@ -354,7 +354,7 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 							continue;
 						}
 
-						bool endsLine = i == columnWordArr.Length - 1 || columnWordArr[i + 1] == '.';
+						bool endsLine = i == columnWordArr.Length - 1 || columnWordArr[i + 1] == shadedSquare;
 
 						if (endsLine)
 						{
@@ -370,17 +370,17 @@ namespace LorvoVan.CrosswordBase.Model.Parser.Impl
 
 						string word = columnWord.Substring(startIndex, endIndex - startIndex + 1);
 
-						int row = rowIdx;
-						int col = colIdx + startIndex;
+						int column = rowIdx;
+						int startRow = colIdx + startIndex;
 
-						int tempEndIndex = colIdx + endIndex;
+						int endRow = colIdx + endIndex;
 
-						DownEntry downEntry = new DownEntry(col, row)
+						DownEntry downEntry = new DownEntry(startRow, column)
 						{
 							Answer = word
 						};
 
-						for (int k = col; k <= tempEndIndex; k++)
+						for (int k = startRow; k <= endRow; k++)
 						{
 							WhiteSquareCell whiteSquareCell = currentPuzzle.Grid.Cells[k, rowIdx] as WhiteSquareCell;
 
