@@ -42,13 +42,12 @@ namespace LorvoVan.BrametorCrossword.Model.Authors.Impl
         /// </summary>
         public static bool IsOldPeterSharpPack(string packId)
         {
-            bool isOldPeterSharpPack = string.Equals(packId, "mobi.lorvovan.crossword.en.free.us.starterpack")
+            return string.Equals(packId, "mobi.lorvovan.crossword.en.free.us.starterpack")
                 || string.Equals(packId, "mobi.lorvovan.crossword.en.iap.1.us.pack1")
                 || string.Equals(packId, "mobi.lorvovan.crossword.en.iap.2.us.pack2")
                 || string.Equals(packId, "mobi.lorvovan.crossword.en.iap.3.us.pack3")
                 || string.Equals(packId, "mobi.lorvovan.crossword.en.iap.4.us.pack4")
                 || string.Equals(packId, "mobi.lorvovan.crossword.en.iap.5.us.pack5");
-            return isOldPeterSharpPack;
         }
 
         /// <summary>
@@ -57,21 +56,21 @@ namespace LorvoVan.BrametorCrossword.Model.Authors.Impl
         /// </summary>
         public static string GetPeterSharpNewPackTitle(string packId)
         {
-            int title = 0;
+            int volume = 0;
             if(string.Equals(packId, "mobi.lorvovan.crossword.en.free.us.starterpack")) {
-                title = 1;
+                volume = 1;
             } else if(string.Equals(packId, "mobi.lorvovan.crossword.en.iap.1.us.pack1")) {
-                title = 2;
+                volume = 2;
             } else if(string.Equals(packId, "mobi.lorvovan.crossword.en.iap.2.us.pack2")) {
-                title = 3;
+                volume = 3;
             } else if(string.Equals(packId, "mobi.lorvovan.crossword.en.iap.3.us.pack3")) {
-                title = 4;
+                volume = 4;
             } else if(string.Equals(packId, "mobi.lorvovan.crossword.en.iap.4.us.pack4")) {
-                title = 5;
+                volume = 5;
             } else if(string.Equals(packId, "mobi.lorvovan.crossword.en.iap.5.us.pack5")) {
-                title = 6;
+                volume = 6;
             }
-            return $"T. Blake, Vol. {title}";
+            return $"T. Blake, Vol. {volume}";
         }
     }
 }
