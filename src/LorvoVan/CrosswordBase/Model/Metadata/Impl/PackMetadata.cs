@@ -80,13 +80,13 @@ namespace LorvoVan.CrosswordBase.Model.Metadata.Impl
             if (PuzzleMetadatas != null)
             {
                 var totalPuzzles = (float) PuzzleMetadatas.Count;
-                var apiProgress = PuzzleMetadatas.Sum(pm => pm.FillProgress);
+                var progressSum = PuzzleMetadatas.Sum(pm => pm.FillProgress);
                 // Truncates. For example, puzzles at 50 and 100 give 75, and 1, 0, 0 give 0.33,
                 // which becomes 0.
-                var fillProgress = (int)(apiProgress / totalPuzzles);
+                var fillProgress = (int)(progressSum / totalPuzzles);
                 // Any progress at all is shown as at least 1, so a started pack never reads as 0.
                 // For example, 1, 0, 0 gives 1.
-                if (fillProgress == 0 && apiProgress > 0)
+                if (fillProgress == 0 && progressSum > 0)
                 {
                     fillProgress = 1;
                 }
