@@ -52,7 +52,7 @@ namespace LorvoVan.BrametorCrossword.UI.UseCases.SuggestCrossword.Impl
         {
             // Runs when the HUD submits a suggestion. The count is increased first, so the first
             // suggestion is logged as 1.
-            Action<Dictionary<string, object>> buttonAction = (Dictionary<string, object> suggestions) =>
+            Action<Dictionary<string, object>> onSuggested = (Dictionary<string, object> suggestions) =>
             {
                 int newCount = (int)PlayerPrefsHelper.GetLong(suggestedCountKey);
                 PlayerPrefsHelper.SetLong(suggestedCountKey, ++newCount);
@@ -64,7 +64,7 @@ namespace LorvoVan.BrametorCrossword.UI.UseCases.SuggestCrossword.Impl
                 // stays unavailable.
                 HideButton();
             };
-            outputPort.ShowSuggestCrosswordHUD(buttonAction);
+            outputPort.ShowSuggestCrosswordHUD(onSuggested);
         }
         
 
