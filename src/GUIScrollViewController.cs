@@ -107,9 +107,9 @@ public class GUIScrollViewController
     /// Scales the touch delta to the frame time. For example, a touch delta of 8 px over 0.032 s in
     /// a 0.016 s frame gives 4 px.
     /// </summary>
-    public static Vector2 FixedTouchDelta(Touch aT)
+    public static Vector2 FixedTouchDelta(Touch touch)
     {
-        var reframeDistance = Time.deltaTime / aT.deltaTime;
+        var reframeDistance = Time.deltaTime / touch.deltaTime;
 
         // Confirm the number is not like 0/0 or x/0
         if (float.IsNaN(reframeDistance) || float.IsInfinity(reframeDistance))
@@ -117,8 +117,7 @@ public class GUIScrollViewController
             reframeDistance = 1f;
         }
 
-        var fixedTouch = aT.deltaPosition * reframeDistance;
-        return fixedTouch;
+        return touch.deltaPosition * reframeDistance;
     }
 
     private void HandleTouchedEnded(Touch touch)
