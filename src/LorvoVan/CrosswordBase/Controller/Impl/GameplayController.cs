@@ -485,13 +485,13 @@ namespace LorvoVan.CrosswordBase.Controller.Impl {
 
         private void FireClueSelectedEvents(GameClue srcClue) {
             if (secondaryClue != null) {
-                var reason = secondaryClue == srcClue;
-                OnClueSelected(new ClueSelectedEventArgs(secondaryClue, reason));
+                var selectedExplicitly = secondaryClue == srcClue;
+                OnClueSelected(new ClueSelectedEventArgs(secondaryClue, selectedExplicitly));
             }
 
             if (mainClue != null) {
-                var reason = mainClue == srcClue;
-                OnClueSelected(new ClueSelectedEventArgs(mainClue, reason));
+                var selectedExplicitly = mainClue == srcClue;
+                OnClueSelected(new ClueSelectedEventArgs(mainClue, selectedExplicitly));
             }
 
             OnCluesChanged(new CluesChangedEventArgs(mainClue, secondaryClue));
@@ -654,22 +654,22 @@ namespace LorvoVan.CrosswordBase.Controller.Impl {
         }
 
         private PuzzleFillState HandleCellLetterUpdated() {
-            var puzzleFillState2 = GetPuzzleFillState();
-            UpdateBlankCellCount(puzzleFillState2);
-            UpdateIncorrectCellCount(puzzleFillState2);
+            var puzzleFillState = GetPuzzleFillState();
+            UpdateBlankCellCount(puzzleFillState);
+            UpdateIncorrectCellCount(puzzleFillState);
             UpdateCompletedEntriesCount();
             cellLetterUpdateCount++;
             // Once the puzzle of a running game is complete the method returns early, so the
             // filled-incorrectly check and the periodic progress notification are skipped for that
             // update; completion is handled by its own coroutine, once per game.
-            if (gameStarted && CheckGameCompleted(puzzleFillState2)) {
+            if (gameStarted && CheckGameCompleted(puzzleFillState)) {
                 // HandleGameCompleted is an iterator, so nothing in it runs until the Task drives
                 // it; it waits for the output port's completion handling before persisting the
                 // completed data.
                 new Task(HandleGameCompleted(), true);
-                return puzzleFillState2;
+                return puzzleFillState;
             }
-            var gameFilledIncorrectlyState = GetPuzzleFilledIncorrectlyState(puzzleFillState2);
+            var gameFilledIncorrectlyState = GetPuzzleFilledIncorrectlyState(puzzleFillState);
             if (gameFilledIncorrectlyState != null) {
                 HandleGameFilledIncorrectly(gameFilledIncorrectlyState);
             }
@@ -678,7 +678,7 @@ namespace LorvoVan.CrosswordBase.Controller.Impl {
             if (cellLetterUpdateCount > 0 && cellLetterUpdateCount % 6 == 0) {
                 gameManager.NotifyGameProgressChanged(currentGame, userGame);
             }
-            return puzzleFillState2;
+            return puzzleFillState;
         }
 
         /// <summary>
@@ -894,8 +894,7 @@ namespace LorvoVan.CrosswordBase.Controller.Impl {
         }
 
         private void HandleGameFilledIncorrectly(PuzzleFilledIncorrectlyState gameFilledIncorrectlyState) {
-            var puzzleFilledIncorrectlyEventArgs = new PuzzleFilledIncorrectlyEventArgs(gameFilledIncorrectlyState);
-            OnGameFilledIncorrectly(puzzleFilledIncorrectlyEventArgs);
+            OnGameFilledIncorrectly(new PuzzleFilledIncorrectlyEventArgs(gameFilledIncorrectlyState));
         }
         #endregion
 
