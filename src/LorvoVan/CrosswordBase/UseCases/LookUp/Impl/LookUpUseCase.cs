@@ -133,13 +133,12 @@ namespace LorvoVan.CrosswordBase.UseCases.LookUp.Impl {
 
 
 			if (CanDisplayInterstitialAd()) {
-				// Stored before the preface is shown. Both preface buttons leave it set, so the
-				// look-up still runs when the ad hides or fails.
+				// Stored before the preface is shown, so the look-up runs when the ad hides or
+				// fails.
 				onDismissInterstitial = lookUpAction;
 				
-				// Declining the ad does nothing now. The pending look-up stays until a later ad
-				// event runs it.
-				Action leftButtonAction = () => {
+				// Showing the preface does nothing; the ad is shown as the preface hides.
+				Action prefaceShownAction = () => {
 					// Do nothing
 				};
 
@@ -148,7 +147,7 @@ namespace LorvoVan.CrosswordBase.UseCases.LookUp.Impl {
 					interstitialDisplayStrategy.NotifyAdDisplayed();
 				};
 				
-				outputPort.ShowLookUpAdPreface(lookUpParams, leftButtonAction, showAdAction);
+				outputPort.ShowLookUpAdPreface(lookUpParams, prefaceShownAction, showAdAction);
 
 			} else {
 				lookUpAction.InvokeSafely();
