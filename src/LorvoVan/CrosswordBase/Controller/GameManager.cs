@@ -295,8 +295,7 @@ namespace LorvoVan.CrosswordBase.Controller
 		public LorvoVan.CrosswordBase.Model.Entities.API.IAcrossPuzzle LoadAcrossPuzzle(LorvoVan.CrosswordBase.Model.Metadata.API.ICrosswordPuzzleMetadata puzzleMetadata)
 		{
 			var crosswordPuzzle = crosswordPuzzleStorage.Load((puzzleMetadata.PuzzleId));
-			var acrossPuzzle = acrossPuzzleLoader.LoadAcrossPuzzle(crosswordPuzzle);
-			return acrossPuzzle;
+			return acrossPuzzleLoader.LoadAcrossPuzzle(crosswordPuzzle);
 		}
 
         public void NotifyGameStarted(LorvoVan.CrosswordBase.Controller.API.IPackGameIntent game, LorvoVan.CrosswordBase.Model.UserData.API.IUserGame userGame)
@@ -371,13 +370,13 @@ namespace LorvoVan.CrosswordBase.Controller
         public void HandlePackPurchased(IPackMetadata packMetadata)
         {
             var updatedUserPacks = GetUserPacksUseCase.LastUserPacks;
-            // This adds to the list held by GetUserPacksUseCase.LastUserPacks itself, so the
-            // purchased pack stays in that list for later readers.
+            // LastUserPacks is a copy, so the purchased pack is added to this list only, to find
+            // where it sorts.
             updatedUserPacks.Add(packMetadata);
             var orderedPackAccordingIndex = updatedUserPacks.OrderBy(pm => pm.Number).ToList();
-            int lastPackNumber = orderedPackAccordingIndex.Count - 1;
+            int lastPackIndex = orderedPackAccordingIndex.Count - 1;
             int currentPackPosition = orderedPackAccordingIndex.IndexOf(packMetadata);
-            var offsetNecessary = lastPackNumber - currentPackPosition;
+            var offsetNecessary = lastPackIndex - currentPackPosition;
             if (offsetNecessary > 0)
             {
                 int newPackOffset = offsetNecessary + 1;
@@ -452,13 +451,13 @@ namespace LorvoVan.CrosswordBase.Controller
 
 			// Virtual call from the base constructor: the subclass override runs before the
 			// subclass constructor body, so it must not rely on the subclass's own fields.
-			var indexDownloader = MakeRemotePacksDownloader();
+			var remotePacksDownloader = MakeRemotePacksDownloader();
 
 			var bundleDownloader = new BundleResourcesPacksDownloader();
 
-            var packsManager = new PacksDownloaderProxy(
+            var packsDownloader = new PacksDownloaderProxy(
                 bundleDownloader,
-                indexDownloader, PackIndexManager); 
+                remotePacksDownloader, PackIndexManager); 
 
             //Metadata Manager
             packMetadataManager = new PackMetadataManager(new PackMetadataStorage(textFileManager));
@@ -486,7 +485,7 @@ namespace LorvoVan.CrosswordBase.Controller
 
             var updateUserPacksUseCase = new UpdateUserPacksUseCase(LocalUserManager, PackIndexManager, addUserPacksUseCase);
 
-            var updatePackIndexUseCase = MakeUpdatePackIndexUseCase(PackIndexManager, packsManager, savePacksUseCase, updateUserPacksUseCase);
+            var updatePackIndexUseCase = MakeUpdatePackIndexUseCase(PackIndexManager, packsDownloader, savePacksUseCase, updateUserPacksUseCase);
 
             var migrationHelper = MakeMigrationHelper(GetIndexPacksUseCase, GetUserPacksUseCase, PackIndexManager, packMetadataManager, LocalUserManager);
 			// Migration runs during construction, before products and pack refresh are set up, so
