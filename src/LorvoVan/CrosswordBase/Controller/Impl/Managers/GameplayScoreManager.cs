@@ -36,13 +36,13 @@ namespace LorvoVan.CrosswordBase.Controller.Impl.Managers
 		}
 
         /// <summary>
-        /// Only single-letter entries score: a fill count of 1 or less adds 10 points, larger
+        /// Only an entry's first fill scores: a fill count of 1 or less adds 10 points, larger
         /// counts add nothing.
         /// </summary>
         public void NotifyCorrectEntrySet(int fillCount)
 		{
-            bool isEntryOnlyOneLetter = fillCount > 1;
-            if(isEntryOnlyOneLetter == false)
+            bool wasFilledBefore = fillCount > 1;
+            if(wasFilledBefore == false)
             {
                 AddScore(CorrectEntryScore);
             }
@@ -59,8 +59,8 @@ namespace LorvoVan.CrosswordBase.Controller.Impl.Managers
             if (bonusAllowed)
             {
                 var timeBasedPoints = Math.Max(0, MaxBonusPeriodInMinutes - totalMinutes);
-                var tempPoints = Math.Max(0, timeBasedPoints - totalErrors);
-                var rawBonus = tempPoints * CorrectEntryScore;
+                var pointsAfterErrors = Math.Max(0, timeBasedPoints - totalErrors);
+                var rawBonus = pointsAfterErrors * CorrectEntryScore;
                 var bonusPoints = showErrorsEnabled ? rawBonus / 2:  rawBonus;
                 if (bonusPoints > 0)
                 {
