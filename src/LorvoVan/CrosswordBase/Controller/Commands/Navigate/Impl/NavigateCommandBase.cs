@@ -78,8 +78,7 @@ namespace LorvoVan.CrosswordBase.Controller.Commands.Navigate.Impl
 		protected int IndexInParentEntry ( GameWhiteSquareCell cell, EntryOrientation orientation ) {
 			// Value throws if the cell has no index in that orientation, so callers must pass an
 			// orientation the cell belongs to.
-			int indexNullable = orientation == EntryOrientation.Across ? cell.ParentAcrossEntryIndex.Value : cell.ParentDownEntryIndex.Value;
-			return indexNullable;
+			return orientation == EntryOrientation.Across ? cell.ParentAcrossEntryIndex.Value : cell.ParentDownEntryIndex.Value;
 		}
 
 
@@ -169,9 +168,9 @@ namespace LorvoVan.CrosswordBase.Controller.Commands.Navigate.Impl
 			}
 
 			// We didn't found a cell, let's go back to anything
-			GameEntry dummyEntry = ParentEntry( srcCell, destOrientation );
-			GameEntry finalParent = dummyEntry ?? srcParent;
-			EntryOrientation finalOrientation = dummyEntry != null ? destOrientation : srcOrientation;
+			GameEntry destParentEntry = ParentEntry( srcCell, destOrientation );
+			GameEntry finalParent = destParentEntry ?? srcParent;
+			EntryOrientation finalOrientation = destParentEntry != null ? destOrientation : srcOrientation;
 
 			return new OrientedNavigation( finalParent, srcCell, finalOrientation );
 		}
