@@ -31,9 +31,7 @@ namespace LorvoVan.CrosswordBase.Storage.Impl
 
             this.textFileManager = textFileManager;
 
-            CrosswordPuzzleSerializer serializer = new CrosswordPuzzleSerializer();
-
-            this.puzzleJSONSerializer = new CrosswordPuzzleJSONSerializer(serializer);
+            this.puzzleJSONSerializer = new CrosswordPuzzleJSONSerializer(new CrosswordPuzzleSerializer());
         }
 
         #endregion
@@ -82,9 +80,7 @@ namespace LorvoVan.CrosswordBase.Storage.Impl
             // "Raw/Puzzles/p1.txt" before MakeFilepath.
             string puzzleFilename = puzzleId + ".txt";
             string puzzlesFilepath = puzzlesFolderPath + puzzleFilename;
-            string filePath = textFileManager.MakeFilepath(puzzlesFilepath);
-
-            return filePath;
+            return textFileManager.MakeFilepath(puzzlesFilepath);
         }
 
         #endregion
