@@ -54,10 +54,10 @@ namespace LorvoVan.CrosswordBase.UseCases.ManageGameplayAppearance.Impl {
 		}
 
 		private void InitUserPreferredGameplayAppearance() {
-			string gAppearance = localUserManager.CurrentUser.GameplayAppearance;
+			string userAppearanceId = localUserManager.CurrentUser.GameplayAppearance;
 			// An unknown or empty saved id falls back to Modern, and that fallback is saved
 			// straight away.
-			_userPreferredGameplayAppearance = GameplayAppearances.FirstOrDefault(s => string.Equals(s.Id, gAppearance));
+			_userPreferredGameplayAppearance = GameplayAppearances.FirstOrDefault(s => string.Equals(s.Id, userAppearanceId));
 
 			if (_userPreferredGameplayAppearance == null) {
 				_userPreferredGameplayAppearance = Modern;
