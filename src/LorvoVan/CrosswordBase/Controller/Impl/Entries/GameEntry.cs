@@ -185,8 +185,7 @@ namespace LorvoVan.CrosswordBase.Controller.Impl.Entries
 		/// </summary>
 		private void UpdateFillCount()
 		{
-			bool isFilled = IsFilled();
-			if (isFilled)
+			if (IsFilled())
 			{
 				FillCount++;
 			}
