@@ -1,4 +1,5 @@
 using System.Collections;
+using Brametor.Common.Timing.Impl;
 using LorvoVan.CrosswordBase.Controller.Managers.API;
 using UnityEngine;
 
@@ -58,9 +59,9 @@ namespace LorvoVan.CrosswordBase.Controller.Impl.Managers
             float lastTime = Time.time;
             while (started)
             {
-                yield return new WaitForSeconds(IntervalInMilliseconds/1000.0f);
-                float passed = (int)((Time.time - lastTime) * 1000.0f);
-                lastTime += passed / 1000.0f;
+                yield return new WaitForSeconds(IntervalInMilliseconds/TimeHelper.MillisecondsSecond);
+                float passed = (int)((Time.time - lastTime) * TimeHelper.MillisecondsSecond);
+                lastTime += passed / TimeHelper.MillisecondsSecond;
                 RunTimedTask(passed);
             }
         }
