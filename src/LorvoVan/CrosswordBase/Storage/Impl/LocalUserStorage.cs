@@ -57,7 +57,7 @@ namespace LorvoVan.CrosswordBase.Storage.Impl
             user.ProductsIds = ToList(hashtable[JSONFieldProductsIds]);
             user.PackIds = ToList(hashtable[JSONFieldPackIds]);
             // Older versions did not write the filter, which then reads as All until step 1.2.8 sets it.
-            user.ShowPacksFilter = (ShowPacksFilter)((int?)hashtable[JSONFieldShowPacksFilter] ?? 0);
+            user.ShowPacksFilter = (ShowPacksFilter)((int?)hashtable[JSONFieldShowPacksFilter] ?? (int)ShowPacksFilter.All);
             user.LastPlayedPackId = (string)hashtable[JSONFieldLastPlayedPackId];
             user.LastPlayedPuzzleId = (string)hashtable[JSONFieldLastPlayedPuzzleId];
             user.TimerEnabled = (bool)hashtable[JSONFieldTimerEnabled];
