@@ -27,10 +27,9 @@ namespace LorvoVan.CrosswordBase.UI.UseCases.ShowPacksFilterWalkthrough.Impl {
         public bool TryExecute() {
 
             int startedGames = statistics.StartedGames;
-            // Despite the name, one started game is enough to qualify.
-            bool startedAtLeastTwoGames = startedGames >= 1;
+            bool startedAtLeastOneGame = startedGames >= 1;
 
-            bool tutorialCanShow = startedAtLeastTwoGames && !alreadyShown;
+            bool tutorialCanShow = startedAtLeastOneGame && !alreadyShown;
 
             if (tutorialCanShow) {
                 // Marked shown before displaying, so the tip cannot appear twice even if display
