@@ -37,20 +37,20 @@ namespace LorvoVan.CrosswordBase.UI.UseCases.GameFilledIncorrectly.Impl
 				}
 				else
 				{
-					// When errors are hidden, the user is asked first, and closing the alert turns
-					// error display on before the wrong cells are marked.
-					Action onClose = () => 
+					// When errors are hidden, the user is asked first, and choosing to show them
+					// turns error display on before the wrong cells are marked.
+					Action onShowErrors = () => 
 						{
 							outputPort.EnableShowErrorsOption();
 							outputPort.PresentIncorrectCellsFeedback();
 						};
 
-					Action onAlertTapOutside = ()=> 
+					Action onContinue = ()=> 
 						{
 							//do nothing
 						};
 
-					outputPort.AskForIncorrectCellsFeedback(State.IncorrectCellCount, onClose, onAlertTapOutside);
+					outputPort.AskForIncorrectCellsFeedback(State.IncorrectCellCount, onShowErrors, onContinue);
 				}
 			}
 		}
