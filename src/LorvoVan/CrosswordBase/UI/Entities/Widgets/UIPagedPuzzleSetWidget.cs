@@ -62,17 +62,17 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Widgets
 			}
 
 			// An id that is null, empty or not found leaves the first page focused.
-			var focusedPageIndex = 0;
+			var focusedPuzzleIndex = 0;
 			if (!string.IsNullOrEmpty (this.focusedPuzzleId)) {
 				for (var i = 0; i < this.puzzleMetadatas.Count; i++) {
 					if (string.Equals (this.puzzleMetadatas[i].PuzzleId, this.focusedPuzzleId)) {
-						focusedPageIndex = i;
+						focusedPuzzleIndex = i;
 						break;
 					}
 				}
 			}
 			// Converts the puzzle position to its page: position 7 at 5 per page is page 1.
-			this._focusedPageIndex = focusedPageIndex / puzzlesPerPage;
+			this._focusedPageIndex = focusedPuzzleIndex / puzzlesPerPage;
 
 			return puzzleSetPages;
 		}
