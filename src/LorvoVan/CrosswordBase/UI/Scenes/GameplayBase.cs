@@ -151,8 +151,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
 
         private void AnimateClueChangeIfAllowed()
         {
-            var cellAnimationsEnabled = GameManager.CellAnimationsEnabled;
-            if (cellAnimationsEnabled)
+            if (GameManager.CellAnimationsEnabled)
             {
                 ClueAnimator.Play("ClueChangeAnimation");
             }
@@ -263,11 +262,11 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
             {
                 TgShowErrors.value = showErrorsEnabled;
 
-                var colliderAction = BtClearErrors.gameObject.GetComponent<BoxCollider>();
+                var clearErrorsCollider = BtClearErrors.gameObject.GetComponent<BoxCollider>();
 
                 // Colliders are used to check the inputs. Therefore, if the player cannot undo
                 // the incorrect cells, we should also disable the collider of BtClear.
-                colliderAction.enabled = canClearErrors;
+                clearErrorsCollider.enabled = canClearErrors;
 
                 // The container is fully visible when clearing is possible, half-faded when errors
                 // are shown but there are none, and hidden when errors are off.
@@ -436,8 +435,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
 
         public void OnBtRevealAllClicked()
         {
-            Action action = ShowRevealAllConfirmation;
-            action();
+            ShowRevealAllConfirmation();
         }
 
         public void OnBtLookupClicked()
@@ -544,8 +542,8 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
                 settingsHUD.Dismiss();
 
                 // The menu is opened only after the HUD reports that it was dismissed.
-                // NavigateToMainMenu waits for this so two HUD transitions never overlap.
-                StartCoroutine(NavigateToMainMenu(settingsHUD));
+                // NavigateToPackMenu waits for this so two HUD transitions never overlap.
+                StartCoroutine(NavigateToPackMenu(settingsHUD));
             };
 
             settingsHUD.BtInstructionsClicked += (sender, e) =>
@@ -605,7 +603,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
             };
         }
 
-        private IEnumerator NavigateToMainMenu(GameplaySettingsHUD visibleHUD)
+        private IEnumerator NavigateToPackMenu(GameplaySettingsHUD visibleHUD)
         {
             // WaitWhile polls once per frame until the dismiss animation has finished.
             yield return new WaitWhile(() => !visibleHUD.WasDismissed);
@@ -1625,7 +1623,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
             // Calculate the offset for the control buttons based on the width of the letter cell.
 
             var widgetOffset = (int)(letterWidth * 1.3f);
-            widgetOffset = Math.Min(widgetOffset, (int)150);    // Clamping this to match how it would look like on the neutral area.
+            widgetOffset = Math.Min(widgetOffset, 150);    // Clamping this to match how it would look like on the neutral area.
 
             // The menu and delete buttons are pushed inward by the same amount from opposite
             // sides. This is why the offsets carry opposite signs.
@@ -2126,19 +2124,17 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
             var gameStatistics = CrosswordContextBase.CrosswordGameStatistics;
             var audioManager = CrosswordContextBase.AudioManager;
 
-            var useCase = new VignetteInterstitialUseCase(appSettingsListener, appSession, AdsManager, this, gameStatistics, audioManager, this);
-
-            return useCase;
+            return new VignetteInterstitialUseCase(appSettingsListener, appSession, AdsManager, this, gameStatistics, audioManager, this);
         }
 
         private IGameClosedInterstitialUseCase MakeGameClosedInterstitialUseCase()
         {
             var appSettingsListener = CrosswordContextBase.AppSettingsListener;
             var appSession = CrosswordContextBase.AppLifecycleManager.Session;
-            var gameplayAnalytics = CrosswordContextBase.CrosswordGameStatistics;
+            var gameStatistics = CrosswordContextBase.CrosswordGameStatistics;
             var audioManager = CrosswordContextBase.AudioManager;
 
-            return new GameClosedInterstitialUseCase(appSettingsListener, appSession, this, gameplayAnalytics, AdsManager, audioManager, AskUserRatingOrFeedbackUseCase);
+            return new GameClosedInterstitialUseCase(appSettingsListener, appSession, this, gameStatistics, AdsManager, audioManager, AskUserRatingOrFeedbackUseCase);
         }
 
         #endregion
