@@ -161,25 +161,25 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Cells
 		/// </summary>
 		public static UIWhiteSquareCellLayout MakeCellLayout(string puzzleSize)
 		{
-			var letterFontSizeLvl = 138;
+			var letterFontSize = 138;
 			var numberFontSize = 54;
 			var selectionScaleFactor = 1.05f;
 
 			if (string.Equals(puzzleSize, "5x5"))
 			{
-				letterFontSizeLvl = 138;
+				letterFontSize = 138;
 				numberFontSize = 54;
 				selectionScaleFactor = 1.01f;
 			}
 			else if (string.Equals(puzzleSize, "7x7"))
 			{
-				letterFontSizeLvl = 108;
+				letterFontSize = 108;
 				numberFontSize = 42;
 				selectionScaleFactor = 1.025f;
 			}
 			else if (string.Equals(puzzleSize, "9x9"))
 			{
-				letterFontSizeLvl = 96;
+				letterFontSize = 96;
 				numberFontSize = 36;
 				selectionScaleFactor = 1.05f;
 			}
@@ -187,20 +187,20 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Cells
 			{
 				// For example, "13x13" yields letter 64, number 25 and a SelectionScale of (1.08,
 				// 1.08, 1).
-				letterFontSizeLvl = 64;
+				letterFontSize = 64;
 				numberFontSize = 25;
 				selectionScaleFactor = 1.08f;
 			}
 			else if (string.Equals(puzzleSize, "15x15"))
 			{
-				letterFontSizeLvl = 58;
+				letterFontSize = 58;
 				numberFontSize = 23;
 				selectionScaleFactor = 1.1f;
 			}
 
 			return new UIWhiteSquareCellLayout
 			{
-				LetterFontSize = letterFontSizeLvl,
+				LetterFontSize = letterFontSize,
 				NumberFontSize = numberFontSize,
 				SelectionScale = new Vector3(selectionScaleFactor, selectionScaleFactor, 1f)
 			};
