@@ -44,8 +44,7 @@ namespace LorvoVan.CrosswordBase.UI.HUDs
 	    protected override void Start()
 		{
 			base.Start();
-		    string stAd = Localization.Get("WantAdFreeExperience_ANDROID_BBCODE");
-            LbMessage.text = stAd;
+            LbMessage.text = Localization.Get("WantAdFreeExperience_ANDROID_BBCODE");
             LbBuyButton.text = Localization.Format("Buy_Now_0_", Price);
             PerformAction(AutoDismissAction, visibleDuration);
 		}

@@ -156,8 +156,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes
 
         private void ShowGameCenterErrorHUD()
         {
-            string text = string.Empty;
-            ShowOkHUD(text);
+            ShowOkHUD(string.Empty);
         }
 
         private void ReloadScene()

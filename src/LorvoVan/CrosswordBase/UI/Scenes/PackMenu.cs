@@ -203,8 +203,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes
 		
 			if (puzzleMetadata.Completed)
 			{
-				var message = PuzzleAlreadyCompletedHUDOptions.Make(playPuzzle, viewPuzzle, tapOutsideAction);
-				ShowHUD(message);
+				ShowHUD(PuzzleAlreadyCompletedHUDOptions.Make(playPuzzle, viewPuzzle, tapOutsideAction));
 			}
 			else // Ignore the already played state.
 			{

@@ -18,16 +18,12 @@ namespace LorvoVan.CrosswordBase.UI.Utils
 
         public static ContactInfo MakeContactEmailInfo(IApplication app, IInstallation install, ICrosswordGameStatistics stats, IUserProductsManager userProds, ILocalUser user) {
 
-            var contactInfo = new ContactInfo(app.ContactEmailAddress, GetContactSubject(app), GetEmailBody(app, install, stats, userProds, user));
-
-            return contactInfo;
+            return new ContactInfo(app.ContactEmailAddress, GetContactSubject(app), GetEmailBody(app, install, stats, userProds, user));
         }
 
         public static ContactInfo MakeFeedbackEmailInfo(IApplication app, IInstallation install, ICrosswordGameStatistics stats, IUserProductsManager userProds, ILocalUser user) {
 
-            var contactInfo = new ContactInfo(app.ContactEmailAddress, GetFeedbackSubject(app), GetEmailBody(app, install, stats, userProds, user));
-
-            return contactInfo;
+            return new ContactInfo(app.ContactEmailAddress, GetFeedbackSubject(app), GetEmailBody(app, install, stats, userProds, user));
         }
 
         private static string GetContactSubject(IApplication app) {
@@ -40,14 +36,12 @@ namespace LorvoVan.CrosswordBase.UI.Utils
 
         private static string GetEmailBody(IApplication app, IInstallation install, ICrosswordGameStatistics stats, IUserProductsManager userProds, ILocalUser user) {
 
-            string body = string.Format(
+            return string.Format(
                 bodyFormat,
                 app.ApplicationName, app.Version, deviceModel, operatingSystem,
                 GetDaysInstalledString(install),
                 GetUserPurchasesString(stats, userProds, user)                
             );
-
-            return body;
         }
 
         private static string deviceModel {

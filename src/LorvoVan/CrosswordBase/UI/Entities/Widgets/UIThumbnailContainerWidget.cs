@@ -134,7 +134,7 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Widgets
 				Debug.LogWarning (string.Format ("numberOfRows == {0} but RowCount == {1}. Cropping to {2}", numberOfRows, this.RowCount, this.RowCount));
 				numberOfRows = this.RowCount;
 			}
-			var cellHeight = (int)MainContainer.height / (float)numberOfRows;
+			var cellHeight = MainContainer.height / (float)numberOfRows;
 			return new Vector2 (cellWidth, cellHeight);
 		}
 

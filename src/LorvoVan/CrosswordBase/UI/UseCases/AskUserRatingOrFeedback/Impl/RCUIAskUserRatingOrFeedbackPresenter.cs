@@ -12,8 +12,7 @@ namespace LorvoVan.CrosswordBase.UI.UseCases.AskUserRatingOrFeedback.Impl
 		/// </summary>
 		private void Start()
 		{
-			var message = Localization.Get("WeWouldAppreciateAReviewAndroid", true);
-			LbPositiveMessage.text = message;
+			LbPositiveMessage.text = Localization.Get("WeWouldAppreciateAReviewAndroid", true);
 		}
 		#endregion
 	}

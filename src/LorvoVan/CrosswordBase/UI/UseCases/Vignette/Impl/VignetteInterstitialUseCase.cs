@@ -155,14 +155,12 @@ namespace LorvoVan.CrosswordBase.UI.UseCases.Vignette.Impl {
 
                     if (settingsContents != null) {
 
-                        var setup = new VignetteInterstitialUseCaseSetup {
+                        return new VignetteInterstitialUseCaseSetup {
                             Enabled = (bool?)settingsContents["enabled"] ?? defaultSetup.Enabled,
                             IntervalInMinutes = (int?)settingsContents["interval"] ?? defaultSetup.IntervalInMinutes,
                             SessionIntervalInMinutes = (int?)settingsContents["session_interval"] ?? defaultSetup.SessionIntervalInMinutes,
                             CompletedGamesCount = (int?)settingsContents["completed_games"] ?? defaultSetup.CompletedGamesCount,
                         };
-
-                        return setup;
                     }
                 }
                 catch (Exception ex) {
