@@ -26,9 +26,9 @@ namespace Brametor.Common.Device
 		private static int GetDeviceDefaultOrientation ()
 		{
 			if (mWindowManager == null || mConfig == null) {
-				using (AndroidJavaObject mUnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity")) {
-					mWindowManager = mUnityPlayer.Call<AndroidJavaObject> ("getSystemService", "window");
-					mConfig = mUnityPlayer.Call<AndroidJavaObject> ("getResources").Call<AndroidJavaObject> ("getConfiguration");
+				using (AndroidJavaObject currentActivity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity")) {
+					mWindowManager = currentActivity.Call<AndroidJavaObject> ("getSystemService", "window");
+					mConfig = currentActivity.Call<AndroidJavaObject> ("getResources").Call<AndroidJavaObject> ("getConfiguration");
 				}
 			}
 

@@ -53,10 +53,9 @@ namespace Brametor.Common.Locale.Impl
 		public string GetLocaleLanguage ()
 		{
 			if (Application.platform == RuntimePlatform.Android) {
-				using (var java = new AndroidJavaClass ("java.util.Locale")) {
+				using (var localeClass = new AndroidJavaClass ("java.util.Locale")) {
 					try {
-						string result = java.CallStatic<AndroidJavaObject> ("getDefault").Call<string> ("getLanguage");
-						return result;
+						return localeClass.CallStatic<AndroidJavaObject> ("getDefault").Call<string> ("getLanguage");
 					} catch (Exception e) {
 						Debug.LogException (e);
 					}
@@ -68,10 +67,9 @@ namespace Brametor.Common.Locale.Impl
 		public string GetLocaleCountry ()
 		{
 			if (Application.platform == RuntimePlatform.Android) {
-				using (var java = new AndroidJavaClass ("java.util.Locale")) {
+				using (var localeClass = new AndroidJavaClass ("java.util.Locale")) {
 					try {
-						string result = java.CallStatic<AndroidJavaObject> ("getDefault").Call<string> ("getCountry");
-						return result;
+						return localeClass.CallStatic<AndroidJavaObject> ("getDefault").Call<string> ("getCountry");
 					} catch (Exception e) {
 						Debug.LogException (e);
 					}

@@ -52,11 +52,11 @@ namespace Brametor.Common.Settings.Impl
         {
             if (UnityEngine.PlayerPrefs.HasKey(serializedAppSettingsKey))
             {
-                var serializedAppSettings = Vendor.JSON.JSON.JsonDecode(UnityEngine.PlayerPrefs.GetString(serializedAppSettingsKey)) as Hashtable;
+                var decodedAppSettings = Vendor.JSON.JSON.JsonDecode(UnityEngine.PlayerPrefs.GetString(serializedAppSettingsKey)) as Hashtable;
 
                 // If the stored string does not decode to an object, the cast gives null and this
                 // line throws.
-                return serializedAppSettings.Cast<DictionaryEntry>().ToDictionary(kvp => (string)kvp.Key, kvp => kvp.Value);
+                return decodedAppSettings.Cast<DictionaryEntry>().ToDictionary(kvp => (string)kvp.Key, kvp => kvp.Value);
             }
             return new Dictionary<string, object>();
         }
@@ -168,8 +168,7 @@ namespace Brametor.Common.Settings.Impl
             try
             {
                 var useCases = appSettings.Get<ArrayList>("use_cases").Cast<Hashtable>();
-                var useCase = useCases.FirstOrDefault(uc => Equals(uc["name"], useCaseName));
-                return useCase;
+                return useCases.FirstOrDefault(uc => Equals(uc["name"], useCaseName));
             }
             catch
             {

@@ -27,7 +27,7 @@ namespace Brametor.Common.Analytics.Impl.Google
             // The object is found by its exact name "GAv4". If nothing matches, the result is
             // null, and the access in Initialize then throws and is logged.
             var gaComponent = Array.Find(gaComponents,
-                search => search.name.Equals("GAv4", StringComparison.Ordinal));
+                component => component.name.Equals("GAv4", StringComparison.Ordinal));
             Initialize(application, gaComponent);
         }
 
