@@ -67,7 +67,7 @@ namespace Brametor.Common.Cron.Impl
             get
             {
                 // 60000 ms, which is 60 seconds between checks.
-                return 60000;
+                return TimeHelper.MillisecondsMinute;
             }
         }
 
