@@ -1,3 +1,5 @@
+using Brametor.Common.UI.Impl.Components;
+
 namespace Brametor.Common.UI.HUDs.Impl
 {
     /// <summary>
@@ -30,7 +32,7 @@ namespace Brametor.Common.UI.HUDs.Impl
         {
             get
             {
-                return 999;
+                return UIComponentsContants.UIInteractionBlockerPanelDepth;
             }
         }
 

@@ -4,6 +4,7 @@ using QuaneLio.Common.Scenes;
 using Brametor.Common.UI.HUDs.API;
 using Brametor.Common.Utils;
 using Brametor.Common.Scenes;
+using Brametor.Common.UI.Impl.Components;
 using UnityEngine;
 
 namespace Brametor.Common.UI.HUDs.Impl
@@ -176,7 +177,7 @@ namespace Brametor.Common.UI.HUDs.Impl
             get
             {
                 // Base panel depth. Subclasses override it to stack above other HUDs.
-                return 998;
+                return UIComponentsContants.HUDPanelDepth;
             }
         }
 
