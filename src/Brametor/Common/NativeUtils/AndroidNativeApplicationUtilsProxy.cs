@@ -28,8 +28,7 @@ namespace Brametor.Common.NativeUtils
                         // A flags value of 0 asks for the basic package info, which is enough to
                         // read versionName.
                         var packageInfo = packageManager.Call<AndroidJavaObject>("getPackageInfo", packageName, 0);
-                        var versionName = packageInfo.Get<string>("versionName");
-                        return versionName;
+                        return packageInfo.Get<string>("versionName");
                     }
                 }
                 catch (Exception e)

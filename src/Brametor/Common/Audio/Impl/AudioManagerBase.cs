@@ -121,8 +121,7 @@ namespace Brametor.Common.Audio.Impl
         private bool ReadAudioDisabledFromDisk()
         {
             // A missing key means audio is on, which is the default for a fresh install.
-            var audioDisabled = PlayerPrefs.HasKey(PlayerPrefsKeyAudioDisabled) ? PlayerPrefsHelper.GetBool(PlayerPrefsKeyAudioDisabled) : false;
-            return audioDisabled;
+            return PlayerPrefs.HasKey(PlayerPrefsKeyAudioDisabled) ? PlayerPrefsHelper.GetBool(PlayerPrefsKeyAudioDisabled) : false;
         }
 
         private void SaveAudioDisabledToDisk(bool value)

@@ -10,9 +10,7 @@ namespace Brametor.Common.Locale.Impl
 		/// </summary>
 		public static ICultureLocaleHelper Make ()
 		{
-			ICultureLocaleHelper result = null;
-			result = new AndroidCultureLocaleHelper ();
-			return result;
+			return new AndroidCultureLocaleHelper ();
 		}
 	}
 }

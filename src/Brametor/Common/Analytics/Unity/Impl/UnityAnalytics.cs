@@ -85,8 +85,7 @@ namespace Brametor.Common.Analytics.Unity.Impl
             // Dots are removed before the case change, so "Level.Id" becomes "LevelId" and then a
             // snake-case name.
             var cleanParam = param.Replace(".", string.Empty);
-            var paramSnakeCase = cleanParam.PascalCaseOrCamelCaseToLowerSnakeCase();
-            return paramSnakeCase;
+            return cleanParam.PascalCaseOrCamelCaseToLowerSnakeCase();
         }
     }
 }

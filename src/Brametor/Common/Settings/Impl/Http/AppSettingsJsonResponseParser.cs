@@ -103,8 +103,7 @@ namespace Brametor.Common.Settings.Impl.Http
                         }
                     }
 
-                    var encodedContent = JSON.JsonEncode(filteredJsonObject);
-                    return encodedContent;
+                    return JSON.JsonEncode(filteredJsonObject);
 
                 }
                 catch (Exception ex)

@@ -85,13 +85,11 @@ namespace Brametor.Common.Ads.Impl.HeyZap.Banner.Commands
 
 		private HZBannerShowOptions GetHZBannerShowOptions(BannerShowOptions options)
 		{
-			var hzBannerShowOptions = new HZBannerShowOptions
+			return new HZBannerShowOptions
 			{
 				Tag = options.Tag,
 				Position = GetHZBannerShowPosition(options.Position)
 			};
-
-			return hzBannerShowOptions;
 		}
 
 		/// <summary>
