@@ -182,22 +182,22 @@ namespace LorvoVan.CrosswordBase.UI.Presenters
 		void SetInitialCongratulationsCellsPositions(UIPuzzleCompletedPresenterOptions options)
 		{
 			// set cells positions
-			var cellsGroup = options.CongratulationsCells;
-			foreach (var entry in cellsGroup)
+			var cellsByLetter = options.CongratulationsCells;
+			foreach (var letterCells in cellsByLetter)
 			{
-				var key = entry.Key;
-				var cellList = entry.Value;
+				var letter = letterCells.Key;
+				var cellList = letterCells.Value;
 				
 				// Shuffling the caller's list in place picks different source cells each time.
 				cellList.Shuffle();
 				
 				if (options.UILanguage == Language.UILanguage.English)
 				{
-					SetCongratulationsCellsPosition_EN(key, cellList);
+					SetCongratulationsCellsPosition_EN(letter, cellList);
 				}
 				else if (options.UILanguage == Language.UILanguage.Portuguese)
 				{
-					SetCongratulationsCellsPosition_PT(key, cellList);
+					SetCongratulationsCellsPosition_PT(letter, cellList);
 				}
 			}
 		}
@@ -206,53 +206,53 @@ namespace LorvoVan.CrosswordBase.UI.Presenters
 		/// Letters appearing twice in the word take the second shuffled cell for their second tile;
 		/// with only one cell, the second tile keeps its default start.
 		/// </summary>
-		void SetCongratulationsCellsPosition_EN(string key, IList<UIWhiteSquareCell> cellList)
+		void SetCongratulationsCellsPosition_EN(string letter, IList<UIWhiteSquareCell> cellList)
 		{
 			if (cellList.Count > 0)
 			{
 				var cell1 = cellList[0];
 				
-				if (key.Equals("C"))
+				if (letter.Equals("C"))
 				{
 					SetCongratulationsCellPosition(Cell_C, cell1);
 				}
-				else if (key.Equals("O"))
+				else if (letter.Equals("O"))
 				{
 					SetCongratulationsCellPosition(Cell_O1, cell1);
 				}
-				else if (key.Equals("N"))
+				else if (letter.Equals("N"))
 				{
 					SetCongratulationsCellPosition(Cell_N1, cell1);
 				}
-				else if (key.Equals("G"))
+				else if (letter.Equals("G"))
 				{
 					SetCongratulationsCellPosition(Cell_G, cell1);
 				}
-				else if (key.Equals("R"))
+				else if (letter.Equals("R"))
 				{
 					SetCongratulationsCellPosition(Cell_R, cell1);
 				}
-				else if (key.Equals("A"))
+				else if (letter.Equals("A"))
 				{
 					SetCongratulationsCellPosition(Cell_A1, cell1);
 				}
-				else if (key.Equals("T"))
+				else if (letter.Equals("T"))
 				{
 					SetCongratulationsCellPosition(Cell_T1, cell1);
 				}
-				else if (key.Equals("U"))
+				else if (letter.Equals("U"))
 				{
 					SetCongratulationsCellPosition(Cell_U, cell1);
 				}
-				else if (key.Equals("L"))
+				else if (letter.Equals("L"))
 				{
 					SetCongratulationsCellPosition(Cell_L, cell1);
 				}
-				else if (key.Equals("I"))
+				else if (letter.Equals("I"))
 				{
 					SetCongratulationsCellPosition(Cell_I, cell1);
 				}
-				else if (key.Equals("S"))
+				else if (letter.Equals("S"))
 				{
 					SetCongratulationsCellPosition(Cell_S, cell1);
 				}
@@ -261,19 +261,19 @@ namespace LorvoVan.CrosswordBase.UI.Presenters
 				{
 					var cell2 = cellList[1];
 					
-					if (key.Equals("O"))
+					if (letter.Equals("O"))
 					{
 						SetCongratulationsCellPosition(Cell_O2, cell2);
 					}
-					else if (key.Equals("N"))
+					else if (letter.Equals("N"))
 					{
 						SetCongratulationsCellPosition(Cell_N2, cell2);
 					}
-					else if (key.Equals("A"))
+					else if (letter.Equals("A"))
 					{
 						SetCongratulationsCellPosition(Cell_A2, cell2);
 					}
-					else if (key.Equals("T"))
+					else if (letter.Equals("T"))
 					{
 						SetCongratulationsCellPosition(Cell_T2, cell2);
 					}
@@ -281,37 +281,37 @@ namespace LorvoVan.CrosswordBase.UI.Presenters
 			}
 		}
 		
-		void SetCongratulationsCellsPosition_PT(string key, IList<UIWhiteSquareCell> cellList)
+		void SetCongratulationsCellsPosition_PT(string letter, IList<UIWhiteSquareCell> cellList)
 		{
 			if (cellList.Count > 0)
 			{
 				var cell1 = cellList[0];
 				
-				if (key.Equals("P"))
+				if (letter.Equals("P"))
 				{
 					SetCongratulationsCellPosition(Cell_PT_P, cell1);
 				}
-				else if (key.Equals("A"))
+				else if (letter.Equals("A"))
 				{
 					SetCongratulationsCellPosition(Cell_PT_A1, cell1);
 				}
-				else if (key.Equals("R"))
+				else if (letter.Equals("R"))
 				{
 					SetCongratulationsCellPosition(Cell_PT_R, cell1);
 				}
-				else if (key.Equals("B"))
+				else if (letter.Equals("B"))
 				{
 					SetCongratulationsCellPosition(Cell_PT_B, cell1);
 				}
-				else if (key.Equals("E"))
+				else if (letter.Equals("E"))
 				{
 					SetCongratulationsCellPosition(Cell_PT_E, cell1);
 				}
-				else if (key.Equals("N"))
+				else if (letter.Equals("N"))
 				{
 					SetCongratulationsCellPosition(Cell_PT_N, cell1);
 				}
-				else if (key.Equals("S"))
+				else if (letter.Equals("S"))
 				{
 					SetCongratulationsCellPosition(Cell_PT_S, cell1);
 				}
@@ -320,7 +320,7 @@ namespace LorvoVan.CrosswordBase.UI.Presenters
 				{
 					var cell2 = cellList[1];
 					
-					if (key.Equals("A"))
+					if (letter.Equals("A"))
 					{
 						SetCongratulationsCellPosition(Cell_PT_A2, cell2);
 					}
