@@ -105,7 +105,7 @@ namespace LorvoVan.CrosswordBase.Model.UserData.Impl
 		{
 			int rows = Cells.GetLength(0);
 			int columns = Cells.GetLength(1);
-			char[,] byCells = new char[rows, columns];
+			char[,] letters = new char[rows, columns];
 			for (int r = 0; r < rows; r++)
 			{
 				for (int c = 0; c < columns; c++)
@@ -113,16 +113,16 @@ namespace LorvoVan.CrosswordBase.Model.UserData.Impl
 					IUserWhiteSquareCell userWhite = Cells[r, c] as IUserWhiteSquareCell;
 					if (userWhite != null)
 					{
-						byCells[r, c] = userWhite.Letter;
+						letters[r, c] = userWhite.Letter;
 					}
 					else
 					{
-						byCells[r, c] = '.';
+						letters[r, c] = '.';
 					}
 				}
 			}
 			
-			return string.Format ("[UserPuzzle: cells=\n{0}\n]", Parser.Impl.ArrayHelper.ToString(byCells));
+			return string.Format ("[UserPuzzle: cells=\n{0}\n]", Parser.Impl.ArrayHelper.ToString(letters));
 		}
 		
 		#endregion
