@@ -495,8 +495,7 @@ namespace LorvoVan.CrosswordBase.UI.Scenes {
 
         private void ShowSettingsHUD()
         {
-            var currentPuzzle = GameManager.CurrentGame;
-            var puzzleMetadata = currentPuzzle.PuzzleMetadata;
+            var puzzleMetadata = GameManager.CurrentGame.PuzzleMetadata;
             var title = puzzleMetadata.Title;
             // When the puzzle has no author, the pack title is shown in that place.
             // CurrentPuzzleInfo applies the same rule.

@@ -47,8 +47,7 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Widgets
 			var containerWidth = (int)bounds.x;
 			var marginX = (int)(containerWidth * 0.1f);
 			var numberOfColumns = (containerWidth - marginX) / thumbnail.ContentContainer.width;
-			var maxPerPage = numberOfColumns * setup.RowCount;
-			return maxPerPage;
+			return numberOfColumns * setup.RowCount;
 		}
 
 		public override void SetChildWidgetsActive (bool active)
@@ -120,8 +119,7 @@ namespace LorvoVan.CrosswordBase.UI.Entities.Widgets
 		private int CalculateThumbnailsPerRow (T thumbnail)
 		{
 			var marginWidth = (int)(MainContainer.width * 0.1f);
-			var thumbsPerRow = (MainContainer.width - marginWidth) / thumbnail.ContentContainer.width;
-			return thumbsPerRow;
+			return (MainContainer.width - marginWidth) / thumbnail.ContentContainer.width;
 		}
 
 		private Vector2 CalculateGridCellSize (int thumbsPerPage, int thumbsPerRow)

@@ -35,8 +35,7 @@ namespace LorvoVan.CrosswordBase.Model.UserData.Impl.Storage
 		{
 			// For example user "u1" and puzzle "p9" give "Mutable/UserGames/u1_p9.txt" before the
 			// file manager resolves it.
-			string filepath = "Mutable/UserGames/" + userGameId + ".txt";
-			return TextFileManager.MakeFilepath(filepath);
+			return TextFileManager.MakeFilepath("Mutable/UserGames/" + userGameId + ".txt");
 		}
 
 
