@@ -192,17 +192,7 @@ namespace LorvoVan.CrosswordBase.Controller.Commands.Navigate.Impl
 			foreach ( int entryIdx in entryIndices ) {
 				GameEntry entry = entries[ entryIdx ];
 				if ( !entry.Equals( setup.EntryToAvoid ) ) {
-					IList<GameWhiteSquareCell> emptyCells = null;
-
-					// SkipAllFilledCells is checked first, so it wins when both skip flags are
-					// set.
-					if ( setup.SkipAllFilledCells ) {
-						emptyCells = entry.GetEmptyCells( cellLowerIndex );
-					} else if ( setup.SkipCorrectlyFilledCells ) {
-						emptyCells = entry.GetEmptyOrIncorrectCells( cellLowerIndex );
-					} else {
-						emptyCells = entry.Cells.Skip( cellLowerIndex ).ToList();
-					}
+					IList<GameWhiteSquareCell> emptyCells = CandidateCells( setup, entry, cellLowerIndex );
 
 					if ( emptyCells.Count > 0 ) {
 						// JumpToLastCell takes the last candidate, so a backwards step lands on
@@ -216,17 +206,21 @@ namespace LorvoVan.CrosswordBase.Controller.Commands.Navigate.Impl
 			return null;
 		}
 
-		private OrientedNavigation GetDestinationBefore ( NavigateCommandSetup setup, GameEntry entry, EntryOrientation orientation, int cellUpperIndex ) {
-			IList<GameWhiteSquareCell> cells;
+		/// <summary>
+		/// The cells of the entry from cellLowerIndex on that the setup's skip rules leave.
+		/// </summary>
+		private IList<GameWhiteSquareCell> CandidateCells ( NavigateCommandSetup setup, GameEntry entry, int cellLowerIndex ) {
+			// SkipAllFilledCells is checked first, so it wins when both skip flags are set.
 			if ( setup.SkipAllFilledCells ) {
-				cells = entry.GetEmptyCells( 0 );
+				return entry.GetEmptyCells( cellLowerIndex );
 			} else if ( setup.SkipCorrectlyFilledCells ) {
-				cells = entry.GetEmptyOrIncorrectCells( 0 );
-			} else {
-				cells = entry.Cells.ToList();
+				return entry.GetEmptyOrIncorrectCells( cellLowerIndex );
 			}
+			return entry.Cells.Skip( cellLowerIndex ).ToList();
+		}
 
-			List<GameWhiteSquareCell> before = cells.Where( c => IndexInParentEntry( c, orientation ) < cellUpperIndex ).ToList();
+		private OrientedNavigation GetDestinationBefore ( NavigateCommandSetup setup, GameEntry entry, EntryOrientation orientation, int cellUpperIndex ) {
+			List<GameWhiteSquareCell> before = CandidateCells( setup, entry, 0 ).Where( c => IndexInParentEntry( c, orientation ) < cellUpperIndex ).ToList();
 			if ( before.Count > 0 ) {
 				int cellIdx = setup.JumpToLastCell ? before.Count - 1 : 0;
 				return new OrientedNavigation( entry, before[ cellIdx ], orientation );
